@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+namespace PBConfig {
+
+public class RequiredFilesConfig : List<string> {}
+
+}

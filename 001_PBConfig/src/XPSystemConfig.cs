@@ -1,0 +1,31 @@
+using ProtoBuf;
+using System.Collections.Generic;
+
+namespace PBConfig
+{
+    [ProtoContract]
+    public class XPSystemConfigDict : Dictionary<string, XPSystemConfig> { }
+
+    [ProtoContract]
+    public class XPSystemConfig : PBConfig
+    {
+        [ProtoMember(1)]
+        public override string Uid { get; set; }
+
+        [ProtoMember(2)]
+        public List<string> RankIds;
+
+        [ProtoMember(3)]
+        public Dictionary<string, RankConfig> Ranks;
+
+        [ProtoMember(4)]
+        public List<StreakBonus> StreakBonus;
+
+        [ProtoMember(5)]
+        public float GameModeModifierLms;
+
+        [ProtoMember(6)]
+        public float GameModeModifierCtf;
+        
+    }
+}

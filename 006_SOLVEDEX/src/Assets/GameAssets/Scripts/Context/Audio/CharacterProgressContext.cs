@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using SOLVEDEX;
+using Minovo.Core.Components;
+using Minovo.Core.Systems.Audiomanager;
+using Minovo.Core.Systems.Audiomanager.Commands;
+
+namespace Assets.GameAssets.Scripts.Context.Audio
+{
+    public class CharacterProgressContext : BaseContext
+    {
+        public enum SoundType
+        {
+            TrophieEarned, TrophieLost, RankAchieved, RankLost, LevelUp
+        }
+
+        public const string SoundId = "id";
+
+        private static readonly HashSet<SoundType> Cache = new HashSet<SoundType>();
+
+        private CharacterProgressContext(SoundType soundlId)
+        {
+            AddString(SoundId, soundlId.ToString());
+            Cache.Add(soundlId);
+        }
+
+        public static void SendPlayMessage(SoundType soundlId)
+        {
+            AppController.QueueMessage(new AudioManagerMessage(new Play(new CharacterProgressContext(soundlId))));
+        }
+
+        public static void SendStopMessage(SoundType soundlId)
+        {
+            AppController.QueueMessage(new AudioManagerMessage(new Stop(new CharacterProgressContext(soundlId))));
+        }
+
+        public static void StopAllContextSounds()
+        {
+            foreach (var soundType in Cache)
+                SendStopMessage(soundType);
+
+            Cache.Clear();
+        }
+    }
+
+    public class CharacterProgressContextData : AudioContextDataDefault<CharacterProgressContext>
+    {
+        protected override bool IsSuitableHolder(IContext context, Parameters holder)
+        {
+            var holderSoundId = holder.GetString(CharacterProgressContext.SoundId);
+
+            return !IsAnyNull(holderSoundId) && holderSoundId.Equals(context.GetString(CharacterProgressContext.SoundId));
+        }
+    }
+}

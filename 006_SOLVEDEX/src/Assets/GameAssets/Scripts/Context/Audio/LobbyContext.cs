@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using SOLVEDEX;
+using Minovo.Core.Components;
+using Minovo.Core.Systems.Audiomanager;
+using Minovo.Core.Systems.Audiomanager.Commands;
+
+namespace Assets.GameAssets.Scripts.Context.Audio
+{
+    public class LobbyContext : BaseContext
+    {
+        public enum SoundType
+        {
+            PlayerEnterMale, PlayerEnterFemale, PlayerLeave,
+
+            TimerTick
+        }
+
+        public const string SoundId = "id";
+
+        private static readonly HashSet<SoundType> Cache = new HashSet<SoundType>();
+
+        private LobbyContext(SoundType soundlId)
+        {
+            AddString(SoundId, soundlId.ToString());
+            Cache.Add(soundlId);
+        }
+
+        public static void SendPlayMessage(SoundType soundlId)
+        {
+            AppController.QueueMessage(new AudioManagerMessage(new Play(new LobbyContext(soundlId))));
+        }
+
+        public static void SendStopMessage(SoundType soundlId)
+        {
+            AppController.QueueMessage(new AudioManagerMessage(new Stop(new LobbyContext(soundlId))));
+        }
+
+        public static void StopAllContextSounds()
+        {
+            foreach (var soundType in Cache)
+                SendStopMessage(soundType);
+
+            Cache.Clear();
+        }
+    }
+
+    public class LobbyContextContextData : AudioContextDataDefault<LobbyContext>
+    {
+        protected override bool IsSuitableHolder(IContext context, Parameters holder)
+        {
+            var holderSoundId = holder.GetString(LobbyContext.SoundId);
+
+            return !IsAnyNull(holderSoundId) && holderSoundId.Equals(context.GetString(LobbyContext.SoundId));
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BaseMovePadController : MonoBehaviour
+{
+	public virtual int GetState ()
+	{
+		return 0; //no move
+	}
+}

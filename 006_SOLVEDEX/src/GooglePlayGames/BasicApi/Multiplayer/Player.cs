@@ -1,0 +1,19 @@
+/*
+ * Defines the multiplayer player as a user profile; its internal constructor lets only the
+ * plugin's assembly create players.
+ */
+namespace GooglePlayGames.BasicApi.Multiplayer
+{
+    using GooglePlayGames.OurUtils;
+
+    /// <summary>
+    /// Represents a player in the multiplayer service.
+    /// </summary>
+    public class Player : PlayGamesUserProfile
+    {
+        internal Player(string displayName, string playerId, string avatarUrl)
+            : base(displayName, playerId, avatarUrl)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+[AttributeUsage(AttributeTargets.Method)]
+public class LuaNameAttribute : Attribute
+{
+    public readonly string Path;
+    public LuaNameAttribute(string path)
+    {
+        Path = path;
+    }
+}

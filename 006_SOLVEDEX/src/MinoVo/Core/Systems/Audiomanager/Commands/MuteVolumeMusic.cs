@@ -1,0 +1,9 @@
+namespace Minovo.Core.Systems.Audiomanager.Commands
+{
+	public class MuteVolumeMusic : MuteVolume
+	{
+		public MuteVolumeMusic( bool mute ) : base( "Music", mute )
+		{
+		}
+	}
+}

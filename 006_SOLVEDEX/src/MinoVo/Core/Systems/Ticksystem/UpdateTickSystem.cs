@@ -1,0 +1,68 @@
+using Minovo.Core.Components;
+using System;
+using System.Collections.Generic;
+using UniRx;
+
+namespace Minovo.Core.Systems.Ticksystem
+{
+	public class UpdateTickSystem : ITickSystem
+	{
+		private readonly LazyList<ITickable>	_tickables;
+		private readonly IDisposable				_disposable;
+
+		private bool _paused;
+
+		public UpdateTickSystem()
+		{
+			_tickables	= new LazyList<ITickable>();
+			_disposable	= Observable.EveryUpdate().Subscribe( _ => Tick() );
+		}
+
+		~UpdateTickSystem()
+		{
+			_disposable.Dispose();
+		}
+
+		private void Tick()
+		{
+			if ( _paused )
+				return;
+
+			try
+			{
+				List<ITickable> tickAbles = _tickables.Get();
+				for ( int i = 0; i < tickAbles.Count; i++ )
+					tickAbles[i].Tick();
+			}
+			catch ( Exception error )
+			{
+				UnityEngine.Debug.LogError( error );
+			}
+		}
+
+		public void Pause()
+		{
+			_paused = true;
+		}
+
+		public void Resume()
+		{
+			_paused = false;
+		}
+
+		public void Add( ITickable tickable )
+		{
+			_tickables.Add( tickable );
+		}
+
+		public void Remove( ITickable tickable )
+		{
+			_tickables.Remove( tickable );
+		}
+
+		public void RemoveAll()
+		{
+			_tickables.Clear();
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using System.Diagnostics;
+using UnityEngine;
+
+namespace MinoVo
+{
+    public class LogStopwatch
+    {
+        private readonly Stopwatch _stopWatch = new Stopwatch();
+        private readonly string _color = "green";
+
+        public LogStopwatch()
+        {
+        }
+
+        public LogStopwatch(string color)
+        {
+            _color = color;
+        }
+
+        public void Start()
+        {
+            _stopWatch.Start();
+        }
+
+        public void StopLog(string log)
+        {
+            _stopWatch.Stop();
+            Debug.LogFormat("<color=" + _color + ">" + log + " in {0}</color>", _stopWatch.ElapsedMilliseconds);
+            _stopWatch.Reset();
+        }
+
+        public void StopLogRestart(string log)
+        {
+            StopLog(log);
+            _stopWatch.Start();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using SOLVEDEX.Controllers;
+using SOLVEDEX.Data;
+using UnityEngine;
+
+public class PlayerInfo : MonoBehaviour
+{
+    
+    void Start()
+    {
+    
+    }
+    
+    private void Update()
+    {
+   
+    }
+
+
+  
+}

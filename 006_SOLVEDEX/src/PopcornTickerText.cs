@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PopcornTickerText : MonoBehaviour {
+	void ScrollCellIndex(int index) {
+		
+	}
+}

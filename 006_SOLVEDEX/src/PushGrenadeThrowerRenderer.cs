@@ -1,0 +1,6 @@
+using SOLVEDEX;
+using UnityEngine;
+
+public class PushGrenadeThrowerRenderer : WeaponRenderer
+{
+}

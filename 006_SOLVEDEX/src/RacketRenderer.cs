@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class RacketRenderer : WeaponRenderer
+{
+    private void Awake()
+    {
+        anim = GetComponent<Animator>();
+        fireAnimHash = Animator.StringToHash("RacketFire");
+    }
+}

@@ -1,0 +1,10 @@
+namespace SOLVEDEX
+{
+    public class AchievementsScreenParams : ScreenParamsBase
+    {
+        public AchievementsScreenParams()
+        {
+            ScreenType = ScreenType.AchievementsScreen;
+        }
+    }
+}

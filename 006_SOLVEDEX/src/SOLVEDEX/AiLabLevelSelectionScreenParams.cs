@@ -1,0 +1,10 @@
+namespace SOLVEDEX
+{
+    public class AiLabLevelSelectionScreenParams : ScreenParamsBase
+    {
+        public AiLabLevelSelectionScreenParams()
+        {
+            ScreenType = ScreenType.AiLabLevelSelectionScreen;
+        }
+    }
+}

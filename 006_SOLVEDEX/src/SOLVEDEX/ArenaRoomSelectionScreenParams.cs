@@ -1,0 +1,10 @@
+namespace SOLVEDEX
+{
+    public class ArenaRoomSelectionScreenParams : ScreenParamsBase
+    {
+        public ArenaRoomSelectionScreenParams()
+        {
+            ScreenType = ScreenType.ArenaRoomSelectionScreen;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SOLVEDEX
+{
+    public class ArenaSelectionScreenParams : ScreenParamsBase
+    {
+        public ArenaSelectionScreenParams()
+        {
+            ScreenType = ScreenType.ArenaSelectionScreen;
+        }
+    }
+}

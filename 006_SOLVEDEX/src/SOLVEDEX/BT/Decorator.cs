@@ -1,0 +1,23 @@
+using SOLVEDEX.AI;
+using SOLVEDEX.G2;
+
+namespace SOLVEDEX.BT {
+    public abstract class Decorator : Composite {
+        protected Behaviour Child;
+
+        protected Decorator() {
+        }
+
+        public void SetChild(Behaviour child) {
+            Child = child;
+        }
+
+        public override void Reset() {
+            base.Reset();
+
+            if (Child != null) {
+                Child.Reset();
+            }
+        }
+    }
+}

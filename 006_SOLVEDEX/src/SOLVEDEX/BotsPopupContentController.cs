@@ -1,0 +1,17 @@
+using HedgehogTeam.EasyTouch;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using TMPro;
+
+namespace SOLVEDEX
+{
+    public class BotsPopupContentController : GenericPopupContentController
+    {
+        public static BotsPopupContentController Create()
+        {
+            var instantiatedPopupView = GameObject.Instantiate(Resources.Load<GameObject>("BotsPopupContent_P"));
+            return instantiatedPopupView.GetComponent<BotsPopupContentController>() ?? instantiatedPopupView.gameObject.AddComponent<BotsPopupContentController>();
+        }
+    }
+}

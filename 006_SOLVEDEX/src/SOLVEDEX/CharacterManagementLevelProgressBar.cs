@@ -1,0 +1,33 @@
+using MinoVo.Core.Extensions.Unity;
+using MinoVoConfig;
+using MinoVo.Core;
+using Minovo.Core.Extensions.Unity;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Assets.GameAssets.Scripts;
+
+namespace SOLVEDEX
+{
+    public class CharacterManagementLevelProgressBar : MonoBehaviour
+    {
+        [SerializeField]
+        ProgressBar _progressBar;
+
+        [SerializeField]
+        TextMeshProUGUI _cxpText;
+
+        [SerializeField]
+        CharacterLevelImage _currentCharacterLevelImage;
+
+        public void Setup(Character character)
+        {
+            gameObject.SetActive(character.IsAvailableToPlay);
+            
+            _progressBar.Percent = character.TotalCurrentCxpProgress;
+            _cxpText.text = character.TotalCurrentCxpProgressString;
+
+            _currentCharacterLevelImage.Setup(character.Level);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace SOLVEDEX
+{
+    public class CharacterSelectionScreenParams : ScreenParamsBase
+    {
+        public CharacterSelectionScreenParams()
+        {
+            BackToMainMenu = false;
+            ScreenType = ScreenType.CharacterSelectionScreen;
+        }
+
+        public bool BackToMainMenu { get; set; }
+    }
+}

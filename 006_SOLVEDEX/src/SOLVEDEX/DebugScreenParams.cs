@@ -1,0 +1,10 @@
+namespace SOLVEDEX
+{
+    public class DebugScreenParams : ScreenParamsBase
+    {
+        public DebugScreenParams()
+        {
+            ScreenType = ScreenType.DebugScreen;
+        }
+    }
+}

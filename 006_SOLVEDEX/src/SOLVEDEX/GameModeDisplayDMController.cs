@@ -1,0 +1,6 @@
+namespace SOLVEDEX
+{
+	public class GameModeDisplayDMController : GameModeDisplayController
+	{
+	}
+}

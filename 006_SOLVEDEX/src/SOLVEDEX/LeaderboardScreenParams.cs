@@ -1,0 +1,10 @@
+namespace SOLVEDEX
+{
+    public class LeaderboardScreenParams : ScreenParamsBase
+    {
+        public LeaderboardScreenParams()
+        {
+            ScreenType = ScreenType.LeaderboardScreen;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using MinoVo;
+
+namespace SOLVEDEX
+{
+    public class LoadAndSaveFacebookFriendsCommand : CommandBase
+    {
+        public override void Execute(IAppController appController)
+        {
+            if (CurrentStatus == CommandStatus.NotStarted)
+            {
+                CurrentStatus = CommandStatus.Running;
+                var sjlAppController = appController as AppController;
+                sjlAppController.AccountManager.FacebookManager.LoadSaveFacebookFriends(
+                    success =>
+                    {
+                        CurrentStatus = success ? CommandStatus.Success : CommandStatus.Failure;
+                    }
+                );
+            }
+            else
+            {
+                base.Execute(appController);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SOLVEDEX
+{
+    public abstract class MovingObject : BaseObject
+    {
+        public Vec2 velocity;
+    }
+}

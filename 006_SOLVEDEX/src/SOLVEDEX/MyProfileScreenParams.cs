@@ -1,0 +1,11 @@
+namespace SOLVEDEX
+{
+    public class MyProfileScreenParams : ScreenParamsBase
+    {
+        public MyProfileScreenParams()
+        {
+            ScreenType = ScreenType.MyProfileScreen;
+        }
+    }
+
+}

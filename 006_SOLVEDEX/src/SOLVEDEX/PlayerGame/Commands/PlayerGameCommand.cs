@@ -1,0 +1,7 @@
+namespace SOLVEDEX.PlayerGame.Commands
+{
+	public abstract class PlayerGameCommand
+	{
+		public abstract void Execute(PlayerGameImpl instance);
+	}
+}

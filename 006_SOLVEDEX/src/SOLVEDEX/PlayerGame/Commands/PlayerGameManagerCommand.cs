@@ -1,0 +1,7 @@
+namespace SOLVEDEX.PlayerGame.Commands
+{
+	public abstract class PlayerGameManagerCommand
+	{
+		public abstract void Execute(PlayerGameManager instance);
+	}
+}

@@ -1,0 +1,25 @@
+using Minovo.Core.Systems.Gamemessenger;
+using PBConfig;
+using PBGame;
+
+namespace SOLVEDEX.PlayerGame.Commands
+{
+    public class SetCharacterRetirementRewarded : PlayerGameCommand
+    {
+        private readonly string _characterUid;
+
+        public SetCharacterRetirementRewarded(string characterUid)
+        {
+            _characterUid = characterUid;
+        }
+
+        public override void Execute(PlayerGameImpl instance)
+        {
+            CharacterState characterState = instance.GetCharacterState(_characterUid);
+            if (characterState != null)
+            {
+                characterState.HasClaimedRetiredBonus = true;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace SOLVEDEX
+{
+    public class PopcornScreenParams : ScreenParamsBase
+    {
+        public PopcornScreenParams()
+        {
+            ScreenType = ScreenType.PopcornScreen;
+        }
+    }
+
+}

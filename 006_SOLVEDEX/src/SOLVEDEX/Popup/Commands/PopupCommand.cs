@@ -1,0 +1,5 @@
+namespace SOLVEDEX.Popup.Commands {
+    public abstract class PopupCommand {
+        public abstract void Execute(PopupManager instance);
+    }
+}

@@ -1,0 +1,10 @@
+namespace SOLVEDEX
+{
+    public class RankingsScreenParams : ScreenParamsBase
+    {
+        public RankingsScreenParams()
+        {
+            ScreenType = ScreenType.RankingsScreen;
+        }
+    }
+}

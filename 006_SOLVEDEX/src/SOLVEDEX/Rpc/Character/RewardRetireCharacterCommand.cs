@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using Minovo.Core.Systems.RpcCommandManager;
+using SOLVEDEX.PlayerGame;
+using SOLVEDEX.PlayerGame.Commands;
+using SOLVEDEX.Wallet.Commands;
+using PBConfig;
+using PBGame;
+using RPC.Character;
+
+namespace SOLVEDEX.Rpc.Character
+{
+    public class RewardRetireCharacterCommand : RpcCommand<RPC.Character.GetRewardRetireCharacter>, IRpcCommandFake
+    {
+        protected override void Parse(object[] args)
+        {
+            base.Parse(args);
+            Dto.RequestCharacterUid = (string) args[0];
+        }
+
+        protected override int GetExpectedArgumentsCount()
+        {
+            return 1;
+        }
+
+        protected override void OnSuccess()
+        {
+            TriggerMessage(new SOLVEDEX.Wallet.WalletMessage(new UpdateWallet(Dto.WalletUpdate)));
+            TriggerMessage(new PlayerGameMessage(new SetCharacterRetirementRewarded(Dto.ResponseCharacterUid)));
+        }
+
+        public void FakeCall(AppController app)
+        {
+            Dto.ResponseCharacterUid = Dto.RequestCharacterUid;
+            var character = app.CharactersManager.GetCharacter(Dto.RequestCharacterUid);
+            if (character.IsRetired)
+            {
+                IWalletManager wallet = app.PlayerGameManager.GetPlayerGame().Wallet;
+                var characterGradeConfig = app.Config.GetFromDictionary<CharacterGradeConfig>(character.Grade.ToString().ToLower());
+                Dictionary<string, long> rewardCurrencies = characterGradeConfig.RetireReward.Currencies;
+                if (rewardCurrencies != null)
+                    foreach (var currencyUid in rewardCurrencies.Keys)
+                        wallet.IncEarnedAmount(currencyUid, rewardCurrencies[currencyUid]);
+                Dto.WalletUpdate = wallet.GetDto();
+
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.niceResponse;
+                Dto.Error = GetRewardRetireCharacterError.none;
+            }
+            else
+            {
+                Dto.Error = GetRewardRetireCharacterError.characterIsntRetired;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.failResponse;
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Minovo.Core.Systems.RpcCommandManager;
+using PBGame;
+using RPC.Debug;
+
+namespace SOLVEDEX.Rpc.Debug {
+    public class GachaDebugCommand : RpcCommand<GachaDebug>, IRpcCommandFake {
+        protected override void Parse(object[] args) {
+            base.Parse(args);
+            Dto.Gacha = (PBGacha)args[0];
+        }
+
+        protected override int GetExpectedArgumentsCount() => 1;
+
+        protected override void OnSuccess() {
+        }
+
+        public void FakeCall(AppController app) {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SOLVEDEX
+{
+    public class SocialScreenParams : ScreenParamsBase
+    {
+        public SocialScreenParams()
+        {
+            ScreenType = ScreenType.SocialScreen;
+        }
+    }
+}
