@@ -4,9 +4,10 @@
  * small message of its own: field 1 holds the key as a string and field 2 holds the settings
  * object as a nested, length-prefixed message. Write emits field 1 and then field 2, and leaves
  * out any part that is null. Read starts from the pair it is given, lets each field it meets
- * replace that part, and returns a new pair. Both sides pass the settings object itself to the
- * overload for its type, so these methods depend on those per-type Read and Write overloads and on
- * the protobuf-net reader or writer being placed at the start of the entry's contents.
+ * replace that part, and returns a new pair. Both sides pass the settings object to the
+ * PBConfig.PBConfig base overload, which wraps it in its subtype tag, so these methods depend on
+ * that overload and on the protobuf-net reader or writer being placed at the start of the entry's
+ * contents.
  */
 using PBConfig;
 using ProtoBuf;
@@ -45,7 +46,7 @@ public sealed partial class ConfigSerializer : TypeModel
           SubItemToken token = ProtoReader.StartSubItem(reader);
           // The value held so far is handed to the nested Read; a second field 2 in the same entry
           // therefore receives whatever the first one produced.
-          ObjectsConfig value2 = (ObjectsConfig) Read((ObjectsConfig) object2, reader);
+          ObjectsConfig value2 = (ObjectsConfig) Read((PBConfig.PBConfig) object2, reader);
           // EndSubItem must get the token from the matching StartSubItem; skipping it or pairing
           // it wrongly leaves the reader out of step with the fields that follow.
           ProtoReader.EndSubItem(token, reader);
@@ -86,7 +87,7 @@ public sealed partial class ConfigSerializer : TypeModel
       // The token ties this StartSubItem to the EndSubItem below, which writes the nested
       // message's length; the nested Write must run between them.
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((PlayerConstantsConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -115,7 +116,7 @@ public sealed partial class ConfigSerializer : TypeModel
           // The reader stays inside the nested message until EndSubItem, so every field that the
           // nested Read consumes belongs to the value.
           SubItemToken token = ProtoReader.StartSubItem(reader);
-          PlayerConstantsConfig value2 = (PlayerConstantsConfig) Read((PlayerConstantsConfig) object2, reader);
+          PlayerConstantsConfig value2 = (PlayerConstantsConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           // If the nested Read returns null, the value from the incoming pair or from an earlier
           // field 2 is kept.
@@ -153,9 +154,9 @@ public sealed partial class ConfigSerializer : TypeModel
       // followed by the value's length and its bytes.
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      // The cast is to the declared type of value, so the per-type Write overload for
-      // PlayerLevelConfig is called.
-      Write((PlayerLevelConfig) value, writer);
+      // The base overload wraps the body in PlayerLevelConfig's subtype tag, as the other pair
+      // writers do.
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -183,7 +184,7 @@ public sealed partial class ConfigSerializer : TypeModel
           PlayerLevelConfig object2 = value;
           SubItemToken token = ProtoReader.StartSubItem(reader);
           // The nested Read gets the reader already bounded to this value's bytes.
-          PlayerLevelConfig value2 = (PlayerLevelConfig) Read((PlayerLevelConfig) object2, reader);
+          PlayerLevelConfig value2 = (PlayerLevelConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -218,7 +219,7 @@ public sealed partial class ConfigSerializer : TypeModel
       // The nested message's length is known only after its contents are written, which is why
       // Write runs between StartSubItem and EndSubItem.
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((PopcornConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -245,7 +246,7 @@ public sealed partial class ConfigSerializer : TypeModel
           SubItemToken token = ProtoReader.StartSubItem(reader);
           // The value held so far is passed in, so a second field 2 in the entry reaches the
           // nested Read with the first one's result.
-          PopcornConfig value2 = (PopcornConfig) Read((PopcornConfig) object2, reader);
+          PopcornConfig value2 = (PopcornConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -278,7 +279,7 @@ public sealed partial class ConfigSerializer : TypeModel
     if (value != null) {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((PowerUpsConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -305,7 +306,7 @@ public sealed partial class ConfigSerializer : TypeModel
           // The StartSubItem and EndSubItem pair must stay balanced even when the nested Read
           // returns null.
           SubItemToken token = ProtoReader.StartSubItem(reader);
-          PowerUpsConfig value2 = (PowerUpsConfig) Read((PowerUpsConfig) object2, reader);
+          PowerUpsConfig value2 = (PowerUpsConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -337,7 +338,7 @@ public sealed partial class ConfigSerializer : TypeModel
     if (value != null) {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((ProfanityConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -363,7 +364,7 @@ public sealed partial class ConfigSerializer : TypeModel
           ProfanityConfig object2 = value;
           SubItemToken token = ProtoReader.StartSubItem(reader);
           // The result goes back into value only when it is non-null.
-          ProfanityConfig value2 = (ProfanityConfig) Read((ProfanityConfig) object2, reader);
+          ProfanityConfig value2 = (ProfanityConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -394,7 +395,7 @@ public sealed partial class ConfigSerializer : TypeModel
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       // The writer keeps the nested message open until EndSubItem is called with this token.
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((PromotionButtonConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -418,7 +419,7 @@ public sealed partial class ConfigSerializer : TypeModel
         case 2:
           PromotionButtonConfig object2 = value;
           SubItemToken token = ProtoReader.StartSubItem(reader);
-          PromotionButtonConfig value2 = (PromotionButtonConfig) Read((PromotionButtonConfig) object2, reader);
+          PromotionButtonConfig value2 = (PromotionButtonConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -450,7 +451,7 @@ public sealed partial class ConfigSerializer : TypeModel
     if (value != null) {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((PromotionConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -476,7 +477,7 @@ public sealed partial class ConfigSerializer : TypeModel
           PromotionConfig object2 = value;
           SubItemToken token = ProtoReader.StartSubItem(reader);
           // The nested Read sees only this value's bytes because of the StartSubItem limit.
-          PromotionConfig value2 = (PromotionConfig) Read((PromotionConfig) object2, reader);
+          PromotionConfig value2 = (PromotionConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -506,7 +507,7 @@ public sealed partial class ConfigSerializer : TypeModel
     if (value != null) {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((QuotePackConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -532,7 +533,7 @@ public sealed partial class ConfigSerializer : TypeModel
           QuotePackConfig object2 = value;
           SubItemToken token = ProtoReader.StartSubItem(reader);
           // The incoming or earlier value is the starting object for the nested Read.
-          QuotePackConfig value2 = (QuotePackConfig) Read((QuotePackConfig) object2, reader);
+          QuotePackConfig value2 = (QuotePackConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -562,7 +563,7 @@ public sealed partial class ConfigSerializer : TypeModel
     if (value != null) {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((RankSystemConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -587,7 +588,7 @@ public sealed partial class ConfigSerializer : TypeModel
         case 2:
           RankSystemConfig object2 = value;
           SubItemToken token = ProtoReader.StartSubItem(reader);
-          RankSystemConfig value2 = (RankSystemConfig) Read((RankSystemConfig) object2, reader);
+          RankSystemConfig value2 = (RankSystemConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -619,7 +620,7 @@ public sealed partial class ConfigSerializer : TypeModel
     if (value != null) {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((RoomConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -646,7 +647,7 @@ public sealed partial class ConfigSerializer : TypeModel
           SubItemToken token = ProtoReader.StartSubItem(reader);
           // StartSubItem must come before this call, or the nested Read would not be bounded to
           // this value's bytes.
-          RoomConfig value2 = (RoomConfig) Read((RoomConfig) object2, reader);
+          RoomConfig value2 = (RoomConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -677,7 +678,7 @@ public sealed partial class ConfigSerializer : TypeModel
     if (value != null) {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((RoomSequenceConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -702,7 +703,7 @@ public sealed partial class ConfigSerializer : TypeModel
           RoomSequenceConfig object2 = value;
           SubItemToken token = ProtoReader.StartSubItem(reader);
           // A null result here keeps the current value.
-          RoomSequenceConfig value2 = (RoomSequenceConfig) Read((RoomSequenceConfig) object2, reader);
+          RoomSequenceConfig value2 = (RoomSequenceConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -732,7 +733,7 @@ public sealed partial class ConfigSerializer : TypeModel
     if (value != null) {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((SocialRewardConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -758,7 +759,7 @@ public sealed partial class ConfigSerializer : TypeModel
           SocialRewardConfig object2 = value;
           SubItemToken token = ProtoReader.StartSubItem(reader);
           // The reader is bounded to field 2's bytes for the whole nested call.
-          SocialRewardConfig value2 = (SocialRewardConfig) Read((SocialRewardConfig) object2, reader);
+          SocialRewardConfig value2 = (SocialRewardConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -788,7 +789,7 @@ public sealed partial class ConfigSerializer : TypeModel
     if (value != null) {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((StreakRewardConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -814,7 +815,7 @@ public sealed partial class ConfigSerializer : TypeModel
           StreakRewardConfig object2 = value;
           SubItemToken token = ProtoReader.StartSubItem(reader);
           // The value held so far is passed on, and EndSubItem below closes the bounded region.
-          StreakRewardConfig value2 = (StreakRewardConfig) Read((StreakRewardConfig) object2, reader);
+          StreakRewardConfig value2 = (StreakRewardConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -844,7 +845,7 @@ public sealed partial class ConfigSerializer : TypeModel
     if (value != null) {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((TextConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -870,7 +871,7 @@ public sealed partial class ConfigSerializer : TypeModel
           TextConfig object2 = value;
           SubItemToken token = ProtoReader.StartSubItem(reader);
           // The nested Read is given the current value and the bounded reader.
-          TextConfig value2 = (TextConfig) Read((TextConfig) object2, reader);
+          TextConfig value2 = (TextConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -900,7 +901,7 @@ public sealed partial class ConfigSerializer : TypeModel
     if (value != null) {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((TilesConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }
@@ -927,7 +928,7 @@ public sealed partial class ConfigSerializer : TypeModel
           SubItemToken token = ProtoReader.StartSubItem(reader);
           // StartSubItem and EndSubItem around this call keep the outer loop aligned on the next
           // header.
-          TilesConfig value2 = (TilesConfig) Read((TilesConfig) object2, reader);
+          TilesConfig value2 = (TilesConfig) Read((PBConfig.PBConfig) object2, reader);
           ProtoReader.EndSubItem(token, reader);
           if (value2 != null) {
             value = value2;
@@ -959,7 +960,7 @@ public sealed partial class ConfigSerializer : TypeModel
       // EndSubItem must receive this same token so the length written for field 2 covers exactly
       // the nested Write's output.
       SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-      Write((TimersConfig) value, writer);
+      Write((PBConfig.PBConfig) value, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
   }

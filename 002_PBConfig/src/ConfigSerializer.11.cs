@@ -17,7 +17,7 @@ public sealed partial class ConfigSerializer : TypeModel {
  /// reader runs per call. If value's runtime type does not match the type its key names, the cast
  /// throws InvalidCastException before any data is read.
  /// </summary>
- protected internal override object Deserialize(int key, object value, ProtoReader source) {
+ protected override object Deserialize(int key, object value, ProtoReader source) {
  // The pairing of keys to types is fixed only by these case labels. Renumbering or reordering a
  // case changes which reader decodes a given stream, so the labels must stay in step with the keys
  // callers pass. For example, key 24 with a LevelConfig in value runs

@@ -42,7 +42,7 @@ public sealed partial class ConfigSerializer : TypeModel {
 			// A false flag is omitted, so field 2 can only ever carry true in the encoded form.
 			var tmp2 = data.EnableAdAfterMatch;
 			if (tmp2) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 				ProtoBuf.ProtoWriter.WriteBoolean(tmp2, dest);
 			}
 
@@ -51,7 +51,7 @@ public sealed partial class ConfigSerializer : TypeModel {
 			// to 64 bits.
 			var tmp3 = data.NumMatchesStartVideo;
 			if (tmp3 != default(int)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 				ProtoBuf.ProtoWriter.WriteInt32(tmp3, dest);
 			}
 
@@ -59,7 +59,7 @@ public sealed partial class ConfigSerializer : TypeModel {
 			// from an absent one.
 			var tmp4 = data.VideoFrequency;
 			if (tmp4 != default(int)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
 				ProtoBuf.ProtoWriter.WriteInt32(tmp4, dest);
 			}
 
@@ -597,14 +597,14 @@ public sealed partial class ConfigSerializer : TypeModel {
 			// followed by 0x02.
 			var tmp13 = data.NumberOfAlivePlayersToBeAgressive;
 			if (tmp13 != default(int)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Varint, dest);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, dest);
 				ProtoBuf.ProtoWriter.WriteInt32(tmp13, dest);
 			}
 
 			// Only true is written, as tag (14 << 3) | 0 = 0x70 followed by 0x01.
 			var tmp14 = data.DoubleJumpEnabled;
 			if (tmp14) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Varint, dest);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Variant, dest);
 				ProtoBuf.ProtoWriter.WriteBoolean(tmp14, dest);
 			}
 
@@ -960,7 +960,7 @@ public sealed partial class ConfigSerializer : TypeModel {
 			// 0x07.
 			var tmp2 = data.version;
 			if (tmp2 != default(int)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 				ProtoBuf.ProtoWriter.WriteInt32(tmp2, dest);
 			}
 

@@ -39,7 +39,7 @@ public sealed partial class ConfigSerializer : TypeModel
             // wire type 0.
             foreach (int item in range)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(item, dest);
             }
         }
@@ -96,7 +96,7 @@ public sealed partial class ConfigSerializer : TypeModel
                         SubItemToken token = ProtoReader.StartSubItem(source);
                         // HasSubValue stays true until the packed block's declared length is used
                         // up, so every varint inside is added.
-                        while (ProtoReader.HasSubValue(WireType.Varint, source))
+                        while (ProtoReader.HasSubValue(WireType.Variant, source))
                             list.Add(source.ReadInt32());
                         ProtoReader.EndSubItem(token, source);
                     }
@@ -219,7 +219,7 @@ public sealed partial class ConfigSerializer : TypeModel
                     // restores it. Entry {"gold", 0} is therefore written with its key only.
                     if(value != 0L)
                     {
-                        ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                        ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                         // Amounts are 64-bit varints, so 300 becomes 0x12 0xAC 0x02. Negative
                         // amounts always take ten bytes.
                         ProtoWriter.WriteInt64(value, dest);
@@ -653,7 +653,7 @@ public sealed partial class ConfigSerializer : TypeModel
             if(value != 0)
             {
                 // For example, RankValue 5 becomes header 0x10 followed by 0x05.
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(value, dest);
             }
         }
@@ -661,7 +661,7 @@ public sealed partial class ConfigSerializer : TypeModel
             int value = instance.TrophyCount;
             if(value != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(value, dest);
             }
         }
@@ -764,7 +764,7 @@ public sealed partial class ConfigSerializer : TypeModel
                         long value = pair2.Value;
                         if(value != 0L)
                         {
-                            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                             ProtoWriter.WriteInt64(value, dest);
                         }
                     }
@@ -794,7 +794,7 @@ public sealed partial class ConfigSerializer : TypeModel
                         long value = pair2.Value;
                         if(value != 0L)
                         {
-                            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                             ProtoWriter.WriteInt64(value, dest);
                         }
                     }

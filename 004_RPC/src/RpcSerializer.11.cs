@@ -581,7 +581,7 @@ public sealed partial class RpcSerializer : TypeModel
                             {
                                 List<PBGame.PBPopcornPrize> obj2 = value2;
                                 SubItemToken token = ProtoReader.StartSubItem(b);
-                                PBGame.PBPopcornPrize value3 = Read(null, b);
+                                PBGame.PBPopcornPrize value3 = Read((PBGame.PBPopcornPrize)null, b);
                                 ProtoReader.EndSubItem(token, b);
                                 obj2.Add(value3);
                             } while (b.TryReadFieldHeader(fieldNumber));

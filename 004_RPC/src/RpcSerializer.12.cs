@@ -11,8 +11,6 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using Config;
-using PBShared;
 using PBGame;
 
 public sealed partial class RpcSerializer : TypeModel {
@@ -95,7 +93,7 @@ private static void Write(global::PBGame.PBPlayer obj, ProtoWriter writer) {
 					// A key of 0 is not written, so the entry for key 0 carries only its value and
 					// decodes back to key 0.
 					if(0!=key) {
-						ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+						ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 						ProtoWriter.WriteInt32(key, writer);
 					}
 				}
@@ -130,7 +128,7 @@ private static void Write(global::PBGame.PBPlayer obj, ProtoWriter writer) {
 		if((long)0 != val) {
 			// The varint takes seven bits per byte, so 300 is written as 0xAC 0x02, and any
 			// negative value takes ten bytes.
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(val, writer);
 		} // write primative
 	} // write popular
@@ -148,7 +146,7 @@ private static void Write(global::PBGame.PBPlayer obj, ProtoWriter writer) {
 					// null string drops field 2, and an entry holding neither is still written
 					// with zero length.
 					if(0!=key) {
-						ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+						ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 						ProtoWriter.WriteInt32(key, writer);
 					}
 				}
@@ -334,7 +332,7 @@ private static void Write(global::PBGame.PBPlayer obj, ProtoWriter writer) {
 					// A count of 0 is left out, so an inventory entry such as key "x" with value 0
 					// carries only its key and decodes back to 0.
 					if(0!=value) {
-						ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+						ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 						ProtoWriter.WriteInt32(value, writer);
 					}
 				}
@@ -364,7 +362,7 @@ private static void Write(global::PBGame.PBPlayer obj, ProtoWriter writer) {
 		// A timestamp of 0 is treated as absent and not written; a negative int is sign-extended
 		// and takes ten varint bytes.
 		if((int)0 != val) {
-			ProtoWriter.WriteFieldHeader(15, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(15, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(val, writer);
 		} // write primative
 	} // write popular
@@ -373,7 +371,7 @@ private static void Write(global::PBGame.PBPlayer obj, ProtoWriter writer) {
 		if((int)0 != val) {
 			// Field numbers of 16 and above need a two-byte header: (16<<3)|0 = 128 is written as
 			// 0x80 0x01.
-			ProtoWriter.WriteFieldHeader(16, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(16, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(val, writer);
 		} // write primative
 	} // write popular
@@ -391,7 +389,7 @@ private static void Write(global::PBGame.PBPlayer obj, ProtoWriter writer) {
 	{ // AdsPendingToProcess
 		int val = obj.AdsPendingToProcess;
 		if((int)0 != val) {
-			ProtoWriter.WriteFieldHeader(18, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(18, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(val, writer);
 		} // write primative
 	} // write popular
@@ -464,7 +462,7 @@ private static void Write(global::PBGame.PBPlayer obj, ProtoWriter writer) {
 				{
 					int value = item2.Value;
 					if(0!=value) {
-						ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+						ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 						ProtoWriter.WriteInt32(value, writer);
 					}
 				}

@@ -30,7 +30,7 @@ public sealed partial class RpcSerializer : TypeModel
 // the reader to the outer message. A value that is absent is stored as null, and a repeated key
 // overwrites, so entries (a, v1) then (a, v2) leave only v2. The do-while keeps consuming while
 // the next header is again field 1.
-switch (source.FieldNumber){case 1: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}PBGame.Wallet wallet = x.Wallet;if (wallet == null) {wallet = new PBGame.Wallet();}do{string key = "";PBGame.PBWalletCurrency value = default(PBGame.PBWalletCurrency);var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:var tok1 = ProtoReader.StartSubItem(source);value = (PBGame.PBWalletCurrency)Read(value, source);ProtoReader.EndSubItem(tok1, source);break;}}ProtoReader.EndSubItem(tok, source);((Dictionary<string, PBGame.PBWalletCurrency>)wallet)[key] = value;
+switch (source.FieldNumber){case 1: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}PBGame.Wallet wallet = x.Wallet;if (wallet == null) {wallet = new PBGame.Wallet();}do{string key = "";PBGame.PBWalletCurrency value = default(PBGame.PBWalletCurrency);var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:var tok1 = ProtoReader.StartSubItem(source);value = (PBGame.PBWalletCurrency)Read(value, source);ProtoReader.EndSubItem(tok1, source);break;}}ProtoReader.EndSubItem(tok, source);((Dictionary<string, PBGame.PBWalletCurrency>)wallet)[key] = value;
 } while (source.TryReadFieldHeader(1));
 // wallet cannot be null at this point, so the map is always assigned back, whether it was the
 // existing one or newly made.
@@ -40,7 +40,7 @@ break;
 // TryReadFieldHeader with the current field number keeps reading while the next header matches, so
 // three consecutive headers add three strings in order. New elements are appended after any
 // already in the list.
-case 2: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}List<string> charactersOwned = x.CharactersOwned;List<string> charactersOwnedBefore = charactersOwned;if (charactersOwned == null) {charactersOwned = new List<string>();}do charactersOwned.Add(source.ReadString());
+case 2: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}List<string> charactersOwned = x.CharactersOwned;List<string> charactersOwnedBefore = charactersOwned;if (charactersOwned == null) {charactersOwned = new List<string>();}do charactersOwned.Add(source.ReadString());
  while (source.TryReadFieldHeader(source.FieldNumber));
 // The setter runs only when a new list had to be created; an existing list was filled in place.
 if (!ReferenceEquals(charactersOwnedBefore, charactersOwned)) {x.CharactersOwned = charactersOwned;}
@@ -48,96 +48,96 @@ break;
 // Same entry layout as field 1 but with an int32 key; an entry without field 1 goes under key 0.
 // Each value starts from null in the PBEquipmentItem reader below, so every entry gets a fresh
 // instance.
-case 3: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}Dictionary<int, PBGame.PBEquipmentItem> equippableItems = x.EquippableItems;if (equippableItems == null) {equippableItems = new Dictionary<int, PBGame.PBEquipmentItem>();}do{int key = 0;PBGame.PBEquipmentItem value = default(PBGame.PBEquipmentItem);var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadInt32();break;case 2:var tok1 = ProtoReader.StartSubItem(source);value = (PBGame.PBEquipmentItem)Read(value, source);ProtoReader.EndSubItem(tok1, source);break;}}ProtoReader.EndSubItem(tok, source);equippableItems[key] = value;
+case 3: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}Dictionary<int, PBGame.PBEquipmentItem> equippableItems = x.EquippableItems;if (equippableItems == null) {equippableItems = new Dictionary<int, PBGame.PBEquipmentItem>();}do{int key = 0;PBGame.PBEquipmentItem value = default(PBGame.PBEquipmentItem);var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadInt32();break;case 2:var tok1 = ProtoReader.StartSubItem(source);value = (PBGame.PBEquipmentItem)Read(value, source);ProtoReader.EndSubItem(tok1, source);break;}}ProtoReader.EndSubItem(tok, source);equippableItems[key] = value;
 } while (source.TryReadFieldHeader(3));
 if (equippableItems != null) {x.EquippableItems = equippableItems;}
 break;
 // Level is read as a 32-bit float, not an integer.
-case 4: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}x.Level = source.ReadSingle();
+case 4: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}x.Level = source.ReadSingle();
 break;
 // ExtraXP is a 64-bit value; the other counters in this message are 32-bit.
-case 5: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}x.ExtraXP = source.ReadInt64();
+case 5: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}x.ExtraXP = source.ReadInt64();
 break;
 // Int-to-string map; an entry without field 2 keeps the initial string value.
-case 6: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}Dictionary<int, string> lastEquippedItems = x.LastEquippedItems;if (lastEquippedItems == null) {lastEquippedItems = new Dictionary<int, string>();}do{int key = 0;string value = "";var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadInt32();break;case 2:value = source.ReadString();break;}}ProtoReader.EndSubItem(tok, source);lastEquippedItems[key] = value;
+case 6: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}Dictionary<int, string> lastEquippedItems = x.LastEquippedItems;if (lastEquippedItems == null) {lastEquippedItems = new Dictionary<int, string>();}do{int key = 0;string value = "";var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadInt32();break;case 2:value = source.ReadString();break;}}ProtoReader.EndSubItem(tok, source);lastEquippedItems[key] = value;
 } while (source.TryReadFieldHeader(6));
 if (lastEquippedItems != null) {x.LastEquippedItems = lastEquippedItems;}
 break;
-case 7: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}List<string> roomsOwned = x.RoomsOwned;List<string> roomsOwnedBefore = roomsOwned;if (roomsOwned == null) {roomsOwned = new List<string>();}do roomsOwned.Add(source.ReadString());
+case 7: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}List<string> roomsOwned = x.RoomsOwned;List<string> roomsOwnedBefore = roomsOwned;if (roomsOwned == null) {roomsOwned = new List<string>();}do roomsOwned.Add(source.ReadString());
  while (source.TryReadFieldHeader(source.FieldNumber));
 if (!ReferenceEquals(roomsOwnedBefore, roomsOwned)) {x.RoomsOwned = roomsOwned;}
 break;
 // String-keyed map whose values are read fresh per entry by the CharacterState reader; duplicate
 // keys overwrite.
-case 8: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}Dictionary<string, PBGame.CharacterState> characterStates = x.CharacterStates;if (characterStates == null) {characterStates = new Dictionary<string, PBGame.CharacterState>();}do{string key = "";PBGame.CharacterState value = default(PBGame.CharacterState);var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:var tok1 = ProtoReader.StartSubItem(source);value = (PBGame.CharacterState)Read(value, source);ProtoReader.EndSubItem(tok1, source);break;}}ProtoReader.EndSubItem(tok, source);characterStates[key] = value;
+case 8: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}Dictionary<string, PBGame.CharacterState> characterStates = x.CharacterStates;if (characterStates == null) {characterStates = new Dictionary<string, PBGame.CharacterState>();}do{string key = "";PBGame.CharacterState value = default(PBGame.CharacterState);var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:var tok1 = ProtoReader.StartSubItem(source);value = (PBGame.CharacterState)Read(value, source);ProtoReader.EndSubItem(tok1, source);break;}}ProtoReader.EndSubItem(tok, source);characterStates[key] = value;
 } while (source.TryReadFieldHeader(8));
 if (characterStates != null) {x.CharacterStates = characterStates;}
 break;
-case 9: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}List<string> quotePacksOwned = x.QuotePacksOwned;List<string> quotePacksOwnedBefore = quotePacksOwned;if (quotePacksOwned == null) {quotePacksOwned = new List<string>();}do quotePacksOwned.Add(source.ReadString());
+case 9: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}List<string> quotePacksOwned = x.QuotePacksOwned;List<string> quotePacksOwnedBefore = quotePacksOwned;if (quotePacksOwned == null) {quotePacksOwned = new List<string>();}do quotePacksOwned.Add(source.ReadString());
  while (source.TryReadFieldHeader(source.FieldNumber));
 if (!ReferenceEquals(quotePacksOwnedBefore, quotePacksOwned)) {x.QuotePacksOwned = quotePacksOwned;}
 break;
 // A single nested message: the current RewardsSet is handed to Read and the result is stored only
 // when not null, so a null result never clears an existing value.
-case 10: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}var tok2 = ProtoReader.StartSubItem(source);
+case 10: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}var tok2 = ProtoReader.StartSubItem(source);
 PBGame.Rewards rewardsSet = (PBGame.Rewards)Read(x.RewardsSet, source);
 ProtoReader.EndSubItem(tok2, source);
 if (rewardsSet != null) {x.RewardsSet = rewardsSet;}
 break;
 // Values go through the RoomState reader below; each value's own RoomUid field is independent of
 // the map key and the two are never compared.
-case 11: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}Dictionary<string, PBGame.RoomState> roomStates = x.RoomStates;if (roomStates == null) {roomStates = new Dictionary<string, PBGame.RoomState>();}do{string key = "";PBGame.RoomState value = default(PBGame.RoomState);var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:var tok1 = ProtoReader.StartSubItem(source);value = (PBGame.RoomState)Read(value, source);ProtoReader.EndSubItem(tok1, source);break;}}ProtoReader.EndSubItem(tok, source);roomStates[key] = value;
+case 11: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}Dictionary<string, PBGame.RoomState> roomStates = x.RoomStates;if (roomStates == null) {roomStates = new Dictionary<string, PBGame.RoomState>();}do{string key = "";PBGame.RoomState value = default(PBGame.RoomState);var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:var tok1 = ProtoReader.StartSubItem(source);value = (PBGame.RoomState)Read(value, source);ProtoReader.EndSubItem(tok1, source);break;}}ProtoReader.EndSubItem(tok, source);roomStates[key] = value;
 } while (source.TryReadFieldHeader(11));
 if (roomStates != null) {x.RoomStates = roomStates;}
 break;
 // Values go through the TimelineProcessState reader below, with the same key and duplicate
 // handling as the other maps.
-case 12: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}Dictionary<string, PBGame.TimelineProcessState> timelineProcessStates = x.TimelineProcessStates;if (timelineProcessStates == null) {timelineProcessStates = new Dictionary<string, PBGame.TimelineProcessState>();}do{string key = "";PBGame.TimelineProcessState value = default(PBGame.TimelineProcessState);var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:var tok1 = ProtoReader.StartSubItem(source);value = (PBGame.TimelineProcessState)Read(value, source);ProtoReader.EndSubItem(tok1, source);break;}}ProtoReader.EndSubItem(tok, source);timelineProcessStates[key] = value;
+case 12: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}Dictionary<string, PBGame.TimelineProcessState> timelineProcessStates = x.TimelineProcessStates;if (timelineProcessStates == null) {timelineProcessStates = new Dictionary<string, PBGame.TimelineProcessState>();}do{string key = "";PBGame.TimelineProcessState value = default(PBGame.TimelineProcessState);var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:var tok1 = ProtoReader.StartSubItem(source);value = (PBGame.TimelineProcessState)Read(value, source);ProtoReader.EndSubItem(tok1, source);break;}}ProtoReader.EndSubItem(tok, source);timelineProcessStates[key] = value;
 } while (source.TryReadFieldHeader(12));
 if (timelineProcessStates != null) {x.TimelineProcessStates = timelineProcessStates;}
 break;
 // Counts per item key. A later entry for the same key replaces the count instead of adding to it,
 // so (x, 2) followed by (x, 5) leaves 5.
-case 13: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}Dictionary<string, int> itemInventory = x.ItemInventory;if (itemInventory == null) {itemInventory = new Dictionary<string, int>();}do{string key = "";int value = 0;var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:value = source.ReadInt32();break;}}ProtoReader.EndSubItem(tok, source);itemInventory[key] = value;
+case 13: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}Dictionary<string, int> itemInventory = x.ItemInventory;if (itemInventory == null) {itemInventory = new Dictionary<string, int>();}do{string key = "";int value = 0;var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:value = source.ReadInt32();break;}}ProtoReader.EndSubItem(tok, source);itemInventory[key] = value;
 } while (source.TryReadFieldHeader(13));
 if (itemInventory != null) {x.ItemInventory = itemInventory;}
 break;
-case 14: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}List<string> visualThemesOwned = x.VisualThemesOwned;List<string> visualThemesOwnedBefore = visualThemesOwned;if (visualThemesOwned == null) {visualThemesOwned = new List<string>();}do visualThemesOwned.Add(source.ReadString());
+case 14: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}List<string> visualThemesOwned = x.VisualThemesOwned;List<string> visualThemesOwnedBefore = visualThemesOwned;if (visualThemesOwned == null) {visualThemesOwned = new List<string>();}do visualThemesOwned.Add(source.ReadString());
  while (source.TryReadFieldHeader(source.FieldNumber));
 if (!ReferenceEquals(visualThemesOwnedBefore, visualThemesOwned)) {x.VisualThemesOwned = visualThemesOwned;}
 break;
 // Both timestamps are plain int32 values; no conversion is applied here.
-case 15: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}x.LastBronzeTicketTimestamp = source.ReadInt32();
+case 15: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}x.LastBronzeTicketTimestamp = source.ReadInt32();
 break;
-case 16: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}x.LastAdTimestamp = source.ReadInt32();
+case 16: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}x.LastAdTimestamp = source.ReadInt32();
 break;
 // Read the same way as RewardsSet: the existing Popcorn is passed in and only a non-null result is
 // stored.
-case 17: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}var tok3 = ProtoReader.StartSubItem(source);
+case 17: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}var tok3 = ProtoReader.StartSubItem(source);
 PBGame.PBPopcorn popcorn = (PBGame.PBPopcorn)Read(x.Popcorn, source);
 ProtoReader.EndSubItem(tok3, source);
 if (popcorn != null) {x.Popcorn = popcorn;}
 break;
-case 18: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}x.AdsPendingToProcess = source.ReadInt32();
+case 18: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}x.AdsPendingToProcess = source.ReadInt32();
 break;
-case 19: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}Dictionary<string, PBGame.CharacterFamilyState> characterFamilyStates = x.CharacterFamilyStates;if (characterFamilyStates == null) {characterFamilyStates = new Dictionary<string, PBGame.CharacterFamilyState>();}do{string key = "";PBGame.CharacterFamilyState value = default(PBGame.CharacterFamilyState);var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:var tok1 = ProtoReader.StartSubItem(source);value = (PBGame.CharacterFamilyState)Read(value, source);ProtoReader.EndSubItem(tok1, source);break;}}ProtoReader.EndSubItem(tok, source);characterFamilyStates[key] = value;
+case 19: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}Dictionary<string, PBGame.CharacterFamilyState> characterFamilyStates = x.CharacterFamilyStates;if (characterFamilyStates == null) {characterFamilyStates = new Dictionary<string, PBGame.CharacterFamilyState>();}do{string key = "";PBGame.CharacterFamilyState value = default(PBGame.CharacterFamilyState);var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:var tok1 = ProtoReader.StartSubItem(source);value = (PBGame.CharacterFamilyState)Read(value, source);ProtoReader.EndSubItem(tok1, source);break;}}ProtoReader.EndSubItem(tok, source);characterFamilyStates[key] = value;
 } while (source.TryReadFieldHeader(19));
 if (characterFamilyStates != null) {x.CharacterFamilyStates = characterFamilyStates;}
 break;
 // Read the same way as RewardsSet, starting from the current Gacha.
-case 20: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}var tok4 = ProtoReader.StartSubItem(source);
+case 20: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}var tok4 = ProtoReader.StartSubItem(source);
 PBGame.PBGacha gacha = (PBGame.PBGacha)Read(x.Gacha, source);
 ProtoReader.EndSubItem(tok4, source);
 if (gacha != null) {x.Gacha = gacha;}
 break;
 // Same string-to-int map handling as ItemInventory; a repeated key keeps the last index.
-case 21: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}Dictionary<string, int> arenaSequenceIndex = x.ArenaSequenceIndex;if (arenaSequenceIndex == null) {arenaSequenceIndex = new Dictionary<string, int>();}do{string key = "";int value = 0;var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:value = source.ReadInt32();break;}}ProtoReader.EndSubItem(tok, source);arenaSequenceIndex[key] = value;
+case 21: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}Dictionary<string, int> arenaSequenceIndex = x.ArenaSequenceIndex;if (arenaSequenceIndex == null) {arenaSequenceIndex = new Dictionary<string, int>();}do{string key = "";int value = 0;var tok = ProtoReader.StartSubItem(source);while ((tmp=source.ReadFieldHeader()) > 0) {switch (tmp) {default: source.SkipField(); break;case 1:key = source.ReadString();break;case 2:value = source.ReadInt32();break;}}ProtoReader.EndSubItem(tok, source);arenaSequenceIndex[key] = value;
 } while (source.TryReadFieldHeader(21));
 if (arenaSequenceIndex != null) {x.ArenaSequenceIndex = arenaSequenceIndex;}
 break;
 // Unlike map values, each purchase record is its own length-prefixed element read from null, so
 // every element is a new PBIAPRecord appended after records already in the list.
-case 22: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}List<PBGame.PBIAPRecord> iapHistory = x.IAPHistory;List<PBGame.PBIAPRecord> iapHistoryBefore = iapHistory;if (iapHistory == null) {iapHistory = new List<PBGame.PBIAPRecord>();}do{
+case 22: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}List<PBGame.PBIAPRecord> iapHistory = x.IAPHistory;List<PBGame.PBIAPRecord> iapHistoryBefore = iapHistory;if (iapHistory == null) {iapHistory = new List<PBGame.PBIAPRecord>();}do{
 var tok5 = ProtoReader.StartSubItem(source);
 iapHistory.Add((PBGame.PBIAPRecord)Read((PBGame.PBIAPRecord)null, source));
 ProtoReader.EndSubItem(tok5, source);
@@ -145,18 +145,18 @@ ProtoReader.EndSubItem(tok5, source);
 if (!ReferenceEquals(iapHistoryBefore, iapHistory)) {x.IAPHistory = iapHistory;}
 break;
 // Both totals are doubles read from fixed 64-bit fields.
-case 23: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}x.TotalIAPUSD = source.ReadDouble();
+case 23: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}x.TotalIAPUSD = source.ReadDouble();
 break;
-case 24: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}x.MaxIAPUSD = source.ReadDouble();
+case 24: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}x.MaxIAPUSD = source.ReadDouble();
 break;
 // A string field assigned only when the read result is not null, so an existing value is never
 // replaced by null.
-case 25: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}string impair26 = source.ReadString(); if (impair26 != null) { x.MaxIAPBought = impair26;}
+case 25: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}string impair26 = source.ReadString(); if (impair26 != null) { x.MaxIAPBought = impair26;}
 break;
 // Unknown field numbers are skipped according to their wire type, so messages carrying extra
 // fields still parse.
-default: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}source.SkipField(); break;}
-}if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PBPlayer(),source);}return x;
+default: if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}source.SkipField(); break;}
+}if (x == null) {x=new PBGame.PBPlayer();ProtoReader.NoteObject(x,source);}return x;
 }
    /// <summary>
    /// Rejects derived types through ThrowUnexpectedSubtype, so a subclass's extra members are never
@@ -171,10 +171,10 @@ default: if (x == null) {x=(PBGame.PBPlayer)ProtoReader.NoteObject(new PBGame.PB
    /// sub-item still yields a new, non-null item with Uid left at its constructor value.
    /// </summary>
    static PBGame.PBEquipmentItem Read(PBGame.PBEquipmentItem x, ProtoReader source) 
-{while (source.ReadFieldHeader() > 0) {switch (source.FieldNumber){case 1: if (x == null) {x=(PBGame.PBEquipmentItem)ProtoReader.NoteObject(new PBGame.PBEquipmentItem(),source);}string impair2 = source.ReadString(); if (impair2 != null) { x.Uid = impair2;}
+{while (source.ReadFieldHeader() > 0) {switch (source.FieldNumber){case 1: if (x == null) {x=new PBGame.PBEquipmentItem();ProtoReader.NoteObject(x,source);}string impair2 = source.ReadString(); if (impair2 != null) { x.Uid = impair2;}
 break;
-default: if (x == null) {x=(PBGame.PBEquipmentItem)ProtoReader.NoteObject(new PBGame.PBEquipmentItem(),source);}source.SkipField(); break;}
-}if (x == null) {x=(PBGame.PBEquipmentItem)ProtoReader.NoteObject(new PBGame.PBEquipmentItem(),source);}return x;
+default: if (x == null) {x=new PBGame.PBEquipmentItem();ProtoReader.NoteObject(x,source);}source.SkipField(); break;}
+}if (x == null) {x=new PBGame.PBEquipmentItem();ProtoReader.NoteObject(x,source);}return x;
 }
    /// <summary>
    /// Writes seven fields in number order, omitting each one that holds its default of null, 0,
@@ -190,22 +190,22 @@ default: if (x == null) {x=(PBGame.PBEquipmentItem)ProtoReader.NoteObject(new PB
    /// whatever x already holds, which for a freshly created RoomState is its constructor value.
    /// </summary>
    static PBGame.RoomState Read(PBGame.RoomState x, ProtoReader source) 
-{while (source.ReadFieldHeader() > 0) {switch (source.FieldNumber){case 1: if (x == null) {x=(PBGame.RoomState)ProtoReader.NoteObject(new PBGame.RoomState(),source);}string impair2 = source.ReadString(); if (impair2 != null) { x.RoomUid = impair2;}
+{while (source.ReadFieldHeader() > 0) {switch (source.FieldNumber){case 1: if (x == null) {x=new PBGame.RoomState();ProtoReader.NoteObject(x,source);}string impair2 = source.ReadString(); if (impair2 != null) { x.RoomUid = impair2;}
 break;
-case 2: if (x == null) {x=(PBGame.RoomState)ProtoReader.NoteObject(new PBGame.RoomState(),source);}x.WinStreak = source.ReadInt32();
+case 2: if (x == null) {x=new PBGame.RoomState();ProtoReader.NoteObject(x,source);}x.WinStreak = source.ReadInt32();
 break;
-case 3: if (x == null) {x=(PBGame.RoomState)ProtoReader.NoteObject(new PBGame.RoomState(),source);}x.SessionCoinsEarned = source.ReadInt32();
+case 3: if (x == null) {x=new PBGame.RoomState();ProtoReader.NoteObject(x,source);}x.SessionCoinsEarned = source.ReadInt32();
 break;
-case 4: if (x == null) {x=(PBGame.RoomState)ProtoReader.NoteObject(new PBGame.RoomState(),source);}x.isClaimRewardCollected = source.ReadBoolean();
+case 4: if (x == null) {x=new PBGame.RoomState();ProtoReader.NoteObject(x,source);}x.isClaimRewardCollected = source.ReadBoolean();
 break;
-case 5: if (x == null) {x=(PBGame.RoomState)ProtoReader.NoteObject(new PBGame.RoomState(),source);}x.LastClaimRewardTimeStamp = source.ReadDouble();
+case 5: if (x == null) {x=new PBGame.RoomState();ProtoReader.NoteObject(x,source);}x.LastClaimRewardTimeStamp = source.ReadDouble();
 break;
-case 6: if (x == null) {x=(PBGame.RoomState)ProtoReader.NoteObject(new PBGame.RoomState(),source);}x.RemainingTime = source.ReadDouble();
+case 6: if (x == null) {x=new PBGame.RoomState();ProtoReader.NoteObject(x,source);}x.RemainingTime = source.ReadDouble();
 break;
-case 7: if (x == null) {x=(PBGame.RoomState)ProtoReader.NoteObject(new PBGame.RoomState(),source);}x.EndTime = source.ReadDouble();
+case 7: if (x == null) {x=new PBGame.RoomState();ProtoReader.NoteObject(x,source);}x.EndTime = source.ReadDouble();
 break;
-default: if (x == null) {x=(PBGame.RoomState)ProtoReader.NoteObject(new PBGame.RoomState(),source);}source.SkipField(); break;}
-}if (x == null) {x=(PBGame.RoomState)ProtoReader.NoteObject(new PBGame.RoomState(),source);}return x;
+default: if (x == null) {x=new PBGame.RoomState();ProtoReader.NoteObject(x,source);}source.SkipField(); break;}
+}if (x == null) {x=new PBGame.RoomState();ProtoReader.NoteObject(x,source);}return x;
 }
    /// <summary>
    /// Same scheme as the RoomState writer for five fields: Uid and TargetUid as strings in fields 1
@@ -220,17 +220,17 @@ default: if (x == null) {x=(PBGame.RoomState)ProtoReader.NoteObject(new PBGame.R
    /// result leaves the existing Uid or TargetUid unchanged.
    /// </summary>
    static PBGame.TimelineProcessState Read(PBGame.TimelineProcessState x, ProtoReader source) 
-{while (source.ReadFieldHeader() > 0) {switch (source.FieldNumber){case 1: if (x == null) {x=(PBGame.TimelineProcessState)ProtoReader.NoteObject(new PBGame.TimelineProcessState(),source);}string impair2 = source.ReadString(); if (impair2 != null) { x.Uid = impair2;}
+{while (source.ReadFieldHeader() > 0) {switch (source.FieldNumber){case 1: if (x == null) {x=new PBGame.TimelineProcessState();ProtoReader.NoteObject(x,source);}string impair2 = source.ReadString(); if (impair2 != null) { x.Uid = impair2;}
 break;
-case 2: if (x == null) {x=(PBGame.TimelineProcessState)ProtoReader.NoteObject(new PBGame.TimelineProcessState(),source);}x.Type = source.ReadInt32();
+case 2: if (x == null) {x=new PBGame.TimelineProcessState();ProtoReader.NoteObject(x,source);}x.Type = source.ReadInt32();
 break;
-case 3: if (x == null) {x=(PBGame.TimelineProcessState)ProtoReader.NoteObject(new PBGame.TimelineProcessState(),source);}string impair3 = source.ReadString(); if (impair3 != null) { x.TargetUid = impair3;}
+case 3: if (x == null) {x=new PBGame.TimelineProcessState();ProtoReader.NoteObject(x,source);}string impair3 = source.ReadString(); if (impair3 != null) { x.TargetUid = impair3;}
 break;
-case 4: if (x == null) {x=(PBGame.TimelineProcessState)ProtoReader.NoteObject(new PBGame.TimelineProcessState(),source);}x.StartTime = source.ReadDouble();
+case 4: if (x == null) {x=new PBGame.TimelineProcessState();ProtoReader.NoteObject(x,source);}x.StartTime = source.ReadDouble();
 break;
-case 5: if (x == null) {x=(PBGame.TimelineProcessState)ProtoReader.NoteObject(new PBGame.TimelineProcessState(),source);}x.EndTime = source.ReadDouble();
+case 5: if (x == null) {x=new PBGame.TimelineProcessState();ProtoReader.NoteObject(x,source);}x.EndTime = source.ReadDouble();
 break;
-default: if (x == null) {x=(PBGame.TimelineProcessState)ProtoReader.NoteObject(new PBGame.TimelineProcessState(),source);}source.SkipField(); break;}
-}if (x == null) {x=(PBGame.TimelineProcessState)ProtoReader.NoteObject(new PBGame.TimelineProcessState(),source);}return x;
+default: if (x == null) {x=new PBGame.TimelineProcessState();ProtoReader.NoteObject(x,source);}source.SkipField(); break;}
+}if (x == null) {x=new PBGame.TimelineProcessState();ProtoReader.NoteObject(x,source);}return x;
 }
 }

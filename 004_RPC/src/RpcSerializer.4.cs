@@ -204,7 +204,7 @@ using ProtoBuf.Meta;
             ProtoWriter.WriteString(_CharacterUid, dest);
         }
         RPC.Character.SelectSkinError _Error = instance.Error;
-        if (_Error != RPC.Character.SelectSkinError.No_Error) {
+        if (_Error != RPC.Character.SelectSkinError.SelectSkinNoError) {
             ProtoWriter.WriteFieldHeader(101, WireType.Variant, dest);
             ProtoWriter.WriteInt32((int)_Error, dest);
         }
@@ -309,7 +309,7 @@ using ProtoBuf.Meta;
             }
         }
         RPC.Character.GetRewardCompleteCharacterError _Error = instance.Error;
-        if (_Error != RPC.Character.GetRewardCompleteCharacterError.No_Error) {
+        if (_Error != RPC.Character.GetRewardCompleteCharacterError.GetRewardCompleteCharacterNoError) {
             ProtoWriter.WriteFieldHeader(102, WireType.Variant, dest);
             ProtoWriter.WriteInt32((int)_Error, dest);
         }
@@ -593,7 +593,7 @@ using ProtoBuf.Meta;
             }
         }
         RPC.Character.GetRewardRetireCharacterError _Error = instance.Error;
-        if (_Error != RPC.Character.GetRewardRetireCharacterError.No_Error) {
+        if (_Error != RPC.Character.GetRewardRetireCharacterError.GetRewardRetireCharacterNoError) {
             ProtoWriter.WriteFieldHeader(102, WireType.Variant, dest);
             ProtoWriter.WriteInt32((int)_Error, dest);
         }
@@ -739,7 +739,7 @@ using ProtoBuf.Meta;
             ProtoWriter.WriteDouble(_NextAdsTimestamp, dest);
         }
         RPC.Gacha.StartGachaEventError _Error = instance.Error;
-        if (_Error != RPC.Gacha.StartGachaEventError.No_Error) {
+        if (_Error != RPC.Gacha.StartGachaEventError.StartGachaEventNoError) {
             ProtoWriter.WriteFieldHeader(106, WireType.Variant, dest);
             ProtoWriter.WriteInt32((int)_Error, dest);
         }

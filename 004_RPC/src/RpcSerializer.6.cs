@@ -53,7 +53,7 @@ public sealed partial class RpcSerializer : global::ProtoBuf.Meta.TypeModel
 			}
 		}
 		global::RPC.Rooms.RoomClaimRewardError error = a.Error;
-		if (error != global::RPC.Rooms.RoomClaimRewardError.None)
+		if (error != global::RPC.Rooms.RoomClaimRewardError.RoomClaimRewardNoError)
 		{
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(110, global::ProtoBuf.WireType.Variant, b);
 			global::ProtoBuf.ProtoWriter.WriteInt32((int)error, b);
@@ -793,7 +793,7 @@ public sealed partial class RpcSerializer : global::ProtoBuf.Meta.TypeModel
 			}
 		}
 		global::RPC.Character.RentCharacterError error = a.Error;
-		if (error != global::RPC.Character.RentCharacterError.None)
+		if (error != global::RPC.Character.RentCharacterError.RentCharacterNoError)
 		{
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(103, global::ProtoBuf.WireType.Variant, b);
 			global::ProtoBuf.ProtoWriter.WriteInt32((int)error, b);

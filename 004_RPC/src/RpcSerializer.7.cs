@@ -155,7 +155,7 @@ public sealed partial class RpcSerializer : ProtoBuf.Meta.TypeModel
         }
 
         global::RPC.Character.BuyCharacterByAdsError error = message.Error;
-        if (error != global::RPC.Character.BuyCharacterByAdsError.NONE)
+        if (error != global::RPC.Character.BuyCharacterByAdsError.BuyCharacterByAdsNoError)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(103, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32((int)error, writer);
@@ -313,7 +313,7 @@ public sealed partial class RpcSerializer : ProtoBuf.Meta.TypeModel
         }
 
         global::RPC.Rooms.PurchaseThemeError error = message.Error;
-        if (error != global::RPC.Rooms.PurchaseThemeError.NONE)
+        if (error != global::RPC.Rooms.PurchaseThemeError.PurchaseThemeNoError)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(110, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32((int)error, writer);
@@ -469,7 +469,7 @@ public sealed partial class RpcSerializer : ProtoBuf.Meta.TypeModel
         }
 
         global::RPC.Equipment.PurchaseQuotesPackError error = message.Error;
-        if (error != global::RPC.Equipment.PurchaseQuotesPackError.NONE)
+        if (error != global::RPC.Equipment.PurchaseQuotesPackError.PurchaseQuotesPackNoError)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(102, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32((int)error, writer);
@@ -628,7 +628,7 @@ public sealed partial class RpcSerializer : ProtoBuf.Meta.TypeModel
         }
 
         global::RPC.Rooms.RoomEntryFeeError error = message.Error;
-        if (error != global::RPC.Rooms.RoomEntryFeeError.NONE)
+        if (error != global::RPC.Rooms.RoomEntryFeeError.RoomEntryFeeNoError)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(110, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32((int)error, writer);

@@ -126,7 +126,7 @@ public sealed partial class RpcSerializer : TypeModel
 
         { // AttributeType = 2
             RPC.Character.CharacterAttributeType attributeType = obj.AttributeType;
-            if (attributeType != RPC.Character.CharacterAttributeType.Undefined)
+            if (attributeType != RPC.Character.CharacterAttributeType.CharacterAttributeSpeed)
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt32((Int32)attributeType, writer);
@@ -195,7 +195,7 @@ public sealed partial class RpcSerializer : TypeModel
 
         { // Error = 104
             RPC.Character.Attributes.InstantFinishCharacterAttributeError error = obj.Error;
-            if (error != RPC.Character.Attributes.InstantFinishCharacterAttributeError.None)
+            if (error != RPC.Character.Attributes.InstantFinishCharacterAttributeError.InstantFinishAttrNoError)
             {
                 ProtoWriter.WriteFieldHeader(104, WireType.Variant, writer);
                 ProtoWriter.WriteInt32((Int32)error, writer);

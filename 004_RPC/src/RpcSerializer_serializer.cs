@@ -41,7 +41,7 @@ public sealed partial class RpcSerializer : TypeModel
 					{
 						List<PBPopcornPrize> list3 = list;
 						SubItemToken token = ProtoReader.StartSubItem(reader);
-						PBPopcornPrize pBPopcornPrize = Read(null, reader);
+						PBPopcornPrize pBPopcornPrize = Read((PBPopcornPrize)null, reader);
 						ProtoReader.EndSubItem(token, reader);
 						list3.Add(pBPopcornPrize);
 					}

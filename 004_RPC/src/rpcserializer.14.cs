@@ -16,11 +16,11 @@ public sealed partial class RpcSerializer : TypeModel
 		return -1;
 	}
 
-	protected internal override bool SerializeDateTimeKind()
+	protected override bool SerializeDateTimeKind()
 	{
 		return false;
 	}
-	protected internal override void Serialize(int key, object value, ProtoWriter dest)
+	protected override void Serialize(int key, object value, ProtoWriter dest)
 	{
 		switch (key)
 		{
@@ -284,7 +284,7 @@ public sealed partial class RpcSerializer : TypeModel
 		}
 	}
 
-	protected internal override object Deserialize(int key, object value, ProtoReader source)
+	protected override object Deserialize(int key, object value, ProtoReader source)
 	{
 		switch (key)
 		{

@@ -10,7 +10,6 @@
  * wire types, because a stream is only understood by a Read that uses the numbering it was written
  * with.
  */
-namespace PBConfig {
     using ProtoBuf;
     using ProtoBuf.Meta;
     using System;
@@ -138,7 +137,7 @@ namespace PBConfig {
             // object already had before Read. For example, a MatchTimeLimit of 300 becomes header
             // 0x08 followed by the varint bytes 0xAC 0x02, while 0 produces nothing.
             if ((matchTimeLimit != default(int))) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                 // WriteInt32 uses plain varint encoding. A negative value takes ten bytes on the
                 // wire, while small positive values take one or two.
                 ProtoBuf.ProtoWriter.WriteInt32(matchTimeLimit, writer);
@@ -147,12 +146,12 @@ namespace PBConfig {
             if ((respawnTime != default(int))) {
                 // The field 2 tag is (2 << 3) | 0, the single byte 0x10, so a RespawnTime of 5 is
                 // written as 0x10 0x05.
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(respawnTime, writer);
             }
             int itemType = value.ItemType;
             if ((itemType != default(int))) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(itemType, writer);
             }
             // A null prefab is left out, but an empty string is still written as header 0x22 with
@@ -365,17 +364,17 @@ namespace PBConfig {
             // different modes.
             int matchTimeLimit = value.MatchTimeLimit;
             if ((matchTimeLimit != default(int))) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(matchTimeLimit, writer);
             }
             int scoreToWin = value.ScoreToWin;
             if ((scoreToWin != default(int))) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(scoreToWin, writer);
             }
             int respawnTime = value.RespawnTime;
             if ((respawnTime != default(int))) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(respawnTime, writer);
             }
             // A null list and an empty list both write nothing. In either case Read leaves
@@ -554,18 +553,18 @@ namespace PBConfig {
             }
             int matchTimeLimit = value.MatchTimeLimit;
             if ((matchTimeLimit != default(int))) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(matchTimeLimit, writer);
             }
             int scoreToWin = value.ScoreToWin;
             if ((scoreToWin != default(int))) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(scoreToWin, writer);
             }
             // BallRespawnTime is field 3 with tag 0x18, so a value of 10 is written as 0x18 0x0A.
             int ballRespawnTime = value.BallRespawnTime;
             if ((ballRespawnTime != default(int))) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(ballRespawnTime, writer);
             }
             // Award names follow as repeated field 4 entries, written only when the list is not
@@ -869,4 +868,3 @@ namespace PBConfig {
             }
         }
     }
-}
