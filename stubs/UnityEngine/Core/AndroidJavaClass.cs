@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.AndroidJavaClass (Unity engine, not available off-device): see AndroidJavaObject.
+namespace UnityEngine
+{
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.SelectionBaseAttribute (Unity engine, not available off-device): an editor hint.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class SelectionBaseAttribute : Attribute { }
+}

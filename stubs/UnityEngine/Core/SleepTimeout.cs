@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.SleepTimeout (Unity engine, not available off-device): values for
+// Screen.sleepTimeout.
+namespace UnityEngine
+{
+    public sealed class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+}

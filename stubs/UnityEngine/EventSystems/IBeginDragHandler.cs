@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.EventSystems.IBeginDragHandler (Unity engine, not available off-device): a UI event
+// handler (the input device stand-in only clicks, so nothing raises this one).
+namespace UnityEngine.EventSystems
+{
+    public interface IBeginDragHandler : IEventSystemHandler
+    {
+        void OnBeginDrag(PointerEventData eventData);
+    }
+}

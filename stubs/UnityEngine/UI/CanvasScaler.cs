@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.UI.CanvasScaler (Unity UI, not available off-device): the canvas's
+// reference resolution, kept as data.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class CanvasScaler : UIBehaviour
+    {
+        [SerializeField] private Vector2 m_ReferenceResolution = new Vector2(800f, 600f);
+
+        public Vector2 referenceResolution { get { return m_ReferenceResolution; } set { m_ReferenceResolution = value; } }
+    }
+}
