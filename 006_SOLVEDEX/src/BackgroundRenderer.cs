@@ -62,8 +62,8 @@ public class BackgroundRenderer : MonoBehaviour
         {
             return;
         }
-        float bgCenterX = tileMap.MapWidth / 2f;
-        float bgCenterY = tileMap.MapHeight / 2f;
+        float bgCenterX = (float) tileMap.MapWidth / 2f;
+        float bgCenterY = (float) tileMap.MapHeight / 2f;
         float z = 0.51f;
         backgroundTransform.localPosition = new Vector3(bgCenterX, bgCenterY, z);
         BackgroundRescaler rescaler = backgroundTransform.GetComponent<BackgroundRescaler>();

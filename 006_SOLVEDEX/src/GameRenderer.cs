@@ -30,7 +30,7 @@ public class GameRenderer : MonoBehaviour
 
     private GameState cachedGameState;
 
-    public static GameRenderer Create(Transform parent, AppController appController, GameState baseState, InGameMessagesHelper messageHelper)
+    public static GameRenderer Create(Transform parent, AppController appController, GameState baseState, InGameMessagesHelper messageHelper = null)
     {
         GameObject container = new GameObject("StateRender");
         container.transform.SetParent(parent, false);

@@ -27,6 +27,7 @@ public class InBuffer
         }
         byte[] ret = new byte[length];
         Array.Copy(data, position, ret, 0, length);
+        position += length;
         return ret;
     }
 

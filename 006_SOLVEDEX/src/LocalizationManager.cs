@@ -134,7 +134,7 @@ public class LocalizationManager : ILocalizationManager {
     public void setCurrentDialect(Dialect dialect)
     {
         currentDialect = dialect;
-        SOLVEDEX.UserSettings.Dialect = (int)currentDialect;
+        SOLVEDEX.UserSettings.Dialect = currentDialect;
     }
 
     public string GetLocalizedFilename(string filename)

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using SOLVEDEX;
-using SOLVEDEX.Double;
 using JetBrains.Annotations;
 using UnityEngine;
 using Math = System.Math;

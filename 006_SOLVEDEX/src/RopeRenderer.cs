@@ -24,7 +24,7 @@ public class RopeRenderer : WeaponRenderer {
 
       SOLVEDEX.Rope rope = weapon as SOLVEDEX.Rope;
 
-      bool isVisible = rope.State != SOLVEDEX.Rope.RopeState.Idle && rope.State != SOLVEDEX.Rope.RopeState.Starting;
+      bool isVisible = rope.State != SOLVEDEX.Rope.RopeState.Off && rope.State != SOLVEDEX.Rope.RopeState.Starting;
 
       Vector2 hookPoint = rope.HookPosition.ToUnityVector();
       SOLVEDEX.Vec2 gunPoint = rope.CarriedRopeGunPos;

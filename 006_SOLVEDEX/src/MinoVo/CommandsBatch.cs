@@ -15,7 +15,7 @@ namespace MinoVo
             {
                 var cmd = _compositeCommands[i];
                 var status = cmd.CurrentStatus;
-                if (status != CommandStatus.New && status != CommandStatus.Running)
+                if (status != CommandStatus.NotStarted && status != CommandStatus.Running)
                 {
                     continue;
                 }

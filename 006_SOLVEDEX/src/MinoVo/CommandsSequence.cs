@@ -13,7 +13,7 @@ namespace MinoVo
         {
             var cmd = _compositeCommands[_currentCommandIndex];
             var status = cmd.CurrentStatus;
-            if (status == CommandStatus.Running || status == CommandStatus.New)
+            if (status == CommandStatus.Running || status == CommandStatus.NotStarted)
             {
                 cmd.Execute(appController);
             }

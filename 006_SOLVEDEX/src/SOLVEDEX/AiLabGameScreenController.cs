@@ -75,7 +75,7 @@ namespace SOLVEDEX
 			_gameState.players.Add(localPlayer);
 
 			gameRenderer = GameRenderer.Create(transform, AppController, _gameState);
-			_gameState.Init((uint) (Time.unscaledTime * 1000f), config, localPlayerIndex: 0);
+			_gameState.Init((uint) (Time.unscaledTime * 1000f), config, localPlayerId: 0);
 
 			_gameState.SetMainStateTimer(600);
 			for (var i = 0; i < LastManStanding.roundTimeLimits.Length; i++)
@@ -279,7 +279,7 @@ namespace SOLVEDEX
 			_gameState.OfflineAdvanceTime(Time.deltaTime);
 			if (gameRenderer != null)
 			{
-				gameRenderer.Render(_gameState);
+				gameRenderer.Render(_gameState, 0);
 			}
 
 			if (hudController != null)

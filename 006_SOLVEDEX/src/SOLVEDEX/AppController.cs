@@ -21,7 +21,6 @@ using SOLVEDEX.Timeline;
 using SOLVEDEX.Net;
 using SOLVEDEX.Peers;
 using SOLVEDEX.PhotonExtensions;
-using SOLVEDEX.Player;
 using SOLVEDEX.PlayerGame;
 using SOLVEDEX.PlayerGame.Commands;
 using SOLVEDEX.Popup;

@@ -1,9 +1,6 @@
-using Minovo.Game.Engine.Serialization;
 using System;
 using System.Collections.Generic;		//  List<>
 using SOLVEDEX.AI;
-using SOLVEDEX.Battle;
-using Minovo.Game.Engine;
 using MinoVo;
 using UnityEngine;
 

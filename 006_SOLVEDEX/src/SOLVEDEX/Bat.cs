@@ -1,3 +1,5 @@
+using static SOLVEDEX.Constants.Fps;
+
 namespace SOLVEDEX
 {
     public class Bat:Weapon, IPrediction<Bat>

@@ -6,7 +6,7 @@ public class BatCreator : LevelObjectCreatorBase
 	{
 		var bat = new Bat();
 		bat.id = state.idCounter++;
-		bat.startPos = new Vec2(spawnRect.x + 0.5, spawnRect.y + 0.5);
+		bat.startPos = new Vec2(spawnRect.x, spawnRect.y);
 		bat.Respawn();
 		return bat;
 	}

@@ -119,8 +119,8 @@ namespace SOLVEDEX
 		}
 
 		public string TierName => CharacterHelper.TierToSpineSkinName(TierNumber);
-		public int TierNumber => GetAttributeLevel(CharacterAttributeType.LookTier) + 1;
-		public int MaxTierNumber => GetMaxAttributeLevel(CharacterAttributeType.LookTier) + 1;
+		public int TierNumber => GetAttributeLevel(CharacterAttributeType.CharacterAttributeTier) + 1;
+		public int MaxTierNumber => GetMaxAttributeLevel(CharacterAttributeType.CharacterAttributeTier) + 1;
 
 		public int TotalCurrentCxp => CharacterState.Cxp;
 		public float TotalCurrentCxpProgress => System.Math.Min(1f, ((float) CharacterState.Cxp / (float) MaxCxp));
@@ -463,13 +463,13 @@ namespace SOLVEDEX
 			var charState = CharacterState;
 			switch (attributeType)
 			{
-				case CharacterAttributeType.Speed:
+				case CharacterAttributeType.CharacterAttributeSpeed:
 					return Math.Clamp(charState.Attributes.SpeedAttributeLevel, 0, 5);
-				case CharacterAttributeType.Invulnerability:
+				case CharacterAttributeType.CharacterAttributeInvulnerabilityTime:
 					return Math.Clamp(charState.Attributes.InvulnerabilityAttributeLevel, 0, 5);
-				case CharacterAttributeType.CooldownTime:
+				case CharacterAttributeType.CharacterAttributeCooldownTime:
 					return Math.Clamp(charState.Attributes.CooldownTimeAttributeLevel, 0, 5);
-				case CharacterAttributeType.LookTier:
+				case CharacterAttributeType.CharacterAttributeTier:
 					return Math.Clamp(charState.Attributes.LookTierAttributeLevel, 0, 2);
 			}
 
@@ -480,13 +480,13 @@ namespace SOLVEDEX
 		{
 			switch (attributeType)
 			{
-				case CharacterAttributeType.Speed:
+				case CharacterAttributeType.CharacterAttributeSpeed:
 					return _charGradeConfig.SpeedAttributeLevels.Count - 1;
-				case CharacterAttributeType.CooldownTime:
+				case CharacterAttributeType.CharacterAttributeCooldownTime:
 					return _charGradeConfig.CooldownTimeAttributeLevels.Count - 1;
-				case CharacterAttributeType.Invulnerability:
+				case CharacterAttributeType.CharacterAttributeInvulnerabilityTime:
 					return _charGradeConfig.InvulnerabilityAttributeLevels.Count - 1;
-				case CharacterAttributeType.LookTier:
+				case CharacterAttributeType.CharacterAttributeTier:
 					return _charGradeConfig.LookTierAttributeLevels.Count - 1;
 			}
 
@@ -509,13 +509,13 @@ namespace SOLVEDEX
 		{
 			switch (attributeType)
 			{
-				case CharacterAttributeType.Speed:
+				case CharacterAttributeType.CharacterAttributeSpeed:
 					return _charGradeConfig.SpeedAttributeLevels.Cast<IAttributeLevelConfig>().ToList();
-				case CharacterAttributeType.Invulnerability:
+				case CharacterAttributeType.CharacterAttributeInvulnerabilityTime:
 					return _charGradeConfig.InvulnerabilityAttributeLevels.Cast<IAttributeLevelConfig>().ToList();
-				case CharacterAttributeType.CooldownTime:
+				case CharacterAttributeType.CharacterAttributeCooldownTime:
 					return _charGradeConfig.CooldownTimeAttributeLevels.Cast<IAttributeLevelConfig>().ToList();
-				case CharacterAttributeType.LookTier:
+				case CharacterAttributeType.CharacterAttributeTier:
 					return _charGradeConfig.LookTierAttributeLevels.Cast<IAttributeLevelConfig>().ToList();
 				default:
 					throw new System.ComponentModel.InvalidEnumArgumentException("CharacterAttributeType not found");
@@ -567,9 +567,9 @@ namespace SOLVEDEX
 		{
 			var props = new CharacterInGameProps()
 			{
-				SpeedMult = GetAttributeMult(CharacterAttributeType.Speed),
-				InvulnerabilityTimeMult = GetAttributeMult(CharacterAttributeType.Invulnerability),
-				CooldownTimeMult = GetAttributeMult(CharacterAttributeType.CooldownTime),
+				SpeedMult = GetAttributeMult(CharacterAttributeType.CharacterAttributeSpeed),
+				InvulnerabilityTimeMult = GetAttributeMult(CharacterAttributeType.CharacterAttributeInvulnerabilityTime),
+				CooldownTimeMult = GetAttributeMult(CharacterAttributeType.CharacterAttributeCooldownTime),
 			};
 			return props;
 		}
@@ -599,16 +599,16 @@ namespace SOLVEDEX
 
 			switch (attributeType)
 			{
-				case CharacterAttributeType.Speed:
+				case CharacterAttributeType.CharacterAttributeSpeed:
 					charState.Attributes.SpeedAttributeLevel = newAttributeLevel;
 					break;
-				case CharacterAttributeType.Invulnerability:
+				case CharacterAttributeType.CharacterAttributeInvulnerabilityTime:
 					charState.Attributes.InvulnerabilityAttributeLevel = newAttributeLevel;
 					break;
-				case CharacterAttributeType.CooldownTime:
+				case CharacterAttributeType.CharacterAttributeCooldownTime:
 					charState.Attributes.CooldownTimeAttributeLevel = newAttributeLevel;
 					break;
-				case CharacterAttributeType.LookTier:
+				case CharacterAttributeType.CharacterAttributeTier:
 					newAttributeLevel = Math.Clamp(GetAttributeLevel(attributeType) + 1, 1, 2);
 					charState.Attributes.LookTierAttributeLevel = newAttributeLevel;
 					break;

@@ -15,9 +15,9 @@ namespace SOLVEDEX
             {
                 case RPC.Character.CharacterAttributeType.CharacterAttributeSpeed:
                     return TimelineProcessType.SpeedUpgrade;
-                case RPC.Character.CharacterAttributeType.CharacterAttributeHealth:
+                case RPC.Character.CharacterAttributeType.CharacterAttributeInvulnerabilityTime:
                     return TimelineProcessType.InvulnerabilityUpgrade;
-                case RPC.Character.CharacterAttributeType.CharacterAttributeCooldown:
+                case RPC.Character.CharacterAttributeType.CharacterAttributeCooldownTime:
                     return TimelineProcessType.CooldownUpgrade;
                 case RPC.Character.CharacterAttributeType.CharacterAttributeTier:
                     return TimelineProcessType.TierUpgrade;

@@ -243,7 +243,7 @@ namespace SOLVEDEX
 
         void OnUpgradeButtonPressed()
         {
-            if (_attributeType != CharacterAttributeType.tier)
+            if (_attributeType != CharacterAttributeType.CharacterAttributeTier)
             {
                 _app.PopupManager.ShowAttributesUpgradePopup(OnInstantUpgrade, _cachedCharacter, _attributeType, _processUid);
             }

@@ -71,10 +71,10 @@ namespace SOLVEDEX
                 charAbilityItemPanel.Init(_app, abilityInfo);
             }
 
-            _tierAttributeUpgradePanel.Setup(character, CharacterAttributeType.tier);
-            _speedAttributeUpgradePanel.Setup(character, CharacterAttributeType.speed);
-            _cooldownAttributeUpgradePanel.Setup(character, CharacterAttributeType.cooldown);
-            _invulnerabilityAttributeUpgradePanel.Setup(character, CharacterAttributeType.invulnerability);
+            _tierAttributeUpgradePanel.Setup(character, CharacterAttributeType.CharacterAttributeTier);
+            _speedAttributeUpgradePanel.Setup(character, CharacterAttributeType.CharacterAttributeSpeed);
+            _cooldownAttributeUpgradePanel.Setup(character, CharacterAttributeType.CharacterAttributeCooldownTime);
+            _invulnerabilityAttributeUpgradePanel.Setup(character, CharacterAttributeType.CharacterAttributeInvulnerabilityTime);
         }
 
         void SetupPlusTexts(int abilitiesCount)

@@ -17,7 +17,7 @@ namespace SOLVEDEX
         {
             timesFired++;
             shootReady = false;
-            timer       = attackTime * Options.DefaultFPS;
+            timer       = attackTime * Constants.Fps.FramesPerSecond;
             attackState = true;
         }
 

@@ -8,7 +8,7 @@ namespace SOLVEDEX
         {
             return gameMode == GameMode.TeamCaptureTheFlag || gameMode == GameMode.TeamFootball;
         }
-        public static string ToLocalizedString(this GameMode m, ILocalizationManager mgr)
+        public static string ToLocalizedString(this GameMode m, ILocalizationManager mgr = null)
         {
             string key = "GAMEMODE_NONE";
 

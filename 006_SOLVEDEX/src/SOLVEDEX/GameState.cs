@@ -101,13 +101,13 @@ namespace SOLVEDEX
             }
 
             InitializeGameMode();
-            InitializeAiBlackboard();
 
             SpawnManager = new SpawnManager();
             tilemap.Init(this);
             SpawnManager.ReadSpawnTiles(tilemap);
 
             gameMode.Init(this, config, offlineGame);
+            InitializeAiBlackboard(); // after the mode has put the players into teams
 
             BattleAwardsTracker = new GameModeBattleAwardsTracker(config, gameMode.GetGameMode());
 
@@ -705,7 +705,7 @@ namespace SOLVEDEX
             gameMode = state.gameMode == null ? null : state.gameMode.GetGameModePredictionInstance();
 
             AiBlackboard = state.AiBlackboard == null ? null : state.AiBlackboard.GetBlackboardPredictionInstance();
-            BattleAwardsTracker = BattleAwardsTracker == null ? null : state.BattleAwardsTracker.GetPredictionInstance();
+            BattleAwardsTracker = state.BattleAwardsTracker == null ? null : state.BattleAwardsTracker.GetPredictionInstance();
 
             _localPlayerId = state._localPlayerId;
         }

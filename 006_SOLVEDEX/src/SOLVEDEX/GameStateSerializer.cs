@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Linq;
-using RPCSerializer;
 
 namespace SOLVEDEX
 {

@@ -46,9 +46,9 @@ namespace SOLVEDEX
                 _bombRespawnTime = gameConfig.HotPotato.BombRespawnTime * 60;
                 _playersRespawnTime = (int)(gameConfig.HotPotato.PlayersRespawnTime * (float) 60);
                 _startHealth = gameConfig.HotPotato.ScoreToWin;
-                _avoidingToAvoidingStunTime = (int)gameConfig.HotPotato.AvoidingToAvoidingStunTime * 60;
-                _avoidingToCarrierStunTime = (int)gameConfig.HotPotato.AvoidingToCarrierStunTime * 60;
-                _carrierToAvoidingStunTime = (int)gameConfig.HotPotato.CarrierToAvoidingStunTime * 60;
+                _avoidingToAvoidingStunTime = (int)(gameConfig.HotPotato.AvoidingToAvoidingStunTime * 60);
+                _avoidingToCarrierStunTime = (int)(gameConfig.HotPotato.AvoidingToCarrierStunTime * 60);
+                _carrierToAvoidingStunTime = (int)(gameConfig.HotPotato.CarrierToAvoidingStunTime * 60);
             }
 
             for (int i = 0; i < state.players.Count; i++)

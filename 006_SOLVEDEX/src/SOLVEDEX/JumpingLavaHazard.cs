@@ -1,4 +1,3 @@
-using rpc;
 
 namespace SOLVEDEX
 {

@@ -31,7 +31,7 @@ namespace SOLVEDEX
 		private readonly ScreensManager _screensManager;
 		private readonly Dictionary<Filter, FilteredScoresData> _filteredScoresData = new Dictionary<Filter, FilteredScoresData>();
 		private readonly int _scoresTop = 20;
-		private readonly List<ScreenType> _loadWhenFromScreens = new List<ScreenType>{ScreenType.ScreenClassicMap, ScreenType.ScreenGame, ScreenType.ScreenHardMap, ScreenType.ScreenMain};
+		private readonly List<ScreenType> _loadWhenFromScreens = new List<ScreenType>{ScreenType.OfflineGameScreen, ScreenType.NetGameScreen, ScreenType.MainScreen};
 		private bool _forceToUpdate;
 
 		public event Action<Filter> ScoreDataIsLoaded;

@@ -158,8 +158,7 @@ namespace SOLVEDEX
             if (_selectedRoomConfig == null)
             {
                 List<Level> list = offlineLevelsByUids.Values.ToList();
-                string levelText = StringCompressor.InflateBase64String(list[UnityEngine.Random.Range(0, list.Count)].data);
-                return levelText;
+                return StringCompressor.InflateBase64String(list[UnityEngine.Random.Range(0, list.Count)].data);
             }
             
             List<string> roomLevelUiDs = null;

@@ -12,13 +12,13 @@ public class LoadFacebookProfileInfoCommand : CommandBase {
 
 	public override void Execute (IAppController appController){
 
-		if( CurrentStatus == CommandStatus.Pending ){
+		if( CurrentStatus == CommandStatus.NotStarted ){
 			CurrentStatus = CommandStatus.Running;
 			var controller = appController as AppController;
 			controller.AccountManager.FacebookManager.LoadFacebookProfileInfo(
 				 (success) => 
 				 {
-					CurrentStatus = success ? CommandStatus.Successful : CommandStatus.Failed;
+					CurrentStatus = success ? CommandStatus.Success : CommandStatus.Failure;
 				 } 
 			 );
 		}else{

@@ -51,7 +51,7 @@ namespace SOLVEDEX
                     
                     if (distance.LengthSquared() < sqrTakeDistance)
                     {
-                        spawnTimer = respawnTime * Options.DefaultFPS;
+                        spawnTimer = respawnTime * Constants.Fps.FramesPerSecond;
 
                         if (jumpPowerUp)
                         {

@@ -135,13 +135,13 @@ namespace SOLVEDEX
                     GenericContext.SendPlayMessage(GenericContext.SoundType.LockedContentTap);
                     switch (resolved.GetDto().Error)
                     {
-                        case PurchaseEquipmentError.NotEnoughLVL:
+                        case PurchaseEquipmentError.PurchaseEquipmentLockedByLevel:
                             FloatingText("Locked by level", Color.white, price.transform);
                             break;
-                        case PurchaseEquipmentError.CantAddItemError:
+                        case PurchaseEquipmentError.PurchaseEquipmentWrongCount:
                             FloatingText("Can't buy [" + _config.StackAmount+ "] items!", Color.red, price.transform);
                             break;
-                        case PurchaseEquipmentError.NotEnoughMoney:
+                        case PurchaseEquipmentError.PurchaseEquipmentNotEnoughMoney:
                             AppController.TriggerMessage(new PopupMessage(new ShowNotEnoughMoney(_config.Price)));
                             break;
                         default:

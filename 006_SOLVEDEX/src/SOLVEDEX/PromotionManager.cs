@@ -55,9 +55,9 @@ namespace SOLVEDEX
 				new Pair<OpenURLAction>
 				{	ActionName = "open_url"	},
 				new Pair<BuyCharacterAction>
-				{	ActionName = "show_buy_charaсter"	},
+				{	ActionName = "show_buy_character"	},
 				new Pair<UpgradeCharacterAction>
-				{	ActionName = "show_upgrade_charaсter"	},
+				{	ActionName = "show_upgrade_character"	},
 				new Pair<BuyRoomAction>
 				{	ActionName = "show_buy_room"	},
 				new Pair<BuyIAPAction>

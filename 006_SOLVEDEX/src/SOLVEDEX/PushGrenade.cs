@@ -74,7 +74,7 @@ namespace SOLVEDEX
 
                 if (sqrR < affectRad * affectRad)
                 {
-                    player.StunFor((int)(stunTime * Options.DefaultFPS));
+                    player.StunFor((int)(stunTime * Constants.Fps.FramesPerSecond));
                     player.spd += dist.Normalized() * power;
                     break;
                 }

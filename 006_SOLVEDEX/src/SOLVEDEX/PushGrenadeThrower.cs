@@ -20,7 +20,7 @@ namespace SOLVEDEX
         {
             timesFired++;
             shootReady = false;
-            timer       = attackTime * Options.DefaultFPS;
+            timer       = attackTime * Constants.Fps.FramesPerSecond;
             attackState = true;
         }
 

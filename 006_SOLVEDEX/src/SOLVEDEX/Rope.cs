@@ -42,7 +42,7 @@ namespace SOLVEDEX
             {
                 timesFired++;
                 shootReady = false;
-                _timer = startingTime * Options.DefaultFPS;
+                _timer = startingTime * Constants.Fps.FramesPerSecond;
                 _hookPosition = pos;
                 _state = RopeState.Starting;
             }
@@ -66,7 +66,7 @@ namespace SOLVEDEX
                     break;
                 }
                 
-                _prevFrameUsePressed = carrier.InputState(InputFlags.Use);
+                _prevFrameUsePressed = carrier.InputState(P.Use);
             }
             else
             {
@@ -82,7 +82,7 @@ namespace SOLVEDEX
             if (_timer <= 0)
             {
                 _state = RopeState.Shooting;
-                _timer = maxShootingTime * Options.DefaultFPS;
+                _timer = maxShootingTime * Constants.Fps.FramesPerSecond;
                 _hookLength = 0;
                 _hookPosition = carrier.pos;
                 _shootDirection = carrier.handDirection;
@@ -117,7 +117,7 @@ namespace SOLVEDEX
         private void AttachedUpdate(GameState state, double dt)
         {
             bool mustUseStop = carrier.IsDead() || carrier.IsStunned() || carrier.flags.justCollided;
-            if (mustUseStop || (!_prevFrameUsePressed && carrier.InputState(InputFlags.Use)) || carrier.InputState(InputFlags.Hook))
+            if (mustUseStop || (!_prevFrameUsePressed && carrier.InputState(P.Use)))
             {
                 _state = RopeState.Off;
                 carrier.jumpCharges = carrier.maxJumpCharges;

@@ -106,7 +106,7 @@ namespace SOLVEDEX
                         
                         switch (error)
                         {
-                            case PurchaseSkinError.NotEnoughMoney:
+                            case PurchaseSkinError.PurchaseSkinNotEnoughMoney:
                                 AppController.TriggerMessage(new Popup.PopupMessage(new Popup.Commands.ShowNotEnoughMoney(_skin.Price)));
                                 break;
                         }

@@ -1,4 +1,3 @@
-using Assets.Games.Battlebunny_beta.Scripts.Util;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using static SOLVEDEX.Constants.Fps;
 
 namespace SOLVEDEX
 {

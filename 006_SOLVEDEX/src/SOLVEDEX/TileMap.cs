@@ -516,8 +516,8 @@ namespace SOLVEDEX
 
         public Rect GetWorldPosTileRect(Vec2 pos)
         {
-            var tileX = (int) pos.x;
-            var tileY = (int) pos.y;
+            var tileX = FastFloor(pos.x / TileWidth);
+            var tileY = FastFloor(pos.y / TileHeight);
 
             return GetTileRect(tileX, tileY);
         }

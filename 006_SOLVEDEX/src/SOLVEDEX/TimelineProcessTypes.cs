@@ -33,7 +33,7 @@ namespace SOLVEDEX
 
         protected override IPromise CallRpcCommand()
         {
-            return Minovo.Core.Systems.RpcCommandManager.RpcCommands.Send<RefreshCharacterAttributeCommand>(TargetUid, CharacterAttributeType.Speed).AsPromise();
+            return Minovo.Core.Systems.RpcCommandManager.RpcCommands.Send<RefreshCharacterAttributeCommand>(TargetUid, CharacterAttributeType.CharacterAttributeSpeed).AsPromise();
         }
     }
 
@@ -47,7 +47,7 @@ namespace SOLVEDEX
 
         protected override IPromise CallRpcCommand()
         {
-            return Minovo.Core.Systems.RpcCommandManager.RpcCommands.Send<RefreshCharacterAttributeCommand>(TargetUid, CharacterAttributeType.Invulnerability).AsPromise();
+            return Minovo.Core.Systems.RpcCommandManager.RpcCommands.Send<RefreshCharacterAttributeCommand>(TargetUid, CharacterAttributeType.CharacterAttributeInvulnerabilityTime).AsPromise();
         }
     }
 
@@ -61,7 +61,7 @@ namespace SOLVEDEX
 
         protected override IPromise CallRpcCommand()
         {
-            return Minovo.Core.Systems.RpcCommandManager.RpcCommands.Send<RefreshCharacterAttributeCommand>(TargetUid, CharacterAttributeType.CooldownTime).AsPromise();
+            return Minovo.Core.Systems.RpcCommandManager.RpcCommands.Send<RefreshCharacterAttributeCommand>(TargetUid, CharacterAttributeType.CharacterAttributeCooldownTime).AsPromise();
         }
     }
 
@@ -75,7 +75,7 @@ namespace SOLVEDEX
 
         protected override IPromise CallRpcCommand()
         {
-            return Minovo.Core.Systems.RpcCommandManager.RpcCommands.Send<RefreshCharacterAttributeCommand>(TargetUid, CharacterAttributeType.Tier).AsPromise();
+            return Minovo.Core.Systems.RpcCommandManager.RpcCommands.Send<RefreshCharacterAttributeCommand>(TargetUid, CharacterAttributeType.CharacterAttributeTier).AsPromise();
         }
     }
 }

@@ -78,15 +78,15 @@ namespace SOLVEDEX
             res = (float) Math.Round(res, 2);
             switch (attributeType)
             {
-                case CharacterAttributeType.CharSpeed:
+                case CharacterAttributeType.CharacterAttributeSpeed:
                     _attributeIcon.sprite = _attrIcons[0];
                     _attrUpgradeDescr.SetTextId("SPEED_ATTRIBUTE_UPGRADE_DESCR", res);
                     break;
-                case CharacterAttributeType.CharInvul:
+                case CharacterAttributeType.CharacterAttributeInvulnerabilityTime:
                     _attributeIcon.sprite = _attrIcons[1];
                     _attrUpgradeDescr.SetTextId("INVUL_ATTRIBUTE_UPGRADE_DESCR", res);
                     break;
-                case CharacterAttributeType.CharCd:
+                case CharacterAttributeType.CharacterAttributeCooldownTime:
                     _attributeIcon.sprite = _attrIcons[2];
                     _attrUpgradeDescr.SetTextId("COOLDOWN_ATTRIBUTE_UPGRADE_DESCR", res);
                     break;

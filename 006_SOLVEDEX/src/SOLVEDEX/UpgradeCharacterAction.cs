@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// PromoAction<UpgradeCharacterAction> => action: "show_upgrade_charaсter"
+/// PromoAction<UpgradeCharacterAction> => action: "show_upgrade_character"
 /// </summary>
 
 namespace SOLVEDEX

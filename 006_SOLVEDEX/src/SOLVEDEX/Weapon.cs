@@ -133,7 +133,7 @@ namespace SOLVEDEX
             pos = carrier.pos;
 	        velocity = carrier.spd;
 	        
-			bool attackButtonPressed = carrier.InputState(ButtonIndex.Act);
+			bool attackButtonPressed = carrier.InputState(P.Use);
 	        if (!attackButtonPressed)
 	        {
 	        	shootReady = true;

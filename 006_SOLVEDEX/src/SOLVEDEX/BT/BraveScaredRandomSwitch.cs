@@ -1,5 +1,4 @@
 using SOLVEDEX.AI;
-using SOLVEDEX.G2;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,4 @@
 using SOLVEDEX.AI;
-using SOLVEDEX.AI.Nav;
-using SOLVEDEX.G2;
 using System;
 
 namespace SOLVEDEX.BT {

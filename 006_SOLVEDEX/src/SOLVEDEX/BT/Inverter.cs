@@ -1,5 +1,4 @@
 using SOLVEDEX.AI;
-using SOLVEDEX.G2;
 
 namespace SOLVEDEX.BT {
     public class Inverter : Decorator, IPrediction<Inverter> {

@@ -1,5 +1,4 @@
 using SOLVEDEX.AI;
-using SOLVEDEX.G2;
 
 namespace SOLVEDEX.BT {
     public class WalkToOwnBaseActionBehaviour : WalkActionBehaviour, IPrediction<WalkToOwnBaseActionBehaviour> {

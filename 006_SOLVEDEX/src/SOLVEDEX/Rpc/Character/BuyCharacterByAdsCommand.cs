@@ -64,13 +64,13 @@ namespace SOLVEDEX.Rpc.Character
                     IsRented = characterState.AdsWatched == characterConfig.AdsWatchToUnlock
                 };
                 Dto.CharacterResponse.CharacterUid = characterConfig.Uid;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.niceResponse;
-                Dto.Error = BuyCharacterByAdsError.none;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
+                Dto.Error = BuyCharacterByAdsError.BuyCharacterByAdsNoError;
             }
             else
             {
-                Dto.Error = BuyCharacterByAdsError.alreadyRented;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.failResponse;
+                Dto.Error = BuyCharacterByAdsError.BuyCharacterByAdsAlreadyBought;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }
     }

@@ -69,11 +69,11 @@ namespace SOLVEDEX.Rpc.Character
             if (playerGame.InventoryItemCount(config.Uid) > 0)
             {
                 Dto.EquippedUid = config.Uid;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.niceResponse;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
             }
             else
             {
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.failResponse;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }
     }

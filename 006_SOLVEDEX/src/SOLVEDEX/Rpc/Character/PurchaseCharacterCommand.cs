@@ -98,7 +98,7 @@ namespace SOLVEDEX.Rpc.Character
 
                 protected override bool CanExecute(PurchaseCharacterError code)
                 {
-                    return code== PurchaseCharacterError.notEnoughMoney;
+                    return code== PurchaseCharacterError.PurchaseCharacterNotEnoughMoney;
                 }
             }
         }
@@ -121,14 +121,14 @@ namespace SOLVEDEX.Rpc.Character
                 PBGame.Wallet wallet = walletManager.GetDto();
                 Dto.WalletUpdate = wallet;
                 Dto.CharacterResponse = new PBGame.CharacterState() {CharacterUid = Dto.CharacterUid};
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.niceResponse;
-                Dto.Error = PurchaseCharacterError.none;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
+                Dto.Error = PurchaseCharacterError.PurchaseCharacterNoError;
             }
             else
             {
-                Dto.Error = PurchaseCharacterError.notEnoughMoney;
+                Dto.Error = PurchaseCharacterError.PurchaseCharacterNotEnoughMoney;
                 Dto.Price = price;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.failResponse;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }
     }

@@ -42,13 +42,13 @@ namespace SOLVEDEX.Rpc.Character
 
             if (Dto.EquipmentAmount <= 0)
             {
-                SetStatus(PurchaseEquipmentError.quantityNotGreaterThanZero, RPC.Command.ResultType.failResponse);
+                SetStatus(PurchaseEquipmentError.PurchaseEquipmentWrongCount, RPC.Command.ResultType.Failure);
                 return;
             }
 
             if (playerGame.Level < config.RequiredLevel)
             {
-                SetStatus(PurchaseEquipmentError.notEnoughLevelSatisified, RPC.Command.ResultType.failResponse);
+                SetStatus(PurchaseEquipmentError.PurchaseEquipmentLockedByLevel, RPC.Command.ResultType.Failure);
                 return;
             }
 
@@ -57,11 +57,11 @@ namespace SOLVEDEX.Rpc.Character
                 Dto.BoughtAmount = Dto.EquipmentAmount;
                 Dto.BoughtId = Dto.EquipmentUid;
                 Dto.WalletUpdate = wallet;
-                SetStatus(PurchaseEquipmentError.none, RPC.Command.ResultType.niceResponse);
+                SetStatus(PurchaseEquipmentError.PurchaseEquipmentNoError, RPC.Command.ResultType.Success);
             }
             else
             {
-                SetStatus(PurchaseEquipmentError.moneyIssue, RPC.Command.ResultType.failResponse);
+                SetStatus(PurchaseEquipmentError.PurchaseEquipmentNotEnoughMoney, RPC.Command.ResultType.Failure);
             }
         }
 

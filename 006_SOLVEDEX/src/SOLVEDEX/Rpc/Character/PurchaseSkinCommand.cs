@@ -47,13 +47,13 @@ namespace SOLVEDEX.Rpc.Character
                 Dto.WalletUpdate = wallet;
                 Dto.BoughtSkinUid = Dto.SkinUid;
                 Dto.BoughtCharacterFamily = Dto.CharacterFamily;
-                Dto.Error = PurchaseSkinError.none;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.niceResponse;
+                Dto.Error = PurchaseSkinError.PurchaseSkinNoError;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
             }
             else
             {
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.failResponse;
-                Dto.Error = PurchaseSkinError.notEnoughMoney;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
+                Dto.Error = PurchaseSkinError.PurchaseSkinNotEnoughMoney;
             }
 
         }

@@ -53,14 +53,14 @@ namespace SOLVEDEX.Rpc.Character
                 Dto.WalletUpdate = wallet;
                 Dto.CharacterResponse.IsRented = true;
                 Dto.CharacterResponse = new PBGame.CharacterState() {CharacterUid = Dto.CharacterUid};
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.niceResponse;
-                Dto.Error = RentCharacterError.none;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
+                Dto.Error = RentCharacterError.RentCharacterNoError;
             }
             else
             {
-                Dto.Error = RentCharacterError.moneyIssue;
+                Dto.Error = RentCharacterError.RentCharacterNotEnoughMoney;
                 Dto.RentPrice = characterConfig.RentPrice;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.failResponse;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }
     }

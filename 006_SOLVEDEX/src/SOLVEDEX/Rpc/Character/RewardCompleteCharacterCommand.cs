@@ -42,13 +42,13 @@ namespace SOLVEDEX.Rpc.Character
                         wallet.IncEarnedAmount(currencyUid, rewardCurrencies[currencyUid]);
                 Dto.WalletUpdate = wallet.GetDto();
 
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.niceResponse;
-                Dto.Error = GetRewardCompleteCharacterError.none;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
+                Dto.Error = GetRewardCompleteCharacterError.GetRewardCompleteCharacterNoError;
             }
             else
             {
-                Dto.Error = GetRewardCompleteCharacterError.characterIsntRetired;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.failResponse;
+                Dto.Error = GetRewardCompleteCharacterError.GetRewardCompleteCharacterUndefinedError;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }
     }

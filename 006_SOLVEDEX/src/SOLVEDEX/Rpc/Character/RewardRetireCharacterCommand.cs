@@ -42,13 +42,13 @@ namespace SOLVEDEX.Rpc.Character
                         wallet.IncEarnedAmount(currencyUid, rewardCurrencies[currencyUid]);
                 Dto.WalletUpdate = wallet.GetDto();
 
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.niceResponse;
-                Dto.Error = GetRewardRetireCharacterError.none;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
+                Dto.Error = GetRewardRetireCharacterError.GetRewardRetireCharacterNoError;
             }
             else
             {
-                Dto.Error = GetRewardRetireCharacterError.characterIsntRetired;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.failResponse;
+                Dto.Error = GetRewardRetireCharacterError.GetRewardRetireCharacterUndefinedError;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }
     }

@@ -120,7 +120,7 @@ namespace SOLVEDEX.Rpc.CharacterAttributes
 
                 protected override bool CanExecute(InstantFinishCharacterAttributeError code)
                 {
-                    return code == InstantFinishCharacterAttributeError.notEnoughMoney;
+                    return code == InstantFinishCharacterAttributeError.InstantFinishAttrNotEnoughMoney;
                 }
             }
 
@@ -140,7 +140,7 @@ namespace SOLVEDEX.Rpc.CharacterAttributes
 
                 protected override bool CanExecute(InstantFinishCharacterAttributeError code)
                 {
-                    return code == InstantFinishCharacterAttributeError.processAlreadyInProgress;
+                    return code == InstantFinishCharacterAttributeError.InstantFinishAttrNotInProgress;
                 }
             }
         }
@@ -173,13 +173,13 @@ namespace SOLVEDEX.Rpc.CharacterAttributes
                 process.EndProcess();
                 var nowValue2 = timeManager.CurrentTimeStamp();
                 Dto.WalletUpdate = wallet;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.niceResponse;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
             }
             else
             {
-                Dto.Error = InstantFinishCharacterAttributeError.notEnoughMoney;
+                Dto.Error = InstantFinishCharacterAttributeError.InstantFinishAttrNotEnoughMoney;
                 Dto.Price = characterAttributeProgressInfo.UpgradePrice;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.failResponse;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }
     }

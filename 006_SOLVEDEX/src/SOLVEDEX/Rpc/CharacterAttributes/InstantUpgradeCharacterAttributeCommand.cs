@@ -56,11 +56,11 @@ namespace SOLVEDEX.Rpc.CharacterAttributes {
                 double currentTimeStamp = timeManager.CurrentTimeStamp();
                 
                 Dto.WalletUpdate = walletDto;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.SUCCESS;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
             } else {
-                Dto.Error = InstantUpgradeAttributeError.NOT_ENOUGH_COINS;
+                Dto.Error = InstantUpgradeAttributeError.InstantUpgradeAttrCharacterNotEnoughMoney;
                 Dto.Price = attributeInfo.InstantUpgradePrice;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.FAILURE;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }
         
@@ -102,7 +102,7 @@ namespace SOLVEDEX.Rpc.CharacterAttributes {
                 }
 
                 protected override bool CanExecute(InstantUpgradeAttributeError code) =>
-                    code == InstantUpgradeAttributeError.NOT_ENOUGH_COINS;
+                    code == InstantUpgradeAttributeError.InstantUpgradeAttrCharacterNotEnoughMoney;
             }
         }
     }

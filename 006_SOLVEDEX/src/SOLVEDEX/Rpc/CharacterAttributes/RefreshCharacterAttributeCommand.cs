@@ -53,7 +53,7 @@ namespace SOLVEDEX.Rpc.CharacterAttributes {
             if (currentTimeStamp > process.EndTime) {
                 Dto.HasAttributeUpgraded = true;
             }
-            Dto.ResponseStatus.Status = RPC.Command.ResultType.SUCCESS;
+            Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
         }
 
         private static class FailureHandler {

@@ -66,11 +66,11 @@ namespace SOLVEDEX.Rpc.CharacterAttributes {
                 Dto.StartTime = currentTimeStamp;
                 Dto.EndTime = currentTimeStamp + attributeInfo.UpgradeTime;
                 
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.SUCCESS;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
             } else {
-                Dto.Error = StartUpgradeAttributeError.NOT_ENOUGH_COINS;
+                Dto.Error = StartUpgradeAttributeError.UpgradeAttrCharacterNotEnoughMoney;
                 Dto.Price = attributeInfo.UpgradePrice;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.FAILURE;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }
         
@@ -112,7 +112,7 @@ namespace SOLVEDEX.Rpc.CharacterAttributes {
                 }
 
                 protected override bool CanExecute(StartUpgradeAttributeError code) =>
-                    code == StartUpgradeAttributeError.NOT_ENOUGH_COINS;
+                    code == StartUpgradeAttributeError.UpgradeAttrCharacterNotEnoughMoney;
             }
         }
     }

@@ -26,11 +26,11 @@ namespace SOLVEDEX.Rpc.Gacha {
                 Dto.FreeRollsAvailable = _playerGame.Gacha.FreeRollsEarned;
                 IWalletManager wallet = _playerGame.Wallet;
                 Dto.UpdatedWallet = wallet.GetDto();
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.SUCCESS;
-                Dto.Error = ClaimFreeRollsError.SUCCESS;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
+                Dto.Error = ClaimFreeRollsError.ClaimFreeRollsNoError;
             } else {
-                Dto.Error = ClaimFreeRollsError.NOT_ENOUGH_TIME_PASSED;
-                Dto.ResponseStatus.Status = RPC.Command.ResultType.FAILURE;
+                Dto.Error = ClaimFreeRollsError.ClaimFreeRollsTimeoutNotFinished;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }
     }

@@ -48,8 +48,8 @@ namespace SOLVEDEX.Rpc.Gacha {
             IWalletManager wallet = playerGameProfile.Wallet;
             PBGame.Wallet walletDto = wallet.GetDto();
             Dto.UpdatedWallet = walletDto;
-            Dto.ResponseStatus.Status = RPC.Command.ResultType.SUCCESS;
-            Dto.Error = RollGachaError.NOT_ENOUGH_TICKETS;
+            Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
+            Dto.Error = RollGachaError.RollGachaNotEnoughMoney;
 
             switch (Dto.RollType) {
                 case "Bronze" :
@@ -64,8 +64,8 @@ namespace SOLVEDEX.Rpc.Gacha {
 
                             if(returningPlayerCoins - 10 < 0) {
 
-                                Dto.Error = RollGachaError.NOT_ENOUGH_COINS_AND_TICKETS;
-                                Dto.ResponseStatus.Status = RPC.Command.ResultType.FAILURE;
+                                Dto.Error = RollGachaError.RollGachaNotEnoughMoney;
+                                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
                             } else {
                                 returningPlayerCoins -= 10;
                                 Dto.PrizeUid = bronzePrizeId;

@@ -23,7 +23,7 @@ namespace SOLVEDEX.Rpc.Gacha {
             PBGame.PBGacha gachaCurrentProfile = app.PlayerGameManager.GetPlayerGame().Gacha;
             Dto.FreeRollsEarnedByAds = gachaCurrentProfile.FreeRollsEarned + 1;
             Dto.LastTimeAdsWatched = app.TimeManager.CurrentTimeStamp();
-            Dto.Error = WatchGachaVideoError.SUCCESS;
+            Dto.Error = WatchGachaVideoError.WatchGachaNoError;
         }
 
         private static class FailureHandler {

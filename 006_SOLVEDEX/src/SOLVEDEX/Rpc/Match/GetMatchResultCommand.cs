@@ -58,7 +58,7 @@ namespace SOLVEDEX.Rpc.Match {
             });
 
             Dto.OutMatchResultResponse = outMatchResult;
-            Dto.ResponseStatus.Status = RPC.Command.ResultType.SUCCESS;
+            Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
         }
     }
 }

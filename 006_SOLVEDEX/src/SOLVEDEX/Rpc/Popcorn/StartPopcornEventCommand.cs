@@ -88,11 +88,11 @@ namespace SOLVEDEX.Rpc.Popcorn
                 Dto.EndTime = timeManager.GetEndTime(timersConfig);
 
                 Dto.StepsReward = popcorn.StepsReward;
-                Dto.Error = StartPopcornEventError.NO_ERROR;
+                Dto.Error = StartPopcornEventError.StartPopcornNoError;
             }
             else
             {
-                Dto.Error = StartPopcornEventError.EVENT_ALREADY_STARTED;
+                Dto.Error = StartPopcornEventError.StartPopcornAlreadyStarted;
             }
         }
 

@@ -46,11 +46,11 @@ namespace SOLVEDEX.Rpc.Popcorn
             if (popcornManager.isAvailable && !popcornManager.isEventComplete)
             {
                 Dto.NumStepsCompleted = popcorn.NumStepsCompleted + 1;
-                Dto.Error = WatchPopcornVideoError.NO_ERROR;
+                Dto.Error = WatchPopcornVideoError.WatchPopcornNoError;
             }
             else
             {
-                Dto.Error = WatchPopcornVideoError.OFFERWALL_NOT_AVAILABLE;
+                Dto.Error = WatchPopcornVideoError.WatchPopcornNotStarted;
             }
         }
 

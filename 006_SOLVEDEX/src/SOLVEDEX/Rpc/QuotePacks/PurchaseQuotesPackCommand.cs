@@ -39,11 +39,11 @@ namespace SOLVEDEX.Rpc.QuotePacks
                 Dto.WalletUpdate = dto;
                 Dto.BoughtId = quotes.Uid;
                 Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
-                Dto.Error = PurchaseQuotesPackError.NO_ERROR;
+                Dto.Error = PurchaseQuotesPackError.PurchaseQuotesPackNoError;
             }
             else
             {
-                Dto.Error = PurchaseQuotesPackError.NOT_ENOUGH_COINS;
+                Dto.Error = PurchaseQuotesPackError.PurchaseQuotesPackNotEnoughMoney;
                 Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }

@@ -59,11 +59,11 @@ namespace SOLVEDEX.Rpc.Room
                 Dto.WalletUpdate = dto;
                 Dto.PurchasedRooms = purchaseList;
                 Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
-                Dto.Error = PurchaseThemeError.NO_ERROR;
+                Dto.Error = PurchaseThemeError.PurchaseThemeNoError;
             }
             else
             {
-                Dto.Error = PurchaseThemeError.NOT_ENOUGH_COINS;
+                Dto.Error = PurchaseThemeError.PurchaseThemeNotEnoughMoney;
                 Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }

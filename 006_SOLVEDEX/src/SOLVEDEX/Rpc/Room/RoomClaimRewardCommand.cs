@@ -41,11 +41,11 @@ namespace SOLVEDEX.Rpc.Room
                 PBGame.Wallet dto = wallet.GetDto();
                 Dto.UpdatedWallet = dto;
                 Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
-                Dto.Error = RoomClaimRewardError.NO_ERROR;
+                Dto.Error = RoomClaimRewardError.RoomClaimRewardNoError;
             }
             else
             {
-                Dto.Error = RoomClaimRewardError.ALREADY_CLAIMED;
+                Dto.Error = RoomClaimRewardError.RoomClaimRewardUnavailable;
                 Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }

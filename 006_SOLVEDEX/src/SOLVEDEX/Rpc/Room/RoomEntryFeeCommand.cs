@@ -41,11 +41,11 @@ namespace SOLVEDEX.Rpc.Room
                 Dto.UpdatedWallet = dto;
                 Dto.RoomEntered = room.Uid;
                 Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
-                Dto.Error = RoomEntryFeeError.NO_ERROR;
+                Dto.Error = RoomEntryFeeError.RoomEntryFeeNoError;
             }
             else
             {
-                Dto.Error = RoomEntryFeeError.NOT_ENOUGH_COINS;
+                Dto.Error = RoomEntryFeeError.RoomEntryFeeNotEnoughMoney;
                 Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
 
             }

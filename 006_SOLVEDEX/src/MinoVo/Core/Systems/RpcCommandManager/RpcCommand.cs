@@ -12,7 +12,7 @@ namespace Minovo.Core.Systems.RpcCommandManager
 				  {
 					  Id = -1,
 					  TimeCreated = DateTime.Now.Millisecond,
-					  ResponseStatus = new RPC.Command.Response { Message = string.Empty, Status = RPC.Command.ResultType.EXCEPTION }
+					  ResponseStatus = new RPC.Command.Response { Message = string.Empty, Status = RPC.Command.ResultType.RpcException }
 				  };
 		}
 
@@ -98,13 +98,13 @@ namespace Minovo.Core.Systems.RpcCommandManager
 		{
 			switch ( Dto.ResponseStatus.Status )
 			{
-				case RPC.Command.ResultType.SUCCESS:
+				case RPC.Command.ResultType.Success:
 					Success( promise );
 					break;
-				case RPC.Command.ResultType.FAILURE:
+				case RPC.Command.ResultType.Failure:
 					Failure( promise );
 					break;
-				case RPC.Command.ResultType.EXCEPTION:
+				case RPC.Command.ResultType.RpcException:
 					Exception( promise );
 					break;
 				default:
@@ -201,17 +201,17 @@ namespace Minovo.Core.Systems.RpcCommandManager
 
 		public bool IsSuccess()
 		{
-			return IsStatus( RPC.Command.ResultType.SUCCESS);
+			return IsStatus( RPC.Command.ResultType.Success);
 		}
 
 		public bool IsFailure()
 		{
-			return IsStatus( RPC.Command.ResultType.FAILURE);
+			return IsStatus( RPC.Command.ResultType.Failure);
 		}
 
 		public bool IsException()
 		{
-			return IsStatus( RPC.Command.ResultType.EXCEPTION );
+			return IsStatus( RPC.Command.ResultType.RpcException );
 		}
 
 		private bool IsStatus( RPC.Command.ResultType statusType )

@@ -1,5 +1,3 @@
-using MinoVo.Data.PlayerData;
-using Minovo.Core.Commands;
 using Minovo.Core.Systems.Gamemessenger;
 using ProtoBuf;
 using ProtoBuf.Meta;
@@ -9,7 +7,6 @@ using System.IO;
 using RPC.Command;
 using MinoVo;
 using MinoVo.Core;
-using MinoVo.RpcCommends;
 using Newtonsoft.Json;
 using RSG;
 using UnityEngine;

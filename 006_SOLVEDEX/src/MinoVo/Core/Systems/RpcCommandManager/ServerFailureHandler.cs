@@ -20,7 +20,7 @@ namespace Minovo.Core.Systems.RpcCommandManager
 				}
 		}
 
-		abstract class EquatableExecutor : MinoVo.Core.Commands.IEquatableExecutor<ServerError>
+		abstract class EquatableExecutor : IEquatableExecutor<ServerError>
 		{
 			protected abstract void Run( IGameMessenger messenger, IRpcCommand command );
 			protected abstract bool CanExecute( ServerError code );

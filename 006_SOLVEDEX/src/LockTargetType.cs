@@ -1,0 +1,7 @@
+/// <summary>
+/// What a LockItemConfig locks (LockItemConfig.TargetType).
+/// </summary>
+public enum LockTargetType
+{
+    Arena
+}

@@ -1,0 +1,7 @@
+namespace Minovo.Core.Systems.Gamemessenger
+{
+	public interface IGameMessageListener
+	{
+		void OnMessage( IGameMessage message );
+	}
+}

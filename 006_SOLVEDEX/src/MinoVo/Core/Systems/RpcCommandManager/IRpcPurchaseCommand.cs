@@ -1,0 +1,10 @@
+namespace Minovo.Core.Systems.RpcCommandManager
+{
+	/// <summary>
+	/// A command that spends currency; GetPrice is what it costs.
+	/// </summary>
+	public interface IRpcPurchaseCommand
+	{
+		PBConfig.Price GetPrice();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Minovo.Core.Systems.RpcCommandManager
+{
+	public interface ITimeController
+	{
+		double CurrentTimeStamp();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Minovo.Core.Systems.Ticksystem
+{
+	public interface ITickable
+	{
+		void Tick();
+	}
+}

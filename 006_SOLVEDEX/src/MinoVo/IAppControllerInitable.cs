@@ -1,0 +1,7 @@
+namespace MinoVo
+{
+    public interface IAppControllerInitable
+    {
+        void Init(IAppController appController);
+    }
+}

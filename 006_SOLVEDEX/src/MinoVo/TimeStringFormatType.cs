@@ -1,0 +1,7 @@
+namespace MinoVo
+{
+    public enum TimeStringFormatType
+    {
+        ALL
+    }
+}

@@ -1,0 +1,8 @@
+namespace SOLVEDEX.AI
+{
+    public enum CtfBotRole
+    {
+        Attacker,
+        Defender
+    }
+}

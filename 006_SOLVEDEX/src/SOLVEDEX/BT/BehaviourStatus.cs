@@ -1,0 +1,11 @@
+namespace SOLVEDEX.BT
+{
+    public enum BehaviourStatus
+    {
+        Invalid = 0,
+        Running,
+        Success,
+        Failure,
+        Aborted
+    }
+}

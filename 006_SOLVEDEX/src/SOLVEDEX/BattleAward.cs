@@ -1,0 +1,12 @@
+namespace SOLVEDEX
+{
+    public enum BattleAward
+    {
+        FirstBlood,
+        DoubleKill,
+        TripleKill,
+        Revenge,
+        FlawlessVictory,
+        CloseCall
+    }
+}

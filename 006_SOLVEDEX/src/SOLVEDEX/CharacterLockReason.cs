@@ -1,0 +1,12 @@
+namespace SOLVEDEX
+{
+    /// <summary>
+    /// Why a character can't be picked yet (Character.LockReason).
+    /// </summary>
+    public enum CharacterLockReason
+    {
+        None,
+        ByLevel,
+        ByCharCount
+    }
+}

@@ -1,0 +1,7 @@
+namespace SOLVEDEX
+{
+    public enum CollectableType : byte
+    {
+        Coin
+    }
+}

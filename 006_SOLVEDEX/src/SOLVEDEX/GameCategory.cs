@@ -1,0 +1,10 @@
+namespace SOLVEDEX
+{
+    public enum GameCategory
+    {
+        None = 0,
+        OneVsOne,
+        PlayerVsPlayer,
+        TeamVsTeam
+    }
+}

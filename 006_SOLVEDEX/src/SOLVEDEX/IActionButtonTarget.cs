@@ -1,0 +1,7 @@
+namespace SOLVEDEX
+{
+    // Marks what the action button acts on.
+    public interface IActionButtonTarget
+    {
+    }
+}

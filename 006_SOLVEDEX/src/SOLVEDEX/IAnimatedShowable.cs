@@ -1,0 +1,9 @@
+namespace SOLVEDEX
+{
+    public interface IAnimatedShowable
+    {
+        void Show(bool immediately = false);
+        void Hide(bool immediately = false);
+        VisibilityState GetVisibility();
+    }
+}

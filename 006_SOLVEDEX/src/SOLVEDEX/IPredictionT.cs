@@ -1,0 +1,8 @@
+namespace SOLVEDEX
+{
+    public interface IPrediction<T>
+    {
+        T GetPredictionInstance();
+        void CopyForPrediction(T src);
+    }
+}

@@ -1,0 +1,7 @@
+namespace SOLVEDEX
+{
+    public interface IPrototype
+    {
+        IPrototype Clone();
+    }
+}

@@ -1,0 +1,8 @@
+namespace SOLVEDEX.PhotonExtensions
+{
+    public enum ClientType
+    {
+        Common,
+        China
+    }
+}

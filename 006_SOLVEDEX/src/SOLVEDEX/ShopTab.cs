@@ -1,0 +1,11 @@
+namespace SOLVEDEX
+{
+    /// <summary>
+    /// Tabs of the shop screen.
+    /// </summary>
+    public enum ShopTab
+    {
+        Specials,
+        Powerups
+    }
+}

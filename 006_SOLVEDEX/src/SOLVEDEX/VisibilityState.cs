@@ -1,0 +1,10 @@
+namespace SOLVEDEX
+{
+    public enum VisibilityState
+    {
+        Hidden,
+        TurningVisible,
+        Visible,
+        TurningHidden
+    }
+}

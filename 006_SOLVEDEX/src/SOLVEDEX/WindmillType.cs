@@ -1,0 +1,8 @@
+namespace SOLVEDEX
+{
+    public enum WindmillType : byte
+    {
+        Lightning,
+        Rosevine
+    }
+}
