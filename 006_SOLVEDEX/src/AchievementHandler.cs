@@ -2,7 +2,6 @@ using System.Linq;
 using MinoVo;
 using SOLVEDEX;
 using JetBrains.Annotations;
-using Zenject;
 using PBConfig;
 using PBGame;
 

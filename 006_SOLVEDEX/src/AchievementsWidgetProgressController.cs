@@ -10,12 +10,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BaseGame;
 using SOLVEDEX;
 using DG.Tweening;
 using PBConfig;
 using PBGame;
-using BaseGame.Sound;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

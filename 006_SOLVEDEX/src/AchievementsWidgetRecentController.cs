@@ -7,10 +7,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BaseGame;
 using PBConfig;
 using PBGame;
-using UniLinq;
 using UnityEngine;
 
 public class AchievementsWidgetRecentController : MonoBehaviour

@@ -4,13 +4,8 @@ using System.Linq;
 using UnityEngine;
 using MinoVo;
 using MinoVo.Core;
-using PBCommon;
 using PBConfig;
-using PBEvent;
 using PBGame;
-using PBSignal;
-using PBStorefront;
-using PBSync;
 
 public class ArenaManager
 {

@@ -1,5 +1,4 @@
 using SOLVEDEX;
-using SOLVEDEX.Data;
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;

@@ -1,6 +1,5 @@
 using SOLVEDEX;
 using MinoVo.Social;
-using Rpc;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

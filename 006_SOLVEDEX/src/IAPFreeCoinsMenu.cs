@@ -179,14 +179,14 @@ public class IAPFreeCoinsMenu : MonoBehaviour
     {
         GenericContext.SendPlayMessage(GenericContext.SoundType.LockedContentTap);
         string comingSoonLocalized = _appController.LocalizationManager.getLocalizedText("COMING_SOON");
-        AppController.QueueMessage(new Popup.PopupMessage(new Popup.Commands.FloatingText(comingSoonLocalized)));
+        AppController.QueueMessage(new SOLVEDEX.Popup.PopupMessage(new SOLVEDEX.Popup.Commands.FloatingText(comingSoonLocalized)));
     }
     
     private void SpawnCompleted()
     {
         GenericContext.SendPlayMessage(GenericContext.SoundType.LockedContentTap);
         string comingSoonLocalized = _appController.LocalizationManager.getLocalizedText("COMPLETED");
-        AppController.QueueMessage(new Popup.PopupMessage(new Popup.Commands.FloatingText(comingSoonLocalized)));
+        AppController.QueueMessage(new SOLVEDEX.Popup.PopupMessage(new SOLVEDEX.Popup.Commands.FloatingText(comingSoonLocalized)));
     }
     
     private void OnDestroy()

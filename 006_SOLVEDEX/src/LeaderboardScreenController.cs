@@ -6,7 +6,6 @@ using SOLVEDEX.Popup.Commands;
 using MinoVo;
 using MinoVo.Social;
 using Minovo.Core.Extensions.Unity;
-using BmdDevelopmentKit.LitJson;
 using PBConfig;
 using Spine.Unity;
 using System;
@@ -15,7 +14,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.AI;
 using UnityEngine.UI;
 
 [System.Serializable]

@@ -7,7 +7,6 @@
  */
 using System.Collections.Generic;
 using UnityEngine;
-using Rpc;
 using System.Globalization;
 using SOLVEDEX;
 using System.IO;
@@ -25,7 +24,7 @@ public class LocalizationManager : ILocalizationManager {
 
     public static string GetSystemLanguageTextConfigName()
     {
-        return "TextConfig" + SOLVEDEX.LanguageHelper.GetISOCodeFromSystemLanguageEx();
+        return "TextConfig" + LanguageHelper.GetISOCodeFromSystemLanguageEx();
     }
 
 	public void Init(AppController appController, IConfig config)

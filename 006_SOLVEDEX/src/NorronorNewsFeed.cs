@@ -1,6 +1,5 @@
 using Mit_McServices.Newsfeed;
 using Mit_McServices.Newsfeed.Settings;
-using Mit_McServices.VersionControl;
 using System;
 using UnityEngine;
 

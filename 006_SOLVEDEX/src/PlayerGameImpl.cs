@@ -10,14 +10,8 @@ using SOLVEDEX;
 using SOLVEDEX.PlayerGame;
 using PBConfig;
 using Newtonsoft.Json;
-using uTools;
-using EnumTypes;
-using UnityEngine.Analytics;
 using System.Collections;
-using SOLVEDEXEvents;
-using Minovo.Core.Exceptions;
 
-using ProjectAssets.Controllers.AB_Testing;
 
 public class PlayerGameImpl : IPlayerGame, IGameMessageListener
 {

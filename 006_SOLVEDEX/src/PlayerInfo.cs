@@ -1,5 +1,3 @@
-using SOLVEDEX.Controllers;
-using SOLVEDEX.Data;
 using UnityEngine;
 
 public class PlayerInfo : MonoBehaviour

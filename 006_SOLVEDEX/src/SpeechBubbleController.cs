@@ -1,4 +1,3 @@
-using SOLVEDEX.Context.GetFuel.Logic;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -7,7 +7,6 @@ using System;
 using Minovo.Core.Systems.RpcCommandManager;
 using SOLVEDEX.Rpc.Character;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using GooglePlayGames.BasicApi;
 using GooglePlayGames.BasicApi.Multiplayer;
 

@@ -1,6 +1,5 @@
 using System;
 using SOLVEDEX;
-using SOLVEDEX.Game;
 using Minovo.Core.Extensions.Unity;
 using DG.Tweening;
 using TMPro;

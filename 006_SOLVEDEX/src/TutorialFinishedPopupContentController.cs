@@ -2,7 +2,6 @@ using UnityEngine;
 
 using SOLVEDEX;
 using SOLVEDEX.Popup;
-using Assets.GameAssets.Scripts.SceneTransitions;
 
 public class TutorialFinishedPopupContentController : GenericPopupContentController
 {

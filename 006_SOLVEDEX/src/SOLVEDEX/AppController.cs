@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using SOLVEDEX.Graphics;
 using MinoVo;
 using MinoVo.Core;
 using Minovo.Core.Systems.RpcCommandManager;
@@ -12,21 +11,16 @@ using MinoVo.Analytics;
 using MinoVo.Ads;
 using MinoVo.Gacha;
 using SOLVEDEX;
-using SOLVEDEX.Achievements;
 using SOLVEDEX.AI;
-using SOLVEDEX.Localization;
 using SOLVEDEX.Rankings;
 using SOLVEDEX.Rankings.Commands;
 using SOLVEDEX.Timeline;
-using SOLVEDEX.Net;
-using SOLVEDEX.Peers;
 using SOLVEDEX.PhotonExtensions;
 using SOLVEDEX.PlayerGame;
 using SOLVEDEX.PlayerGame.Commands;
 using SOLVEDEX.Popup;
 using SOLVEDEX.Ads;
 using SOLVEDEX.CharacterSystem;
-using MCAdsPlugin;
 using SOLVEDEX.Wallet;
 using Minovo.Core.Systems.Ticksystem;
 using Minovo.Core.Systems.Audiomanager;
@@ -34,15 +28,10 @@ using Minovo.Core.Systems.Audiomanager.Commands;
 using Minovo.Core.Systems.Gamemessenger;
 using Minovo.Core.Utility;
 using SOLVEDEX.Permissions;
-using UI;
 using PBConfig;
-using Common.Serialization;
 using Newtonsoft.Json.Linq;
-using CurrencyTypes = Common.Serialization.CurrencyTypes;
 using Newtonsoft.Json;
-using SOLVEDEX.Arenas;
 using Assets.GameAssets.Scripts.Context.Audio;
-using TransactionInfoData = SOLVEDEX.Wallet.TransactionInfoData;
 
 namespace SOLVEDEX
 {
@@ -174,7 +163,7 @@ namespace SOLVEDEX
         [LuaName("ShowPopupInApp")]
         public void ShortCutToAnAppPopup()
         {
-            PopupManager.ShowIAPPopup(Common.Serialization.CurrencyTypes.Premium, null);
+            PopupManager.ShowIAPPopup(CurrencyTypes.Premium, null);
         }
 
         [LuaName("ShowPopupSettings")]

@@ -135,8 +135,8 @@ namespace SOLVEDEX
 			};
 
 			var s = levelUP_CharacterKeys.Contains(player.characterUid)
-						? LobbyContext.SoundType.LevelupPlayerJoin
-						: LobbyContext.SoundType.PlayerJoin;
+						? LobbyContext.SoundType.PlayerEnterFemale
+						: LobbyContext.SoundType.PlayerEnterMale;
 			LobbyContext.SendPlayMessage(s);
 
 			UpdatePlayerList();

@@ -43,7 +43,7 @@ namespace SOLVEDEX
 
             _emptySkins.gameObject.SetActive(false);
             var baseCell = GameObject.Instantiate(_skinCellPrefab, _grid.transform).GetComponent<SkinCellController>();
-            baseCell.Init(_app, hero);
+            baseCell.Init(_app, hero, null, true);
             baseCell.AddSelectSkinEvent(RefreshCharCell);
             baseCell.AddShowSkinEvent(RefreshCharCellForSkin);
             _cells.Add(baseCell);

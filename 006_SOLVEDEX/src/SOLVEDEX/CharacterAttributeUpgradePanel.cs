@@ -2,26 +2,18 @@ using System;
 using SOLVEDEX.Popup;
 using SOLVEDEX.Popup.Commands;
 using SOLVEDEX.Rpc;
-using SOLVEDEX.Rpc.Attribute;
-using SOLVEDEX.Rpc.BingoPass;
-using SOLVEDEX.Rpc.Store;
 using SOLVEDEX.Rpc.Character;
 using SOLVEDEX.Rpc.CharacterAttributes;
-using SOLVEDEX.Rpc.Finisher;
-using MinoVo.Core.Extensions.Unity;
+using Minovo.Core.Extensions.Unity;
 using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
-using MinoVoConfig;
 using MinoVo.Core;
 using Minovo.Core.Extensions.Unity;
 using PBConfig;
 using RPC.Character;
 using TMPro;
-using MinoVo.Core.Systems.RemoteContent;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.GameAssets.Scripts;
-using Assets.GameAssets.Scripts.Context.CharacterSKins;
-using Assets.GameAssets.Scripts.Context.SPC;
 using Assets.GameAssets.Scripts.Context.Audio;
 
 namespace SOLVEDEX

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using TMPro;
-using MinoVo.Core.Extensions.Unity;
-using MinoVoConfig;
+using Minovo.Core.Extensions.Unity;
 using MinoVo.Core;
 using Minovo.Core.Extensions.Unity;
 using RPC.Character;

@@ -1,8 +1,6 @@
-using SOLVEDEX.Vo;
 using Minovo.Core.Extensions.Unity;
 using DG.Tweening;
 using TMPro;
-using UI.Levels;
 using UnityEngine;
 using Assets.GameAssets.Scripts.Context.Audio.Generic;
 

@@ -1,5 +1,5 @@
 using RPC.Character;
-using MinoVo.Core.Extensions.Unity;
+using Minovo.Core.Extensions.Unity;
 using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 using Minovo.Core.Extensions.Unity;
 using MinoVo.Core;
@@ -8,7 +8,6 @@ using SOLVEDEX.Rpc.Character;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.GameAssets.Scripts;
-using Messaging;
 
 namespace SOLVEDEX
 {

@@ -1,5 +1,4 @@
-using MinoVo.Core.Extensions.Unity;
-using MinoVoConfig;
+using Minovo.Core.Extensions.Unity;
 using MinoVo.Core;
 using Minovo.Core.Extensions.Unity;
 using TMPro;

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using MinoVo.Core.Extensions.Unity;
-using MinoVoConfig;
+using Minovo.Core.Extensions.Unity;
 using Minovo.Core.Extensions.Unity;
 using RPC.Character;
-using RemoteConfigSerializer;
 using UnityEngine;
 using Assets.GameAssets.Scripts;
-using RemoteConfig;
 
 namespace SOLVEDEX
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.GameAssets.Scripts.Context.Popup;
-using Assets.GameAssets.Scripts.Context.Popup.Generic;
 using SOLVEDEX.Popup;
 using SOLVEDEX.Popup.Commands;
 using UnityEngine;

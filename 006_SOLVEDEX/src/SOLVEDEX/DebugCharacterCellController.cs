@@ -3,7 +3,7 @@ using PBGame;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using Minovo.Core.Systems;
+using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 using SOLVEDEX.Rpc.Debug;
 
 namespace SOLVEDEX {

@@ -1,7 +1,7 @@
 using PBGame;
 using UnityEngine;
 using UnityEngine.UI;
-using Minovo.Core.Systems;
+using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 using SOLVEDEX.Rpc.Debug;
 
 namespace SOLVEDEX {

@@ -1,5 +1,5 @@
 using SOLVEDEX.Rpc.Debug;
-using Minovo.Core.Systems;
+using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 using PBGame;
 using System;
 using UnityEngine;

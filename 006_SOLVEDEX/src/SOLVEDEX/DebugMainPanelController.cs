@@ -4,7 +4,6 @@ using System.Linq;
 using MinoVo;
 using System;
 using System.Collections.Generic;
-using UnityEngine.SocialPlatforms;
 
 namespace SOLVEDEX {
   public class DebugMainPanelController : DebugPanelController {

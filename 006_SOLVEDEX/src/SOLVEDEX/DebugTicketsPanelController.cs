@@ -1,6 +1,5 @@
-using Minovo.Core.Systems;
+using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 
-using SOLVEDEX.Currencies;
 using SOLVEDEX.Rpc.Debug;
 
 using UnityEngine;

@@ -72,6 +72,20 @@ namespace SOLVEDEX
 
             var mode = AppController.LevelManager.GetSelectedRoomMode();
             var category = AppController.LevelManager.GetSelectedRoomCategory();
+            var gameState = ScreenParams.GameState;
+            if (_strekProgressBar != null && AppController.Config.Get<StreakRewardConfig>().Contains((category + "_" + mode).ToLower()))
+            {
+                var streakRewardsManager = new StreakRewardsManager(AppController, AppController.Config);
+                streakRewardsManager.ProcessGameEnd(gameState, gameState.IsWinner(gameState.GetLocalPlayer()));
+                _strekProgressBar.Init(AppController, category, mode);
+                StartCoroutine(ShowStreakChange(streakRewardsManager));
+            }
+        }
+
+        private System.Collections.IEnumerator ShowStreakChange(StreakRewardsManager streakRewardsManager)
+        {
+            yield return new WaitForSeconds(waitForStreak);
+            streakRewardsManager.TryShowStreakChangeInfo(null);
         }
 
         public void OnPlayAgainPressed()

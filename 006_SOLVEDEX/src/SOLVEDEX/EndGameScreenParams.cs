@@ -1,5 +1,6 @@
 using Minovo.Scripts.Context.Audio;
 using RPC;
+using Match = RPC.Match;
 
 namespace SOLVEDEX
 {

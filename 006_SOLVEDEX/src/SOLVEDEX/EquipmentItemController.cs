@@ -6,7 +6,7 @@ using SOLVEDEX.Popup.Commands;
 using SOLVEDEX.Rpc.Character;
 using SOLVEDEX.Rpc;
 using Minovo.Core.Extensions.Unity;
-using Minovo.Core.Systems;
+using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 using PBConfig;
 using TMPro;
 using UnityEngine;

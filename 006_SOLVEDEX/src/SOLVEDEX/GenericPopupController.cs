@@ -5,7 +5,6 @@ using Minovo.Core.Extensions.Unity;
 
 using DG.Tweening;
 
-using Plugins.Utilities;
 
 using TMPro;
 

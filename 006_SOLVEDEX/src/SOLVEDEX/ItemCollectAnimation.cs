@@ -10,7 +10,6 @@
  */
 using Assets.GameAssets.Scripts.Context.Audio;
 using Minovo.Core.Extensions;
-using SOLVEDEX.Battlepass;
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;

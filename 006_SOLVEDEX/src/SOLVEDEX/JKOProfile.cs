@@ -131,7 +131,7 @@ namespace SOLVEDEX
         {
             base.Deserialize(profileData);
 
-            _uid = Convert.ToString(profileData.Get("uid"));
+            _uid = Convert.ToString(profileData.Get("uid", string.Empty));
 
             if (String.IsNullOrEmpty(_uid))
             {

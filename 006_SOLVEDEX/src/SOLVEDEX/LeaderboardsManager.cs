@@ -1,5 +1,5 @@
 using System;
-using MinoVo.Core.Extensions;
+using Minovo.Core.Extensions;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using MinoVo.Core.Extensions.Unity;
+using Minovo.Core.Extensions.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 

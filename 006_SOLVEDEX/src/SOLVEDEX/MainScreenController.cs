@@ -2,16 +2,10 @@ namespace SOLVEDEX
 {
     using Assets.GameAssets.Scripts.Context.Audio.Generic;
     using Assets.GameAssets.Scripts.Context.Audio.Menu;
-    using Assets.GameAssets.Scripts.Gameplay.Characters.Data;
-    using Assets.GameAssets.Scripts.Gameplay.Common;
     using Minovo.Core.Extensions.Unity;
     using MinoVo;
-    using MinoVo.Config;
-    using MinoVo.Purchasing.Config.Model;
     using MinoVo.Social;
     using MinoVo.UI;
-    using SOLVEDEX.Config;
-    using SOLVEDEX.Config.Generated;
     using SOLVEDEX.Popup;
     using SOLVEDEX.Popup.Commands;
     using System;
@@ -179,7 +173,7 @@ namespace SOLVEDEX
             offlineButton.SetActive(isDebug);
             tutorialButton.SetActive(isDebug);
 
-            playerQuote.text = AppController.LocalizationManager.getLocalizedText(AppController.AccountManager.PELVIROProfile.quoteId);
+            playerQuote.text = AppController.LocalizationManager.getLocalizedText(AppController.AccountManager.JKOProfile.quoteId);
 
             var currentUnlockedCharacter = AppController.CharactersManager.ActiveCharacter;
             //Assuming the characters are already unlocked
@@ -194,15 +188,15 @@ namespace SOLVEDEX
 
             _characterButton.ReplaceOnClick(OnCharacterSelectionClick);
 
-            var rankText = AppController.RankManager.GetLocalizedRankText(AppController.AccountManager.PELVIROProfile.rank);
+            var rankText = AppController.RankManager.GetLocalizedRankText(AppController.AccountManager.JKOProfile.rank);
 
             PBConfig.CharacterConfig character = AppController.Config.GetFromDictionary<PBConfig.CharacterConfig>(currentUnlockedCharacter.Uid);
 
-            playerImage.Setup(AppController.AccountManager.PELVIROProfile.avatar, character);
+            playerImage.Setup(AppController.AccountManager.JKOProfile.avatar, character);
             playerName.text = AppController.AccountManager.LocalUser.FirstName;
             playerRank.text = rankText;
             playerLevel.text = AppController.PlayerGameManager.GetPlayerGame().CurrentLevel.ToString();
-            playerTrophies.text = AppController.AccountManager.PELVIROProfile.trophies.ToString();
+            playerTrophies.text = AppController.AccountManager.JKOProfile.trophies.ToString();
 
             tickerController.Init(AppController);
 
@@ -276,7 +270,7 @@ namespace SOLVEDEX
         {
             var character = AppController.CharactersManager.ActiveCharacter;
             PBConfig.CharacterConfig characterConfig = AppController.Config.GetFromDictionary<PBConfig.CharacterConfig>(character.Uid);
-            playerImage.Setup(AppController.AccountManager.PELVIROProfile.avatar, characterConfig);
+            playerImage.Setup(AppController.AccountManager.JKOProfile.avatar, characterConfig);
         }
 
         private void UpdateLeaderBoardsStatus()

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using MinoVo;
 using MinoVo.UI;
 using DG.Tweening;
-using MinoVo.Audio;
 
 namespace SOLVEDEX
 {

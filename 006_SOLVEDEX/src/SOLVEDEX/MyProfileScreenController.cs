@@ -4,12 +4,9 @@ using System.Collections.Generic;
 using TMPro;
 using System.Linq;
 using MinoVo.UI;
-using Minovo.Core.UI;
 using SOLVEDEX.Rpc;
 using MinoVo.Core;
-using MinoVo.Core.Helpers;
-using Minovo.Rpc;
-using Minovo.Core.Systems;
+using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 using Minovo.Core.Extensions.Unity;
 using Assets.GameAssets.Scripts.Context.Audio;
 using Assets.GameAssets.Scripts.Context.Audio.Menu;
@@ -21,7 +18,6 @@ using SOLVEDEX.Popup;
 using SOLVEDEX.Popup.Commands;
 using System;
 using MinoVo.Social;
-using SOLVEDEX.Rpc.Branch;
 using MinoVo;
 
 namespace SOLVEDEX

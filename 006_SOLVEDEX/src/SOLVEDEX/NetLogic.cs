@@ -334,7 +334,7 @@ namespace SOLVEDEX
 
         private void ProcessMatchValidationComplete(ExitGames.Client.Photon.EventData eventData)
         {
-            string text = eventData.Parameters.Get(0, null) as string;
+            string text = eventData.Parameters.Get((byte)0, null) as string;
             if (!string.IsNullOrEmpty(text) && _matchValidationCallback != null)
             {
                 Dictionary<string, object> arg = JsonConvert.DeserializeObject<Dictionary<string, object>>(text);

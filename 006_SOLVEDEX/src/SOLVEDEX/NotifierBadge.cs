@@ -1,7 +1,6 @@
 namespace SOLVEDEX
 {
     using SOLVEDEX;
-    using SOLVEDEX.Config;
     using UnityEngine;
 
     public class NotifierBadge : MonoBehaviour

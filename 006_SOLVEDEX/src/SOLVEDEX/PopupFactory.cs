@@ -102,7 +102,7 @@ namespace SOLVEDEX
             string title,
             string lower,
             string upper,
-            Features.Economy.Character.Data.Character character,
+            Character character,
             System.Action onButtonClick, string currencyRewardType, System.Action finalization) where T : CharacterProgressContentController
         {
 

@@ -1,6 +1,6 @@
 using Assets.GameAssets.Scripts.Context.Audio;
 using Assets.GameAssets.Scripts.Context.Audio.Generic;
-using Minovo.Core.Systems;
+using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 using SOLVEDEX.Popup;
 using SOLVEDEX.Popup.Commands;
 using SOLVEDEX.Rpc.Character;

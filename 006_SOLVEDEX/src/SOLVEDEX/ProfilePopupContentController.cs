@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using MinoVo;
 using SOLVEDEX.StringExtensions;
-using Features;
-using Assets.Scripts.Data;
 using SOLVEDEX;
 
 namespace SOLVEDEX

@@ -5,7 +5,6 @@ using SOLVEDEX;
 using PBConfig;
 using System.Linq;
 using PBGame;
-using UnityEngine.Assertions;
 using MinoVo;
 
 namespace SOLVEDEX
@@ -189,7 +188,7 @@ namespace SOLVEDEX
 								"while executing Promotion config {0} with handlers:\n{1}\nexception:\n{2}",
 								config.ContentType,
 								selector.ToText(string.Empty, a => a.GetType().GetGenericArguments().First().Name),
-								e.ToText()
+								e.ToString()
 						)
 				);
 			}
@@ -222,7 +221,7 @@ namespace SOLVEDEX
 								"while geting Promotion config {0} with handlers:\n{1}\nexception:\n{2}",
 								config.ContentType,
 								selector.ToText(string.Empty, a => a.GetType().GetGenericArguments().First().Name),
-								e.ToText()
+								e.ToString()
 						)
 				);
 

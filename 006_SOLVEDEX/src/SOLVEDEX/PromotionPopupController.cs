@@ -1,6 +1,7 @@
 using System.Collections;
 using Assets.GameAssets.Scripts.Context.Audio.Generic;
 using SOLVEDEX;
+using SOLVEDEX.StringExtensions;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using Minovo.Core.Extensions.Unity;
 using Minovo.Core.Systems.Audiomanager;
 using Minovo.Core.Systems.Audiomanager.Commands;
-using Minovo.Core.Users;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using SOLVEDEX.Settings;
 using PBConfig;
 using System;
 using System.Collections.Generic;

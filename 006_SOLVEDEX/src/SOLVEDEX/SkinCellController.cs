@@ -1,12 +1,11 @@
 using SOLVEDEX.Rpc.Character;
 using Minovo.Core.Extensions.Unity;
-using Minovo.Core.Systems;
+using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 using PBConfig;
 using RPC.Character;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.Extensions;
 using UnityEngine.UI;
 
 namespace SOLVEDEX

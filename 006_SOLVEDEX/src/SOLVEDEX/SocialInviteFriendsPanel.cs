@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using Assets.GameAssets.Scripts.Context.Audio.Generic;
 using MinoVo;
-using MinoVo.Collections;
 using MinoVo.Core;
 using Minovo.Core.Extensions.Unity;
-using Minovo.Core.Systems;
+using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 using MinoVo.Messaging;
 using MinoVo.Social;
 using MinoVo.UI;

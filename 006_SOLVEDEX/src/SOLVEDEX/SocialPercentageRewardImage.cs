@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Minovo.Core.Extensions.TMPro;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -9,7 +9,6 @@ using SOLVEDEX.Popup;
 using SOLVEDEX.Popup.Commands;
 using UnityEngine;
 using UnityEngine.UI;
-using LocalizedTextPro = TMPro.LocalizedTextPro;
 
 namespace SOLVEDEX
 {

@@ -1,4 +1,3 @@
-using SOLVEDEX.Vo;
 using System.Collections.Generic;
 using System.Globalization;
 using TMPro;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using MinoVo;
-using SOLVEDEX.PBConfig;
+using PBConfig;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

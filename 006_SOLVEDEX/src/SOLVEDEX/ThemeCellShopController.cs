@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Minovo.Core.Systems;
+using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 using MinoVo.Core;
 using SOLVEDEX.Popup;
 using SOLVEDEX.Popup.Commands;

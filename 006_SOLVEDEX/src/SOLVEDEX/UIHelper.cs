@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MinoVo;
-using MinoVo.Web;
 using UnityEngine;
 using DG.Tweening;
 

@@ -1,12 +1,8 @@
 using System;
 using Assets.GameAssets.Scripts.Context.Audio;
 using Assets.GameAssets.Scripts.Context.Audio.Generic;
-using Minovo.Core.TimeProvider;
 using Minovo.Core.Extensions.Unity;
-using SOLVEDEX.Assets;
 using SOLVEDEX.Popup;
-using SOLVEDEX.TimeProvider;
-using RPC.BuildingProcess;
 using RPC.Character;
 using TMPro;
 using UnityEngine;

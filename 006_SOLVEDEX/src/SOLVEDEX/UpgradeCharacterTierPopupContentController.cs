@@ -10,7 +10,6 @@ using RPC.Character;
 using TMPro;
 using UnityEngine;
 using SOLVEDEX.Rpc;
-using SOLVEDEX.Rpc.Process;
 using SOLVEDEX.Rpc.Character;
 
 namespace SOLVEDEX

@@ -26,6 +26,7 @@ namespace UnityEngine.StandIn
         private static readonly List<(Object obj, float at)> DestroyQueue = new List<(Object, float)>();
         private static bool _inFrame, _resetPending;
         private static string _sceneView;
+        private static Func<GameObject> _sceneBuilder;
 
         internal static int MainThread = Environment.CurrentManagedThreadId;
 
@@ -56,6 +57,7 @@ namespace UnityEngine.StandIn
             Roots.Clear(); Live.Clear(); PendingStart.Clear(); Coroutines.Clear(); Invokes.Clear(); DestroyQueue.Clear();
             _resetPending = false;
             _sceneView = null;
+            _sceneBuilder = null;
             Time.Reset();
             Resources.Clear();
             PlayerPrefs.Load();
@@ -72,6 +74,14 @@ namespace UnityEngine.StandIn
             return go;
         }
 
+        // Lays out the scene by code (the program's start does Unity's part); Reset runs the builder again.
+        public static GameObject LoadScene(Func<GameObject> build)
+        {
+            _sceneBuilder = build;
+            _sceneView = null;
+            return build();
+        }
+
         // Scene restart (SceneManager.LoadScene): at the end of the current frame (at once outside a frame)
         // every root object not kept by DontDestroyOnLoad is destroyed and the scene loaded again.
         public static void Reset()
@@ -84,6 +94,7 @@ namespace UnityEngine.StandIn
             _resetPending = false;
             foreach (var root in Roots.ToArray()) if (!root.dontDestroy) DestroyNow(root);
             if (_sceneView != null) LoadScene(_sceneView);
+            else if (_sceneBuilder != null) LoadScene(_sceneBuilder);
         }
 
         public static void RunFor(float seconds)

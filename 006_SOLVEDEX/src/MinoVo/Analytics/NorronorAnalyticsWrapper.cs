@@ -3,7 +3,6 @@ using Mit_Goliath_Native;
 using System.Collections.Generic;
 using System.Globalization;
 using MinoVo.Core.Ads;
-using MinoVo.Utility;
 using Facebook.Unity;
 
 namespace MinoVo.Analytics

@@ -86,12 +86,12 @@ namespace MinoVo.Core
             Services.Map(a => a.LogEvent(eventName, eventData));
         }
 
-        public static void LogIapCurrency(string transactionId, string productId, int quantity, double price, string currency, string receiptPurchaseData, string signature)
+        public static void LogIapCurrency(string transactionId, string productId, int quantity, double price, string currency, string receiptPurchaseData, string signature = null)
         {
             Services.Map(a => a.LogIapCurrency(transactionId, productId, quantity, price, currency, receiptPurchaseData, signature));
         }
 
-        public static void LogTransaction(string transactionId, string productId, string family, int quantity, double price, string receiptPurchaseData, string signature)
+        public static void LogTransaction(string transactionId, string productId, string family, int quantity, double price, string receiptPurchaseData, string signature = null)
         {
             Services.Map(a => a.LogTransaction(transactionId, productId, family, quantity, price, receiptPurchaseData, signature));
         }

@@ -5,7 +5,6 @@ using Minovo.Core.Systems.RpcCommandManager;
 using MinoVo.Core.Commands;
 using UnityEngine;
 using PBConfig;
-using PBSerializer;
 
 
 namespace MinoVo.Core

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MinoVo.Social.Player.Events;
 using BWMiniJSON;
 using UnityEngine;
 

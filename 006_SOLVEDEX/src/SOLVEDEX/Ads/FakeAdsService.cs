@@ -2,13 +2,10 @@ using SOLVEDEX.Ads;
 using MinoVo;
 using MinoVo.Core;
 using MinoVo.Core.Ads;
-using MinoVo.UnityCore;
 using DG.Tweening;
 using PBConfig;
 using PBGame;
-using PBGame.Core;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 
 namespace SOLVEDEX.Ads

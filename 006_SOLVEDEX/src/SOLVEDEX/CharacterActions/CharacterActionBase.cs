@@ -3,16 +3,11 @@ using Assets.GameAssets.Scripts.Context.Audio.Generic;
 using SOLVEDEX;
 using SOLVEDEX.Rpc.Character;
 using Minovo.Core.Extensions.Unity;
-using Minovo.Core.Systems;
-using KopiLuaInterface;
-using Popup;
-using RPC.EquipmentDeck.Command;
+using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 using UnityEngine;
 using System.Linq;
 
-using RPC.CarUI.Command;
 using RPC.Character;
-using RPC.GachaDeck;
 using RSG;
 
 namespace SOLVEDEX.CharacterActions

@@ -1,7 +1,6 @@
 using Assets.GameAssets.Scripts.Context.Audio.Generic;
 using Minovo.Core.Systems.RpcCommandManager;
 using MinoVo;
-using SOLVEDEX.Rpc.CodePush;
 using RSG;
 
 namespace SOLVEDEX.CharacterActions

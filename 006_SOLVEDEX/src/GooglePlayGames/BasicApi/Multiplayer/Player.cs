@@ -4,7 +4,6 @@
  */
 namespace GooglePlayGames.BasicApi.Multiplayer
 {
-    using GooglePlayGames.OurUtils;
 
     /// <summary>
     /// Represents a player in the multiplayer service.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MinoVo.Scripts.Ads;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 

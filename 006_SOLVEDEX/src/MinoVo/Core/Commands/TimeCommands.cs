@@ -1,5 +1,4 @@
 using MinoVo.Core.Commands;
-using PBSerializer;
 using UnityEngine;
 
 namespace MinoVo.Core.Commands

@@ -1,5 +1,4 @@
 using System;
-using PBConfig.Extensions;
 
 namespace SOLVEDEX.Popup.Commands {
     public class ShowNotEnoughMoney : PopupCommand {
@@ -7,7 +6,7 @@ namespace SOLVEDEX.Popup.Commands {
         private readonly Action _onClosed;
         private static readonly Action Empty = () => { };
 
-        public ShowNotEnoughMoney(CurrencyTypes currency, Action onClosed) {
+        public ShowNotEnoughMoney(CurrencyTypes currency, Action onClosed = null) {
             _currency = currency;
             _onClosed = onClosed;
         }

@@ -13,16 +13,12 @@ using PBGame;
 using RPC.Character;
 using RPC.Character.Attributes;
 using RPC.Equipment;
-using RPC.Health;
 using UnityEngine;
-using UnityEngine.Assertions;
 using BuyCharacterByAds = RPC.Character.BuyCharacterByAds;
 using GetRewardCompleteCharacter = RPC.Character.GetRewardCompleteCharacter;
 using GetRewardCompleteCharacterError = RPC.Character.GetRewardCompleteCharacterError;
 using GetRewardRetireCharacter = RPC.Character.GetRewardRetireCharacter;
 using GetRewardRetireCharacterError = RPC.Character.GetRewardRetireCharacterError;
-using SOLVEDEX.Rpc.Equipment.Command;
-using RPC.Widget;
 
 namespace SOLVEDEX.Rpc.Character
 {
@@ -56,7 +52,7 @@ namespace SOLVEDEX.Rpc.Character
 
         protected override void OnSuccess()
         {
-            Debug.Log("onscuccess");
+            UnityEngine.Debug.Log("onscuccess");
             TriggerMessage(new PlayerGameMessage(new EquipItem(Dto.EquippedUid)));
             CharacterContext.SendPlayMessage(CharacterContext.SoundType.EquipPowerup);
         }

@@ -1,13 +1,11 @@
 using Minovo.Core.Systems.RpcCommandManager;
 using SOLVEDEX.PlayerGame;
 using SOLVEDEX.PlayerGame.Commands;
-using SOLVEDEX.Rpc.InGame;
 using SOLVEDEX.Wallet;
 using SOLVEDEX.Wallet.Commands;
 using PBConfig;
 using PBGame;
 using RPC.Character;
-using RPC.InGame;
 
 namespace SOLVEDEX.Rpc.Character
 {

@@ -1,8 +1,6 @@
 using System;
 using SOLVEDEX.CharacterSystem;
-using SOLVEDEX.Migration;
 using SOLVEDEX.PlayerGame;
-using SOLVEDEX.Varatron;
 using SOLVEDEX.Wallet;
 using PBGame;
 using SOLVEDEX.Wallet.Commands;
@@ -15,7 +13,7 @@ using SOLVEDEX.Timeline;
 using SOLVEDEX.Timeline.Commands;
 using RPC.Character.Attributes;
 using UnityEngine;
-using PopupManager = SOLVEDEX.Popup.PopupManager;
+using PopupManager = SOLVEDEX.PopupManager;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -134,7 +132,7 @@ namespace SOLVEDEX.Rpc.CharacterAttributes
                         var response = cmdInstance.Dto;
                         string progessKey = $"{response.AttributeType.GetProcessType()} {response.CharacterUid}";
                         messenger.TriggerMessage(new TimelineMessage(new StopProcess(progessKey)));
-                        Debug.LogErrorFormat("Process {0} is not in progress on server, so removed from the client", progessKey);
+                        UnityEngine.Debug.LogErrorFormat("Process {0} is not in progress on server, so removed from the client", progessKey);
                     }
                 }
 

@@ -41,10 +41,10 @@ namespace SOLVEDEX.Rpc.CharacterAttributes {
         public void FakeCall(AppController app) {
             PlayerGameManager playerGameManager = app.PlayerGameManager; 
             CharactersManager charactersManager = app.CharactersManager;
-            Character character = charactersManager.GetCharacter(Dto.CharacterUid);
+            SOLVEDEX.Character character = charactersManager.GetCharacter(Dto.CharacterUid);
             CharacterAttributeProgressInfo attributeInfo = character.GetAttributeInfo(Dto.AttributeType);
             TimelineProcessManager timelineProcessManager = app.TimelineProcessManager;
-            TimeManager timeManager = app.TimeManager;
+            MinoVo.Core.TimeManager timeManager = app.TimeManager;
             string processUID = CharacterAttributeTypeExtensions.GetProcessType(Dto.AttributeType) + " " + character.Uid;
 
             PBConfig.Price price = attributeInfo.InstantUpgradePrice;

@@ -43,9 +43,9 @@ namespace SOLVEDEX.Rpc.CharacterAttributes {
         public void FakeCall(AppController app) {
             PlayerGameManager playerGameManager = app.PlayerGameManager; 
             CharactersManager charactersManager = app.CharactersManager;
-            Character character = charactersManager.GetCharacter(Dto.CharacterUid);
+            SOLVEDEX.Character character = charactersManager.GetCharacter(Dto.CharacterUid);
             TimelineProcessManager timelineProcessManager = app.TimelineProcessManager;
-            TimeManager timeManager = app.TimeManager;
+            MinoVo.Core.TimeManager timeManager = app.TimeManager;
             string processUID = CharacterAttributeTypeExtensions.GetProcessType(Dto.AttributeType) + " " + character.Uid;
             double currentTimeStamp = timeManager.CurrentTimeStamp();
             TimelineProcess process = timelineProcessManager.GetProcess(processUID);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Minovo.Core.Systems.Gamemessenger;
 using Minovo.Core.Systems.RpcCommandManager;
 using SOLVEDEX;
-using SOLVEDEX.ConfigSystem;
 using SOLVEDEX.PlayerGame.Commands;
 using SOLVEDEX.Popup;
 using SOLVEDEX.Popup.Commands;

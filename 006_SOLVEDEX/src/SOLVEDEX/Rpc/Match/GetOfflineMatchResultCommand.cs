@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using Minovo.Core.Systems.RpcCommandManager;
 using Minovo.Core.Systems.Gamemessenger;
 using SOLVEDEX;
-using SOLVEDEX.DevLog;
 using RPC.Match;
-using RPC.Attributes;
 using Debug = System.Diagnostics.Debug;
 
 namespace SOLVEDEX.Rpc.Match

@@ -3,9 +3,7 @@ using Minovo.Core.Systems.Gamemessenger;
 using Minovo.Core.Systems.RpcCommandManager;
 using MinoVo.Core.Popcorn;
 using MinoVo.Core.Popcorn.Commands;
-using SOLVEDEX.DevLog;
 using PBGame;
-using RPC.Attributes;
 using RPC.Popcorn;
 using UnityEngine;
 

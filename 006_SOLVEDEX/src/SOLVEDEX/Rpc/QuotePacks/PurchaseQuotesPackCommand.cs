@@ -1,10 +1,8 @@
 using Minovo.Core.Systems.RpcCommandManager;
 using SOLVEDEX;
-using SOLVEDEX.DevLog;
 using PBConfig;
 using PBGame;
 using RPC.Equipment;
-using RPC.Attributes;
 
 namespace SOLVEDEX.Rpc.QuotePacks
 {

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using Minovo.Core.Systems.RpcCommandManager;
 using SOLVEDEX;
-using SOLVEDEX.DevLog;
 using PBConfig;
 using RPC.Rooms;
 using PBGame;
-using RPC.Attributes;
 using System.Linq;
 
 namespace SOLVEDEX.Rpc.Room

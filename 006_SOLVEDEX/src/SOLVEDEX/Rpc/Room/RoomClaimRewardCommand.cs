@@ -4,7 +4,6 @@ using SOLVEDEX;
 using PBConfig;
 using RPC.Rooms;
 using PBGame;
-using RPC.Attributes;
 using RPC.Command;
 
 namespace SOLVEDEX.Rpc.Room
@@ -34,7 +33,7 @@ namespace SOLVEDEX.Rpc.Room
             RoomConfig room = app.Config.GetFromDictionary<RoomConfig>(Dto.RoomId);
             IPlayerGame playerGame = app.PlayerGameManager.GetPlayerGame();
             string sequenceId = app.ArenaManager.GetSequenceId(Dto.QueueId, Dto.RoomId, Dto.Index);
-            PBRoomState roomState = playerGame.GetRoomState(sequenceId, Dto.RoomId);
+            PBGame.RoomState roomState = playerGame.GetRoomState(sequenceId, Dto.RoomId);
             if (!roomState.isClaimRewardCollected)
             {
                 IWalletManager wallet = playerGame.Wallet;

@@ -4,7 +4,6 @@ using SOLVEDEX;
 using PBConfig;
 using RPC.Rooms;
 using PBGame;
-using RPC.Attributes;
 
 namespace SOLVEDEX.Rpc.Room
 {

@@ -1,7 +1,6 @@
 using System;
 using Minovo.Core.Systems.RpcCommandManager;
 using RPC.Social;
-using RPC.Attributes;
 using SOLVEDEX;
 using RPC.Command;
 using PBGame;
