@@ -16,6 +16,7 @@ using MinoVo;
 using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
+using GameServerStandIn;
 
 public static class Start
 {

@@ -29,18 +29,18 @@ public class AchievementHandler<TData> : IAchievementHandlerInjector, IAchieveme
         bool b;
         var accomplished = state.State() == AchievementsManager.State.Locked && !Config.IsLocked
             && !string.IsNullOrEmpty(Config.Expression) && appController.LuaManager.Evaluate(Config.Expression, out b) && b;
-        state.StateCode = accomplished ? (int)AchievementsManager.State.Unrewarded : state.StateCode;
+        state.StateCode = accomplished ? (int)AchievementsManager.State.Achieved : state.StateCode;
         state.AccomplishedTimeStamp = accomplished ? appController.TimeManager.CurrentTimeStamp() : state.AccomplishedTimeStamp;
         if (!accomplished) // everything updates itself in one iteration and achievements must be accomplished in two, this if is required to keep accomplished state
         {
-            state.StateCode = state.StateCode == (int)AchievementsManager.State.Accomplished && ofAction ? (int)AchievementsManager.State.Locked : state.StateCode;
+            state.StateCode = state.StateCode == (int)AchievementsManager.State.Achieved && ofAction ? (int)AchievementsManager.State.Locked : state.StateCode;
         }
 
         var requiredWaiting = state.StateCode == (int)AchievementsManager.State.Waiting &&
                               appController.AchievementsManager.GetDependencyFor(state.AchievementUid)
                                   .Select(config => appController.AchievementsManager.GetState(config))
                                   .All(achievementState => achievementState.IsAchieved());
-        state.StateCode = requiredWaiting ? (int)AchievementsManager.State.Accomplished : state.StateCode;
+        state.StateCode = requiredWaiting ? (int)AchievementsManager.State.Achieved : state.StateCode;
 
         EvaluateReferencedAchievement(appController, state.State());
 

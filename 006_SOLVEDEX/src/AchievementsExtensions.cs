@@ -39,7 +39,7 @@ public static class AchievementsExtensions {
 	}
 	public static AchievementsManager.Category Category(this PBConfig.AchievementsConfig source) {
 		var code = _achievementsCategoryCode.FirstOrDefault(a => string.Equals(a.Name, source?.CategoryCode));
-		return code.IsDefault ? AchievementsManager.Category.None : code.Code;
+		return code.IsDefault ? AchievementsManager.Category.All : code.Code;
 	}
 	public static AchievementsManager.Type AchievementType(this PBConfig.AchievementsConfig source, out bool overideBackFrameBehaviour) {
 		var name = source?.FrameType?.TrimStart('!');

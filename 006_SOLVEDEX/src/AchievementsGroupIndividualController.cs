@@ -95,7 +95,7 @@ public class AchievementsGroupIndividualController : ScrollController<Achievemen
     public void InitWidget(AchievementsWidgetController widget, AchievementsConfig config, AchievementsState state, bool performAnimation)
     {
         var overrideBackFrameBehavior = false;
-        widget.Type = config == null ? AchievementsManager.Type.None : config.AchievementType(out overrideBackFrameBehavior);
+        widget.Type = config == null ? AchievementsManager.Type.Hidden : config.AchievementType(out overrideBackFrameBehavior);
         widget.OverrideBackFrameBehavior = overrideBackFrameBehavior;
 
         widget.Selectable = config != null;
@@ -128,7 +128,7 @@ public class AchievementsGroupIndividualController : ScrollController<Achievemen
 
         for(var i = 0; i < data.Count; ++i)
         {
-            var widget = (iterator.MoveNext() ? iterator.Current as AchievementsWidgetController : null) ?? _screenController.CreateWidget<AchievementsWidgetController>(row.GetComponent<RectTransform>(), resetTimer: false);
+            var widget = (iterator.MoveNext() ? iterator.Current as AchievementsWidgetController : null) ?? _screenController.CreateWidget<AchievementsWidgetController>(row.GetComponent<RectTransform>(), false);
 
             InitWidget(widget, data[i].Config, data[i].State, _cache.ShouldAnimate(data[i].Config));
 

@@ -121,7 +121,7 @@ public class AchievementsManager
         catch (Exception ex)
         {
             Debug.LogError(string.Format("reward action: {0}\nfailed with:\n{1}",
-                config.RewardAction, ex.ToText()));
+                config.RewardAction, ex.ToString()));
         }
     }
 
@@ -154,7 +154,7 @@ public class AchievementsManager
         }
         catch (Exception ex)
         {
-			Debug.LogError(string.Format("reward action: {0}\nfailed with:\n{1}",  config.RewardAction,  ex.ToText()));
+			Debug.LogError(string.Format("reward action: {0}\nfailed with:\n{1}",  config.RewardAction,  ex.ToString()));
         }
 
         return true;
@@ -343,7 +343,7 @@ public class AchievementsManager
         }
         catch (Exception ex)
         {
-            Debug.LogError(ex.ToText());
+            Debug.LogError(ex.ToString());
         }
 
         return new AchievementsConfig[0];

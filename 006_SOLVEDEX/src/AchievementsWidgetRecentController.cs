@@ -43,7 +43,7 @@ public class AchievementsWidgetRecentController : MonoBehaviour
         _recent = new AchievementsWidgetController[_anchors.Length];
         for(int i = 0; i < _anchors.Length; i++)
         {
-            _recent[i] = _screenController.CreateWidget<AchievementsWidgetController>(_anchors[i]);
+            _recent[i] = _screenController.CreateWidget<AchievementsWidgetController>(_anchors[i], false);
         }
         // Sorting here, after all widgets are placed, depends on their world positions at Awake
         // time.

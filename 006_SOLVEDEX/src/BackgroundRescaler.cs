@@ -7,8 +7,8 @@ public class BackgroundRescaler : MonoBehaviour
 
     public void RescaleForTileMap(SOLVEDEX.TileMap tileMap)
     {
-        float scaleX = tileMap.MapWidth;
-        float scaleY = tileMap.MapHeight;
+        float scaleX = (float)tileMap.MapWidth;
+        float scaleY = (float)tileMap.MapHeight;
         foreach (Transform layer in layersToScale)
         {
             float z = layer.localScale.z;

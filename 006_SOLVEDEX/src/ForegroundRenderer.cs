@@ -123,8 +123,8 @@ public class ForegroundRenderer : MonoBehaviour
             return;
         }
         
-        var x = tileMap.MapWidth / 2f;
-        var y = tileMap.MapHeight / 2f;
+        var x = (float)tileMap.MapWidth / 2f;
+        var y = (float)tileMap.MapHeight / 2f;
         var z = 0.5f;
         _foregroundGo.transform.localPosition = new Vector3(x, y, z);
     }

@@ -307,8 +307,8 @@ public class PlayerRenderer : MonoBehaviour
 
         if (boundingRectTransform.gameObject.activeSelf)
         {
-            boundingRectTransform.localPosition = new Vector3(0, rect.Center.y - player.pos.y, 0);
-            boundingRectTransform.localScale = new Vector3(rect.width, rect.height, 1);
+            boundingRectTransform.localPosition = new Vector3(0, (float)(rect.Center.y - player.pos.y), 0);
+            boundingRectTransform.localScale = new Vector3((float)rect.width, (float)rect.height, 1);
         }
 
         bombRenderer.Render(player, gameState.gameMode);

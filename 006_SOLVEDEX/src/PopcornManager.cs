@@ -41,7 +41,7 @@ public class PopcornManager : IGameMessageListener
     {
         _popcornConfig = config.GetFromDictionary<PBConfig.PopcornConfig>("default");
         _popcornTimer = config.GetFromDictionary<PBConfig.TimersConfig>("default") ?? new PBConfig.TimersConfig();
-        foreach (var id in config.Get<PBConfig.TimersConfig>().Values)
+        foreach (PBConfig.TimersConfig id in config.Get<PBConfig.TimersConfig>().Values)
         {
             if (id.Uid == POPCORNTIMERNAME)
             {

@@ -23,7 +23,7 @@ public class ProfanityProvider
         {
             var array =
                 new List<string>();
-            foreach (var data in config.Get<ProfanityConfig>().Values)
+            foreach (ProfanityConfig data in config.Get<ProfanityConfig>().Values)
             {
                 if (!string.IsNullOrEmpty(data.Template))
                 {

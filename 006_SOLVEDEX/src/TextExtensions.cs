@@ -2,6 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public static class TextExtensions {
+    // Texts from config spell line breaks as the two characters \n; turns them into real ones.
+    public static string BreakLines(this string text) {
+        return text.Replace("\\n", "\n");
+    }
+
     static int MeasureLength(this Text target, string text) {
         if (target == null
             || string.IsNullOrEmpty(text)) {

@@ -373,7 +373,7 @@ namespace SOLVEDEX
 			return LastCxpGained;
 		}
 		
-		public string GetPrefabName(CharacterPrefabType prefabType, bool forbidOverride)
+		public string GetPrefabName(CharacterPrefabType prefabType, bool forbidOverride = false)
 		{
 			switch (prefabType)
 			{

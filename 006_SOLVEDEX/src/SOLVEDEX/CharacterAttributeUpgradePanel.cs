@@ -7,7 +7,6 @@ using SOLVEDEX.Rpc.CharacterAttributes;
 using Minovo.Core.Extensions.Unity;
 using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
 using MinoVo.Core;
-using Minovo.Core.Extensions.Unity;
 using PBConfig;
 using RPC.Character;
 using TMPro;

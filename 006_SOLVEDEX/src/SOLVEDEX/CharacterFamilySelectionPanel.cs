@@ -3,7 +3,6 @@ using System.Linq;
 using TMPro;
 using Minovo.Core.Extensions.Unity;
 using MinoVo.Core;
-using Minovo.Core.Extensions.Unity;
 using RPC.Character;
 using UnityEngine;
 using UnityEngine.Events;

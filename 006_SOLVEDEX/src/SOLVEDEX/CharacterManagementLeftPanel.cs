@@ -1,7 +1,6 @@
 using RPC.Character;
 using Minovo.Core.Extensions.Unity;
 using RpcCommandManager = Minovo.Core.Systems.RpcCommandManager;
-using Minovo.Core.Extensions.Unity;
 using MinoVo.Core;
 using Minovo.Core;
 using SOLVEDEX.Rpc.Character;

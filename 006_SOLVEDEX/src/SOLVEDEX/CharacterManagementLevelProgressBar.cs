@@ -1,6 +1,5 @@
 using Minovo.Core.Extensions.Unity;
 using MinoVo.Core;
-using Minovo.Core.Extensions.Unity;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Minovo.Core.Extensions.Unity;
-using Minovo.Core.Extensions.Unity;
 using RPC.Character;
 using UnityEngine;
 using Assets.GameAssets.Scripts;

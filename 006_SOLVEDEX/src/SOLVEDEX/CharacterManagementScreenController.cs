@@ -1,3 +1,4 @@
+using Minovo.Core.Extensions.Unity;
 using UnityEngine;
 
 namespace SOLVEDEX

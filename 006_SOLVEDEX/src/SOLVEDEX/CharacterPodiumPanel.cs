@@ -4,7 +4,6 @@ using System.Linq;
 using Minovo.Core.Components;
 using Minovo.Core.Extensions.Unity;
 using MinoVo.Core;
-using Minovo.Core.Extensions.Unity;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

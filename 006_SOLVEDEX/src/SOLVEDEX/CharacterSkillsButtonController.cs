@@ -52,7 +52,7 @@ namespace SOLVEDEX
             var listKey = currencyKey.ToLower();
             var currencyValue = _appController.PlayerGameManager.GetPlayerGame().Wallet.GetAmount(currencyKey).ToString();
 
-            _medals.text = listKey.ToTextPicString(currencyValue);
+            _medals.text = PriceExtensions.ToTextPicString(listKey, currencyValue);
         }
 
         private void OnSkillsButton()

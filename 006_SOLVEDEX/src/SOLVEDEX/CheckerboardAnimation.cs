@@ -19,7 +19,7 @@ namespace SOLVEDEX
 
         private void Update()
         {
-            Rect rect = rawImage.uvRect;
+            var rect = rawImage.uvRect;
             float delta = Time.deltaTime;
             angle += directionSpeed * delta;
 

@@ -172,8 +172,8 @@ namespace SOLVEDEX
 				};
 
 			var s = levelUP_CharacterKeys.Contains(player.characterUid)
-						? Assets.GameAssets.Scripts.Context.Audio.LobbyContext.SoundType.LevelupPlayerJoin
-						: Assets.GameAssets.Scripts.Context.Audio.LobbyContext.SoundType.PlayerJoin;
+						? Assets.GameAssets.Scripts.Context.Audio.LobbyContext.SoundType.PlayerEnterFemale
+						: Assets.GameAssets.Scripts.Context.Audio.LobbyContext.SoundType.PlayerEnterMale;
 			Assets.GameAssets.Scripts.Context.Audio.LobbyContext.SendPlayMessage(s);
 
 			_joinedPlayers.Add(player);

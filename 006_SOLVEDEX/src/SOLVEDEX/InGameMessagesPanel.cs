@@ -47,7 +47,7 @@ namespace SOLVEDEX
                 {
                     int currentIdx = idx;
                     InGameMessageConfig config = modeMessages[idx];
-                    if (config.Type == (int)InGameUtils.MessageType.Text)
+                    if (config.Type == (int)InGameMessagesType.Text)
                     {
                         text.text = _appController.LocalizationManager.getLocalizedText(config.Message);    
                     }

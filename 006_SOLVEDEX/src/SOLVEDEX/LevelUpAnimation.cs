@@ -201,7 +201,7 @@ namespace SOLVEDEX
                 _progressBar.transform.localPosition = Vector2.zero;
                 _progressBar.GetComponent<RectTransform>().offsetMin = Vector2.zero;
                 _progressBar.GetComponent<RectTransform>().offsetMax = Vector2.zero;
-                _progressBar.Show();
+                _progressBar.Show(true);
                 if (_characterInfo.IsRetired)
                 {
                     _progressBar.HideProgressBar();

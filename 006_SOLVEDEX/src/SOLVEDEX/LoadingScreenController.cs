@@ -1,5 +1,6 @@
 using System.Collections;
 using DG.Tweening;
+using Minovo.Core.Extensions.Unity;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -178,7 +178,7 @@ namespace SOLVEDEX
             var currentUnlockedCharacter = AppController.CharactersManager.ActiveCharacter;
             //Assuming the characters are already unlocked
 
-            _characterImage.Setup(currentUnlockedCharacter.Uid);
+            _characterImage.Setup(currentUnlockedCharacter.Uid, CharacterPrefabType.UISkin);
 
             //If we have any character that is upgradable we need to show the upgrade character button
             bool showUpgradeButton = AppController.CharactersManager.AvailableCharacters.Any(a => a.IsUpgradable);

@@ -30,7 +30,8 @@ namespace SOLVEDEX
             if (!_netLogic.Connect(roomOptions))
             {
                 Debug.LogError("Could not reach the match server");
-                OnDisconnected();
+                CloseMatch();
+                GoToMainScreen(false);
             }
         }
 
@@ -58,7 +59,7 @@ namespace SOLVEDEX
             if (_matchResult == null)
             {
                 Debug.LogError("No online match result received from the server");
-                GoToMainScreen();
+                GoToMainScreen(true);
                 return;
             }
             _appController.PlayerGameManager.UpdateCountersOnMatchEnd(gameState);
@@ -73,14 +74,19 @@ namespace SOLVEDEX
 
         private void OnDisconnected()
         {
+            bool matchStarted = _netLogic != null && _netLogic.IsGameStarted();
             _netLogic = null;
             _matchResult = null;
-            GoToMainScreen();
+            GoToMainScreen(matchStarted);
         }
 
-        private void GoToMainScreen()
+        /// <summary>A character rented for the match is given back once the match has been played or quit.</summary>
+        private void GoToMainScreen(bool matchStarted)
         {
-            AppController.TriggerMessage(new PlayerGameManagerMessage(new RemoveRentedCharacter()));
+            if (matchStarted)
+            {
+                AppController.TriggerMessage(new PlayerGameManagerMessage(new RemoveRentedCharacter()));
+            }
             _appController.ScreensManager.ShowScreen(new MainScreenParams());
         }
 

@@ -6,7 +6,7 @@ using UnityEngine;
 namespace SOLVEDEX
 {
 	/// <summary>
-	/// Matchmaking lobby of a player-vs-player room: one slot per player (bots included) in join order,
+	/// Matchmaking lobby of a player-vs-player room: one slot per player (bots included) by id,
 	/// the free slots wait for players.
 	/// </summary>
 	public class PvpLobbyScreenController : BaseLobbyScreenController
@@ -16,12 +16,6 @@ namespace SOLVEDEX
 
 		[SerializeField]
 		protected CharacterImage[] _characterImages;
-
-		protected override void Init()
-		{
-			base.Init();
-			UpdatePlayerList();
-		}
 
 		protected override void UpdatePlayerList()
 		{
