@@ -1,7 +1,7 @@
 // The program's start. It does Unity's part and no more: lays out the scene the game expects
-// (the AppController object with its managers, the PopupManager object, the UI camera and the
-// curtain), points the settings at this machine (data folder, Server/URL at the game server
-// stand-in, the client's fake-server switch for RPC commands), then runs the player loop at 60
+// (the AppController object with its managers, the PopupManager object, the game camera, the UI
+// camera and the curtain), points the settings at this machine (data folder, Server/URL at the game
+// server stand-in, the client's fake-server switch for RPC commands), then runs the player loop at 60
 // frames a second and hands each typed line to the input device stand-in.
 //
 //   dotnet run --project start [-- --data DIR] [--state DIR] [--port N] [--relay-port N] [--server URL]
@@ -47,10 +47,12 @@ public static class Start
                 var output = InputDevice.Execute(line);
                 if (!string.IsNullOrEmpty(output)) Console.WriteLine(output);
             }
-            if (lines.IsCompleted) break;
+            if (lines.IsCompleted) Application.Quit();
             Engine.Frame();
             Thread.Sleep(16);
         }
+        // The device keeps a closing app alive a moment: what it sent on its way out (the save) arrives.
+        for (int i = 0; i < 60; i++) { Engine.Frame(); Thread.Sleep(16); }
         server?.Dispose();
         return 0;
     }
@@ -59,7 +61,7 @@ public static class Start
     public static GameObject Boot(string root, string dataFolder, string serverUrl)
     {
         Engine.Boot(Path.Combine(root, "006_SOLVEDEX", "Resources"), dataFolder);
-        PlayerPrefs.SetString("Server/URL", serverUrl);
+        GameSettings.ServerSettings.RPCUrl.Value = serverUrl; // the game reads the setting once per process
         AppDefinesConverter.RpcCommandFakeServer = true;
         return Engine.LoadScene(LayOutScene);
     }
@@ -67,6 +69,9 @@ public static class Start
     static GameObject LayOutScene()
     {
         var camera = new GameObject("UICamera").AddComponent<Camera>();
+        var gameCamera = new GameObject("MainCamera") { tag = "MainCamera" };
+        gameCamera.AddComponent<Camera>();
+        gameCamera.AddComponent<CameraController>();
         var curtainObject = new GameObject("Curtain");
         curtainObject.AddComponent<Animator>();
         var curtain = curtainObject.AddComponent<AnimatorShowable>();

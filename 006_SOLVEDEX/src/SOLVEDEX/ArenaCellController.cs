@@ -26,6 +26,7 @@ namespace SOLVEDEX
             _screen = GetComponentInParent<ArenaSelectionScreenController>();
             var app = _screen.AppController;
             _config = app.ArenaManager.GetArena(idx);
+            name = _config.Uid;
 
             _title.text = app.LocalizationManager.getLocalizedText(_config.Title);
             _description.text = app.LocalizationManager.getLocalizedText(_config.Description);

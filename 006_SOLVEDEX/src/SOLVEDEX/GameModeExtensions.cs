@@ -60,6 +60,18 @@ namespace SOLVEDEX
                 case GameMode.TeamCaptureTheFlag:
                     prefabPath = "GAMEMODE_CTF";
                     break;
+
+                case GameMode.LastManStanding:
+                    prefabPath = "GAMEMODE_LMS";
+                    break;
+
+                case GameMode.CollectItems:
+                    prefabPath = "GAMEMODE_CI";
+                    break;
+
+                case GameMode.TeamFootball:
+                    prefabPath = "GAMEMODE_TF";
+                    break;
                 
             }
 

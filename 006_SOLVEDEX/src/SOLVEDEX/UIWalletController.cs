@@ -66,6 +66,19 @@ namespace SOLVEDEX
             {
                 UpdateWallet();
             }
+            else if (isActiveAndEnabled)
+            {
+                StartCoroutine(ShowGains());
+            }
+        }
+
+        /// <summary>The screen showed the amounts from before the gains (a match): they come in after a moment.</summary>
+        private System.Collections.IEnumerator ShowGains()
+        {
+            yield return new WaitForSeconds(1f);
+            UIHelper.ResetCurrencyDiff(WalletManager.REGULAR_CURRENCY);
+            UIHelper.ResetCurrencyDiff(WalletManager.PREMIUM_CURRENCY);
+            UpdateWallet();
         }
 
         public void UpdateWallet()

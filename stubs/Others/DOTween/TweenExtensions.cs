@@ -1,6 +1,6 @@
 // Stand-in for DOTween's DG.Tweening.TweenExtensions (not on NuGet): control of a running tween.
 // WaitForCompletion runs a coroutine on a hidden "[DOTween]" object that ends when the tween
-// completes or is killed.
+// completes or is killed. As in DOTween, Kill, Pause and Play on a null (already dropped) tween do nothing.
 using System.Collections;
 using UnityEngine;
 
@@ -12,19 +12,20 @@ namespace DG.Tweening
 
         public static void Kill(this Tween t, bool complete = false)
         {
+            if (t == null) return;
             if (complete) t.Complete();
             t.Kill();
         }
 
         public static T Pause<T>(this T t) where T : Tween
         {
-            t.playing = false;
+            if (t != null) t.playing = false;
             return t;
         }
 
         public static T Play<T>(this T t) where T : Tween
         {
-            t.playing = true;
+            if (t != null) t.playing = true;
             return t;
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AndroidJavaClass (Unity engine, not available off-device): see AndroidJavaObject.
+// Stand-in for UnityEngine.AndroidJavaClass (Unity engine, not available off-device): a Java class on the device; see AndroidJavaObject.
 namespace UnityEngine
 {
     public class AndroidJavaClass : AndroidJavaObject

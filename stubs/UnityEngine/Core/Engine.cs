@@ -130,8 +130,10 @@ namespace UnityEngine.StandIn
             foreach (var mb in Live.ToArray()) if (!mb.destroyed) Messages.Send(mb, "OnApplicationPause", paused);
         }
 
+        // As on the build's platform (Android), the app is sent to the background before it closes.
         internal static void DoQuit()
         {
+            Pause(true);
             foreach (var mb in Live.ToArray()) if (!mb.destroyed) Messages.Send(mb, "OnApplicationQuit");
             PlayerPrefs.Save();
             Quit?.Invoke();

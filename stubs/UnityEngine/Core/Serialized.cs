@@ -83,7 +83,7 @@ namespace UnityEngine.StandIn
             if (v == null) return null;
             if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
             var t = v.GetType();
-            if (t.IsValueType || v is string) return v;
+            if (t.IsPrimitive || t.IsEnum || v is string || (t.IsValueType && !t.IsDefined(typeof(SerializableAttribute), false))) return v;
             if (depth > 10) return null;
             if (v is Array a)
             {

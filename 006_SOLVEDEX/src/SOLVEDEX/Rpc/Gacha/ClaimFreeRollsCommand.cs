@@ -22,7 +22,7 @@ namespace SOLVEDEX.Rpc.Gacha {
             _playerGachaConfig = _playerGame.Gacha;
             Dto.NextFreeRollTime = (int)_playerGachaConfig.NextFreeRollTime;
 
-            if (Dto.NextFreeRollTime <= 0) {
+            if (Dto.NextFreeRollTime <= app.TimeManager.CurrentTimeStamp()) {
                 Dto.FreeRollsAvailable = _playerGame.Gacha.FreeRollsEarned;
                 IWalletManager wallet = _playerGame.Wallet;
                 Dto.UpdatedWallet = wallet.GetDto();

@@ -15,7 +15,7 @@ namespace SOLVEDEX.Rpc.Gacha {
         protected override int GetExpectedArgumentsCount() => 3;
 
         public override bool ShouldExecuteLocally() {
-            return false;
+            return base.ShouldExecuteLocally();
         }
 
 

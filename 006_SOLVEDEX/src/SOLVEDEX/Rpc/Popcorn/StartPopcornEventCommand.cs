@@ -87,10 +87,12 @@ namespace SOLVEDEX.Rpc.Popcorn
 
                 Dto.StepsReward = popcorn.StepsReward;
                 Dto.Error = StartPopcornEventError.StartPopcornNoError;
+                Dto.ResponseStatus.Status = ResultType.Success;
             }
             else
             {
                 Dto.Error = StartPopcornEventError.StartPopcornAlreadyStarted;
+                Dto.ResponseStatus.Status = ResultType.Failure;
             }
         }
 

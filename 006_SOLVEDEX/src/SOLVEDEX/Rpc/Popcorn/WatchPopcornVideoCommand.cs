@@ -45,10 +45,13 @@ namespace SOLVEDEX.Rpc.Popcorn
             {
                 Dto.NumStepsCompleted = popcorn.NumStepsCompleted + 1;
                 Dto.Error = WatchPopcornVideoError.WatchPopcornNoError;
+                Dto.Completed = Dto.NumStepsCompleted >= popcornManager.totalSteps;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
             }
             else
             {
                 Dto.Error = WatchPopcornVideoError.WatchPopcornNotStarted;
+                Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }
 

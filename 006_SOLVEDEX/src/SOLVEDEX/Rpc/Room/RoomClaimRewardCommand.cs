@@ -37,6 +37,8 @@ namespace SOLVEDEX.Rpc.Room
             if (!roomState.isClaimRewardCollected)
             {
                 IWalletManager wallet = playerGame.Wallet;
+                wallet.IncEarnedAmount(room.ClaimReward.Currencies);
+                roomState.isClaimRewardCollected = true;
                 PBGame.Wallet dto = wallet.GetDto();
                 Dto.UpdatedWallet = dto;
                 Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;

@@ -88,6 +88,7 @@ namespace Minovo.Core.Systems.RpcCommandManager
 				if ( fakeCommand != null )
 				{
 					fakeCommand.FakeCall( _app );
+					protoCommand.ResponseStatus.ServerTime = protoCommand.TimeCreated;
 					command.CheckStatus( resultPromise );
 				}
 				else Debug.LogError( $"Failed to call fake command.{command.GetType()}" );

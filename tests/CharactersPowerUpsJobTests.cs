@@ -1,0 +1,130 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using GameServerStandIn;
+using SOLVEDEX;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+// Jobs C (characters) and D (power-ups), each driven by typed input from the main screen of a returning
+// player, booted as the start does; the result is checked on the screen and in the player's state.
+[Collection("UnityEngine stand-in")]
+public class CharactersPowerUpsJobTests
+{
+    [Fact]
+    public void BuyingACharacterSpendsCoinsOwnsAndSelectsItThenSelectingAnotherMakesThatActive()
+    {
+        FromMainScreen(() =>
+        {
+            long coins = Player().Wallet.GetAmount("regular");
+            OpenCharacters();
+            Click("wolf", "Wolf family");
+            Click("BtnActions/GetButton", "SELECTED");
+            Assert.Equal(coins - 500, Player().Wallet.GetAmount("regular"));
+            Assert.True(App().CharactersManager.GetCharacter("wolf").IsOwned);
+            Assert.Equal("wolf", App().PlayerGameManager.ActiveCharacter);
+            Click("jack", "Jack family");
+            Click("BtnActions/GetButton", "SELECTED");
+            Assert.Equal("jack", App().PlayerGameManager.ActiveCharacter);
+        });
+    }
+
+    [Fact]
+    public void BuyingACharacterWithoutTheCoinsOpensTheNotEnoughMoneyStore()
+    {
+        FromMainScreen(() =>
+        {
+            OpenCharacters();
+            Player().Wallet.IncSpentAmount("regular", Player().Wallet.GetAmount("regular") - 100);
+            Click("wolf", "Wolf family");
+            Click("BtnActions/GetButton", "NOT ENOUGH MONEY!");
+            Assert.Equal(100, Player().Wallet.GetAmount("regular"));
+            Assert.False(App().CharactersManager.GetCharacter("wolf").IsOwned);
+        });
+    }
+
+    [Fact]
+    public void EquippingAnUnownedPowerUpBuysItIntoTheLoadout()
+    {
+        FromMainScreen(() =>
+        {
+            long coins = Player().Wallet.GetAmount("regular");
+            Click("PlayButton", "ArenaSelectionScreen(Clone)");
+            Click("PowerupsSidebar(Clone)", "<jetpack>");
+            Click("jetpack(Clone)", "EquippedMarkGo");
+            Assert.Equal(coins - 40, Player().Wallet.GetAmount("regular"));
+            Assert.Equal("jetpack", Player().GetEquipped(0));
+            Click("BackButton", "ArenaSelectionScreen(Clone)");
+            Assert.Contains("<jetpack>", ScreenDump.Render());
+        });
+    }
+
+    private static void OpenCharacters()
+    {
+        Assert.True(InputDevice.Click("Btn_CharSelect") || InputDevice.Click("Btn_CharUpgrade"), ScreenDump.Render());
+        Assert.True(RunUntil(() => ScreenDump.Render().Contains("CharacterSelectionScreen(Clone)"), 10), ScreenDump.Render());
+    }
+
+    private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
+
+    private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
+
+    // Clicks the named object and runs frames until the screen shows the text.
+    private static void Click(string name, string shows)
+    {
+        Assert.True(InputDevice.Click(name), name + " not clickable:\n" + ScreenDump.Render());
+        Assert.True(RunUntil(() => ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
+    }
+
+    // A new player plays the tutorial run; the next run reaches the main screen, where the job runs.
+    private static void FromMainScreen(Action job)
+    {
+        string root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
+        string temp = Path.Combine(Path.GetTempPath(), "characters-test-" + Guid.NewGuid().ToString("N"));
+        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
+        Engine.ConsoleLog = false;
+        try
+        {
+            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            {
+                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
+                Application.Quit();
+                RunUntil(() => false, 1);
+                PlayFrom(root, data, server.Url, "MainScreen(Clone)");
+                job();
+            }
+        }
+        finally
+        {
+            Application.Quit();
+            Engine.ConsoleLog = true;
+            Directory.Delete(temp, true);
+        }
+    }
+
+    private static string SourceFile([CallerFilePath] string path = "") { return path; }
+
+    // Boots, presses the loading screen's Play button, waits for the screen and closes the welcome popup.
+    private static void PlayFrom(string root, string data, string url, string screen)
+    {
+        Start.Boot(root, data, url);
+        Assert.True(RunUntil(() => InputDevice.Click("FirstScreen/PlayButton"), 60), ScreenDump.Render());
+        Assert.True(RunUntil(() => ScreenDump.Render().Contains(screen), 30), ScreenDump.Render());
+        RunUntil(() => InputDevice.Click("GenericPopup_P(Clone)/Window/Exit"), 2);
+    }
+
+    private static bool RunUntil(Func<bool> done, double seconds)
+    {
+        var clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            Engine.Frame();
+            if (done()) return true;
+            Thread.Sleep(2);
+        }
+        return false;
+    }
+}

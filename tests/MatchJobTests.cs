@@ -1,0 +1,128 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using GameServerStandIn;
+using SOLVEDEX;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+// Arena and room selection (H), an offline match against bots (I1) and its end (J1, J4, J6), driven as a
+// returning player would from the main screen, against the server stand-in and its Photon relay.
+[Collection("UnityEngine stand-in")]
+public class MatchJobTests
+{
+    [Fact]
+    public void RoomSelection_ClaimsTheRoomRewardAndPaysTheEntryFeeOnTheWayToTheLobby()
+    {
+        FromMainScreen((app, wallet) =>
+        {
+            OpenArena("arena_pvp");
+            Click("room_pvp_hp/ClaimButton");
+            Assert.Equal(1100, wallet());
+            Assert.DoesNotContain("ClaimButton", Section(ScreenDump.Render(), "room_pvp_hp", "room_pvp_ci"));
+
+            Click("room_city_pvp_dm/PlayButton");
+            Assert.True(RunUntil(() => ScreenDump.Render().Contains("PvpLobbyScreen(Clone)"), 30), ScreenDump.Render());
+            Assert.Equal(1080, wallet());
+            Assert.Equal("room_city_pvp_dm", app.LevelManager.SelectedRoomConfig.Uid);
+        });
+    }
+
+    [Fact]
+    public void OfflineMatch_AgainstBotsEndsOnTheEndScreenWithTheRewardsAndGoesBackToTheMainScreen()
+    {
+        FromMainScreen((app, wallet) =>
+        {
+            OpenArena("arena_pvp");
+            Click("room_pvp_hp/PlayButton");
+            // Nobody else comes to the room: bots join the lobby and the match is played offline.
+            Assert.True(RunUntil(() => ScreenDump.Render().Contains("OfflineGameScreen(Clone)"), 60), ScreenDump.Render());
+            InputDevice.Press(KeyCode.RightArrow);
+            Assert.True(RunUntil(() => ScreenDump.Render().Contains("PvpEndGameScreen(Clone)"), 120), ScreenDump.Render());
+            InputDevice.Release(KeyCode.RightArrow);
+
+            string end = ScreenDump.Render();
+            Assert.Contains("Place \"1ST\"", end);
+            Assert.Contains("CoinsText \"+7\"", end);
+            Assert.Equal(1007, wallet());
+            Assert.Equal(7, app.PlayerGameManager.CurrentXP);
+
+            Assert.True(RunUntil(() => InputDevice.Click("MainButton"), 10), ScreenDump.Render());
+            Assert.True(RunUntil(() => { InputDevice.Click("RejectButton"); return ScreenDump.Render().Contains("MainScreen(Clone)"); }, 20), ScreenDump.Render());
+            Assert.True(RunUntil(() => ScreenDump.Render().Contains("CoinsText \"1,007\""), 5), ScreenDump.Render());
+        });
+    }
+
+    private static void OpenArena(string arena)
+    {
+        Click("MainScreen(Clone)/PlayButton");
+        Assert.True(RunUntil(() => InputDevice.Click(arena + "/Button"), 10), ScreenDump.Render());
+        Assert.True(RunUntil(() => ScreenDump.Render().Contains("ArenaRoomSelectionScreen(Clone)"), 10), ScreenDump.Render());
+    }
+
+    private static void Click(string path)
+    {
+        Assert.True(InputDevice.Click(path), ScreenDump.Render());
+        RunUntil(() => false, 0.2);
+    }
+
+    private static string Section(string dump, string from, string to)
+    {
+        int start = dump.IndexOf(from, StringComparison.Ordinal);
+        return dump.Substring(start, dump.IndexOf(to, start, StringComparison.Ordinal) - start);
+    }
+
+    // Boots as the start does twice (the first session plays the tutorial), then presses Play to reach the main screen.
+    private static void FromMainScreen(Action<AppController, Func<long>> job)
+    {
+        string root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
+        string temp = Path.Combine(Path.GetTempPath(), "match-test-" + Guid.NewGuid().ToString("N"));
+        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
+        Engine.ConsoleLog = false;
+        try
+        {
+            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            {
+                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
+                Application.Quit();
+                RunUntil(() => false, 1);
+                var app = PlayFrom(root, data, server.Url, "MainScreen(Clone)").GetComponent<AppController>();
+                job(app, () => app.PlayerGameManager.GetPlayerGame().Wallet.GetAmount(WalletManager.REGULAR_CURRENCY));
+                Application.Quit();
+                RunUntil(() => false, 1);
+            }
+        }
+        finally
+        {
+            InputDevice.Release(KeyCode.RightArrow);
+            Engine.ConsoleLog = true;
+            Directory.Delete(temp, true);
+        }
+    }
+
+    private static string SourceFile([CallerFilePath] string path = "") { return path; }
+
+    private static GameObject PlayFrom(string root, string data, string url, string screen)
+    {
+        var app = Start.Boot(root, data, url);
+        Assert.True(RunUntil(() => InputDevice.Click("FirstScreen/PlayButton"), 60), ScreenDump.Render());
+        Assert.True(RunUntil(() => ScreenDump.Render().Contains(screen), 30), ScreenDump.Render());
+        return app;
+    }
+
+    // Runs frames (letting the server's and the relay's replies come in) until done() or the seconds have passed.
+    private static bool RunUntil(Func<bool> done, double seconds)
+    {
+        var clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            Engine.Frame();
+            if (done()) return true;
+            Thread.Sleep(2);
+        }
+        return false;
+    }
+}

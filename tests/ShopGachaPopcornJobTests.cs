@@ -1,0 +1,157 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using GameServerStandIn;
+using SOLVEDEX;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+// Jobs E (shop), F (gacha) and G (popcorn), each driven by typed input from the main screen of a returning
+// player, booted as the start does; the result is checked on the screen and in the player's state.
+[Collection("UnityEngine stand-in")]
+public class ShopGachaPopcornJobTests
+{
+    [Fact]
+    public void BuyingAPowerUpStackSpendsCoinsAndAddsTheStack()
+    {
+        FromMainScreen(() =>
+        {
+            long coins = Player().Wallet.GetAmount("regular");
+            Click("ShopButton", "ShopScreen(Clone)");
+            Click("PowerupsTab", "Jetpack");
+            Click("jetpack(Clone)", "Purchased!");
+            Assert.Equal(coins - 120, Player().Wallet.GetAmount("regular"));
+            Assert.Equal(3, Player().InventoryItemCount("jetpack"));
+        });
+    }
+
+    [Fact]
+    public void TooDearAThemeOpensTheStoreWhoseUnpaidPurchaseCreditsNothing()
+    {
+        FromMainScreen(() =>
+        {
+            long coins = Player().Wallet.GetAmount("regular");
+            Click("ShopButton", "ShopScreen(Clone)");
+            Click("ThemesTab", "UNLOCK ALL");
+            Click("ThemeCell(Clone)/BtnBuy", "NOT ENOUGH MONEY!");
+            Click("Slot0/IAPCell_RegularCurrency(Clone)/BuyButton", null);
+            RunUntil(() => !ScreenDump.Render().Contains("ActivityDimmer"), 5);
+            Assert.Contains("IAPPopup(Clone)", ScreenDump.Render());
+            Assert.Equal(coins, Player().Wallet.GetAmount("regular"));
+            Assert.Equal(0, Player().Wallet.GetAmountBought("regular"));
+        });
+    }
+
+    [Fact]
+    public void GachaGivesAFreeRollOnItsTimerThenRollsForCoins()
+    {
+        FromMainScreen(() =>
+        {
+            long earned = Player().Wallet.GetAmountEarned("regular");
+            Click("GachaButton", "GachaScreen(Clone)");
+            Assert.Contains("PriceText \"FREE\"", ScreenDump.Render());
+            Click("RollButton", "YOU WON");
+            Assert.True(Player().Wallet.GetAmountEarned("regular") > earned);
+            Assert.Equal(0, Player().Gacha.FreeRollsEarned);
+            Assert.True(App().GachaManager.bronzeRollTimeLeft > 0);
+            Assert.Equal(0, Player().Wallet.GetAmountSpent("regular"));
+            Assert.Contains("PriceText \"100\"", ScreenDump.Render());
+            Click("RollButton", "YOU WON");
+            Assert.Equal(100, Player().Wallet.GetAmountSpent("regular"));
+        });
+    }
+
+    [Fact]
+    public void BreakTimeShowsTheStartedEventsRewardsAndAsksBeforeLeavingIt()
+    {
+        FromMainScreen(() =>
+        {
+            Assert.Equal(5, Player().Popcorn.StepsReward.Count);
+            Assert.True(App().PopcornManager.isAvailable);
+            Click("BreakButton", "PopcornScreen(Clone)");
+            Assert.Contains("WATCH VIDEO", ScreenDump.Render());
+            Click("PopcornScreen(Clone)/BackButton", "Button1");
+            Click("Button1", "MainScreen(Clone)");
+        });
+    }
+
+    private static readonly Lazy<Tuple<int, int>> Ports = new Lazy<Tuple<int, int>>(() => Tuple.Create(FreePort(), FreePort()));
+
+    private static int FreePort()
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
+
+    private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
+
+    // Clicks the named object and runs frames until the screen shows the text.
+    private static void Click(string name, string shows)
+    {
+        Assert.True(InputDevice.Click(name), name + " not clickable:\n" + ScreenDump.Render());
+        Assert.True(RunUntil(() => shows == null || ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
+    }
+
+    // A new player plays the tutorial run; the next run reaches the main screen, where the job runs.
+    private static void FromMainScreen(Action job)
+    {
+        string root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
+        string temp = Path.Combine(Path.GetTempPath(), "economy-test-" + Guid.NewGuid().ToString("N"));
+        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
+        Engine.ConsoleLog = false;
+        try
+        {
+            // The game keeps the server's address once read: every test's server takes the same ports.
+            using (var server = (ServerHandle)ServerProgram.Start(Ports.Value.Item1, Ports.Value.Item2, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            {
+                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
+                Quit();
+                PlayFrom(root, data, server.Url, "MainScreen(Clone)");
+                job();
+                Quit();
+            }
+        }
+        finally
+        {
+            Engine.ConsoleLog = true;
+            Directory.Delete(temp, true);
+        }
+    }
+
+    private static void Quit()
+    {
+        Application.Quit();
+        RunUntil(() => false, 1);
+    }
+
+    private static string SourceFile([CallerFilePath] string path = "") { return path; }
+
+    // Boots, presses the loading screen's Play button, waits for the screen and closes the welcome popup.
+    private static void PlayFrom(string root, string data, string url, string screen)
+    {
+        Start.Boot(root, data, url);
+        Assert.True(RunUntil(() => InputDevice.Click("FirstScreen/PlayButton"), 60), ScreenDump.Render());
+        Assert.True(RunUntil(() => ScreenDump.Render().Contains(screen), 30), ScreenDump.Render());
+        RunUntil(() => InputDevice.Click("GenericPopup_P(Clone)/Window/Exit"), 2);
+    }
+
+    private static bool RunUntil(Func<bool> done, double seconds)
+    {
+        var clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            Engine.Frame();
+            if (done()) return true;
+            Thread.Sleep(2);
+        }
+        return false;
+    }
+}
