@@ -47,6 +47,38 @@ public class CharactersPowerUpsJobTests
     }
 
     [Fact]
+    public void AnAttributeUpgradeRunsOnATimerThatHurryUpFinishes()
+    {
+        FromMainScreen(() =>
+        {
+            long coins = Player().Wallet.GetAmount("regular"), gems = Player().Wallet.GetAmount("premium");
+            OpenManagement();
+            Click("SpeedAttributeUpgradePanel/UpgradeButton", "UpgradeCharAttrContent_P(Clone)");
+            Click("UpgrBtn", "Hurry up");
+            Assert.Equal(coins - 100, Player().Wallet.GetAmount("regular"));
+            Assert.NotNull(App().TimelineProcessManager.GetProcess("SpeedUpgrade jack"));
+            Click("SpeedAttributeUpgradePanel/InstantFinishButton", "Upgraded!");
+            Assert.Null(App().TimelineProcessManager.GetProcess("SpeedUpgrade jack"));
+            Assert.Equal(gems - 5, Player().Wallet.GetAmount("premium"));
+            Assert.Equal(1, Level(RPC.Character.CharacterAttributeType.CharacterAttributeSpeed));
+        });
+    }
+
+    [Fact]
+    public void AnInstantUpgradePaysGemsAndRaisesTheAttributeAtOnce()
+    {
+        FromMainScreen(() =>
+        {
+            long gems = Player().Wallet.GetAmount("premium");
+            OpenManagement();
+            Click("CooldownAttributeUpgradePanel/UpgradeButton", "UpgradeCharAttrContent_P(Clone)");
+            Click("UpgrBtnInstant", "Upgraded!");
+            Assert.Equal(gems - 5, Player().Wallet.GetAmount("premium"));
+            Assert.Equal(1, Level(RPC.Character.CharacterAttributeType.CharacterAttributeCooldownTime));
+        });
+    }
+
+    [Fact]
     public void EquippingAnUnownedPowerUpBuysItIntoTheLoadout()
     {
         FromMainScreen(() =>
@@ -66,6 +98,17 @@ public class CharactersPowerUpsJobTests
     {
         Assert.True(InputDevice.Click("Btn_CharSelect") || InputDevice.Click("Btn_CharUpgrade"), ScreenDump.Render());
         Assert.True(RunUntil(() => ScreenDump.Render().Contains("CharacterSelectionScreen(Clone)"), 10), ScreenDump.Render());
+    }
+
+    private static void OpenManagement()
+    {
+        OpenCharacters();
+        Click("BtnSkills", "SpeedAttributeUpgradePanel");
+    }
+
+    private static int Level(RPC.Character.CharacterAttributeType type)
+    {
+        return App().CharactersManager.GetCharacter("jack").GetAttributeInfo(type).CurrentAttributeLevel;
     }
 
     private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }

@@ -275,6 +275,10 @@ namespace SOLVEDEX
             {
                 OnInstantUpgradeButton();
             }
+            else if (i == 2)
+            {
+                OnInstantFinishButtonPressed();
+            }
         }
 
         void OnInstantUpgradeButton()

@@ -39,6 +39,8 @@ namespace SOLVEDEX
         [SerializeField]
         private Button _rollButton;
         [SerializeField]
+        private Button _videoButton;
+        [SerializeField]
         private GameObject _freeRollTimerPanel;
         [SerializeField]
         private TextMeshProUGUI _freeRollTimer;
@@ -198,6 +200,35 @@ namespace SOLVEDEX
             });
         }
 
+        // A watched video earns a free roll.
+        public void OnWatchVideoButton()
+        {
+            _videoButton.interactable = false;
+            var placement = AppController.AdsManager.CreatePlacement("gacha", string.Empty);
+            placement.SetAnalyticsInfo("gacha", 1, 0);
+            placement.ShowAsync().Then(result =>
+            {
+                if (!result.Success)
+                {
+                    _videoButton.interactable = true;
+                    return;
+                }
+                RpcCommands.Send<WatchGachaVideoCommand>().Then(command =>
+                {
+                    _videoButton.interactable = true;
+                    if (!command.IsSuccess())
+                    {
+                        return;
+                    }
+                    var dto = command.GetDto();
+                    var gacha = AppController.PlayerGameManager.GetPlayerGame().Gacha;
+                    Gacha.SetAds(dto.LastTimeAdsWatched, dto.NextAdsTimestamp);
+                    Gacha.SetFreeRolls(gacha.LastFreeRollTimestamp, gacha.NextFreeRollTime, dto.FreeRollsEarnedByAds);
+                    UpdatePrice();
+                });
+            });
+        }
+
         private void GrantPrize(Prize prize)
         {
             var playerGame = AppController.PlayerGameManager.GetPlayerGame();
@@ -249,6 +280,7 @@ namespace SOLVEDEX
             while (true)
             {
                 float timeLeft = Gacha.bronzeRollTimeLeft;
+                _videoButton.gameObject.SetActive(Gacha.adsRollTimeLeft <= 0);
                 _freeRollTimerPanel.SetActive(_gachaType == GachaType.BRONZE && timeLeft > 0 && !Gacha.CanRollForFree(GachaType.BRONZE));
                 _freeRollTimer.text = MinoVo.Util.SecondsToHMS(timeLeft);
                 yield return new WaitForSeconds(1);

@@ -56,7 +56,7 @@ namespace SOLVEDEX
             _proc = _app.TimelineProcessManager.GetProcess(processUid);
             _attrInfo = hero.GetAttributeInfo(attributeType);
             var curTime = _app.TimeManager.CurrentTimeStamp();
-            var progressVaclue = _proc.GetProgressValue(curTime);
+            var progressVaclue = _proc == null ? 0f : _proc.GetProgressValue(curTime);
 
             PBConfig.Price instantFinishPrice = _attrInfo.GetInterporatedInstantFinishPrice(progressVaclue);
 

@@ -89,7 +89,7 @@ namespace SOLVEDEX
 
             _proc = _app.TimelineProcessManager.GetProcess(processUid);
             var timestamp = _app.TimeManager.CurrentTimeStamp();
-            float percent = _proc.GetProgressValue(timestamp);
+            float percent = _proc == null ? 0f : _proc.GetProgressValue(timestamp);
 
 
             var instantFinishPrice = _attrInfo.GetInterporatedInstantFinishPrice(percent);

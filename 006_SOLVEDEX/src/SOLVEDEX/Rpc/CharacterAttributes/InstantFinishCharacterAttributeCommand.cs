@@ -168,7 +168,6 @@ namespace SOLVEDEX.Rpc.CharacterAttributes
                 IWalletManager walletManager = playerGame.Wallet;
                 PBGame.Wallet wallet = walletManager.GetDto();
 
-                process.EndProcess();
                 var nowValue2 = timeManager.CurrentTimeStamp();
                 Dto.WalletUpdate = wallet;
                 Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;

@@ -24,6 +24,7 @@ namespace SOLVEDEX.Rpc.Gacha {
             Dto.FreeRollsEarnedByAds = gachaCurrentProfile.FreeRollsEarned + 1;
             Dto.LastTimeAdsWatched = app.TimeManager.CurrentTimeStamp();
             Dto.Error = WatchGachaVideoError.WatchGachaNoError;
+            Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
         }
 
         private static class FailureHandler {
