@@ -45,7 +45,7 @@ namespace SOLVEDEX
 			_localizationManager = appController.LocalizationManager;
 			_screensManager = appController.ScreensManager;
 
-			_forceToUpdate = false;
+			_forceToUpdate = true; // the first main screen loads the boards
 
 			foreach ( Filter filterValue in Enum.GetValues( typeof( Filter ) ) )
 			{

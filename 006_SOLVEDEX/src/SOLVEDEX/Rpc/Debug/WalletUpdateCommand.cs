@@ -16,6 +16,7 @@ namespace SOLVEDEX.Rpc.Debug {
         }
 
         public void FakeCall(AppController app) {
+            Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
         }
     }
 }

@@ -1,0 +1,169 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using GameServerStandIn;
+using SOLVEDEX;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+// Jobs N (profile), O (settings) and V (debug screen), each driven by typed input from the main screen of a
+// returning player, booted as the start does; the result is checked on the screen, in the player's state
+// and at the server stand-in.
+[Collection("UnityEngine stand-in")]
+public class ProfileSettingsDebugJobTests
+{
+    [Fact]
+    public void SettingsSavedInThePopupAreThereAfterARestart()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            Click("SettingsButton", "SettingsPopupContent_P(Clone)");
+            Assert.True(InputDevice.Set("MusicSlider", "0.3"));
+            Assert.True(InputDevice.Set("ControlsDropdown", "3"));
+            Assert.True(InputDevice.Set("FlexibleJumpToggle", "true"));
+            Click("SaveButton", null);
+            Click("GenericPopup_P(Clone)/Window/Exit", null);
+            restart();
+            Assert.Equal(0.3f, App().UserSettings.MusicVolume, 3);
+            Assert.Equal(TouchControlsController.ControlType.ClassicRight, App().UserSettings.ControlType);
+            Click("SettingsButton", "FlexibleJumpToggle [toggle on]");
+            Assert.Contains("MusicSlider [slider 0.3]", ScreenDump.Render());
+        });
+    }
+
+    [Fact]
+    public void AQuoteFromABoughtPackReachesTheServersProfile()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            Click("ProfileButton", "MyProfileScreen(Clone)");
+            Click("EditButton", "Legends never die.");
+            Click("BtnPrice", "OWNED");
+            Assert.True(Player().IsQuotePackGotByPlayer("pack_legend"));
+            Click("Quote", "PlayerQuote \"Legends never die.\"");
+            Assert.True(RunUntil(() => File.ReadAllText(Path.Combine(state, "users.json")).Contains("\"quote\": \"PLAYER_QUOTE4\""), 10));
+        });
+    }
+
+    [Fact]
+    public void TheDebugCoinsPanelChangesTheWallet()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            Click("DebugButton", "DebugScreen(Clone)");
+            Click("CoinsAndGemsButton", "Earned coins");
+            Assert.True(InputDevice.Set("EarnedCoinsInput", "4321"));
+            Assert.Equal(4321, Player().Wallet.GetAmountEarned("regular"));
+            Click("BackButton", "CoinsAndGemsButton");
+            Click("BackButton", "MainScreen(Clone)");
+            Assert.Contains("CoinsText \"4,321\"", ScreenDump.Render());
+            Assert.DoesNotContain("ActivityDimmer", ScreenDump.Render());
+        });
+    }
+
+    [Fact]
+    public void BackOnTheMainScreenAsksThenSavesAndQuits()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            int saves = Player().GetSaveNumber;
+            bool quit = false;
+            Action onQuit = () => quit = true;
+            Engine.Quit += onQuit;
+            try
+            {
+                InputDevice.Press(KeyCode.Escape);
+                Assert.True(RunUntil(() => ScreenDump.Render().Contains("Button1"), 5), ScreenDump.Render());
+                InputDevice.Release(KeyCode.Escape);
+                Click("Button1", null);
+                Assert.True(quit);
+                Assert.True(Player().GetSaveNumber > saves);
+            }
+            finally
+            {
+                Engine.Quit -= onQuit;
+            }
+        });
+    }
+
+    private static readonly Lazy<Tuple<int, int>> Ports = new Lazy<Tuple<int, int>>(() => Tuple.Create(FreePort(), FreePort()));
+
+    private static int FreePort()
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
+
+    private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
+
+    // Clicks the named object and runs frames until the screen shows the text.
+    private static void Click(string name, string shows)
+    {
+        Assert.True(InputDevice.Click(name), name + " not clickable:\n" + ScreenDump.Render());
+        Assert.True(RunUntil(() => shows == null || ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
+    }
+
+    // A new player plays the tutorial run; the next run reaches the main screen, where the job runs
+    // (given a restart to the main screen and the server's state folder).
+    private static void FromMainScreen(Action<Action, string> job)
+    {
+        string root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
+        string temp = Path.Combine(Path.GetTempPath(), "profile-test-" + Guid.NewGuid().ToString("N"));
+        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
+        Engine.ConsoleLog = false;
+        try
+        {
+            // The game keeps the server's address once read: every test's server takes the same ports.
+            using (var server = (ServerHandle)ServerProgram.Start(Ports.Value.Item1, Ports.Value.Item2, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            {
+                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
+                Quit();
+                PlayFrom(root, data, server.Url, "MainScreen(Clone)");
+                job(() => { Quit(); PlayFrom(root, data, server.Url, "MainScreen(Clone)"); }, state);
+                Quit();
+            }
+        }
+        finally
+        {
+            Engine.ConsoleLog = true;
+            Directory.Delete(temp, true);
+        }
+    }
+
+    private static void Quit()
+    {
+        Application.Quit();
+        RunUntil(() => false, 1);
+    }
+
+    private static string SourceFile([CallerFilePath] string path = "") { return path; }
+
+    // Boots, presses the loading screen's Play button, waits for the screen and closes the welcome popup.
+    private static void PlayFrom(string root, string data, string url, string screen)
+    {
+        Start.Boot(root, data, url);
+        Assert.True(RunUntil(() => InputDevice.Click("FirstScreen/PlayButton"), 60), ScreenDump.Render());
+        Assert.True(RunUntil(() => ScreenDump.Render().Contains(screen), 30), ScreenDump.Render());
+        RunUntil(() => InputDevice.Click("GenericPopup_P(Clone)/Window/Exit"), 2);
+    }
+
+    private static bool RunUntil(Func<bool> done, double seconds)
+    {
+        var clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            Engine.Frame();
+            if (done()) return true;
+            Thread.Sleep(2);
+        }
+        return false;
+    }
+}
