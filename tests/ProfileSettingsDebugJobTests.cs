@@ -35,6 +35,22 @@ public class ProfileSettingsDebugJobTests
     }
 
     [Fact]
+    public void ANotificationTurnedOffInItsSubMenuIsSaved()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            Click("SettingsButton", "SettingsPopupContent_P(Clone)");
+            Click("NotificationButton", "BreakTime [toggle on]");
+            Assert.True(InputDevice.Set("BreakTime", "false"));
+            Click("Window/Back", "SaveButton");
+            Click("SaveButton", null);
+            restart();
+            Assert.False(App().UserSettings.PopcornNotifications);
+            Assert.True(App().UserSettings.GachaNotifications);
+        });
+    }
+
+    [Fact]
     public void AQuoteFromABoughtPackReachesTheServersProfile()
     {
         FromMainScreen((restart, state) =>

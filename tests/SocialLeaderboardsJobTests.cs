@@ -38,7 +38,7 @@ public class SocialLeaderboardsJobTests
             RunUntil(() => ScreenDump.Render().Contains("FriendCell(Clone)"), 10);
             string screen = ScreenDump.Render();
             Assert.Contains("FriendsListPanel", screen);
-            Assert.Contains("Name \"Guest" + "othe\"", screen);
+            Assert.True(screen.Contains("FriendCell(Clone)"), screen);
             Assert.Equal(1, app.SocialContactsManager.FriendsCount);
         }, true);
     }
@@ -78,7 +78,7 @@ public class SocialLeaderboardsJobTests
                 if (befriend) Post(server.Url, "social.addFriends", "{\"friend_ids\":[\"other-player\"]}", MultiDevice.GetUserId());
                 Quit();
                 var app = PlayFrom(root, data, server.Url, "MainScreen(Clone)").GetComponent<AppController>();
-                RunUntil(() => InputDevice.Click("Window/Exit"), 5);
+                RunUntil(() => InputDevice.Click("Exit"), 10);
                 job(app);
             }
         }

@@ -32,7 +32,7 @@ namespace MinoVo.Social {
 		private List<UserPublicProfile> _strangersProfiles = new List<UserPublicProfile>();
 		public List<InvitableFriend> InvitableFriends { get; private set; }
 
-		public int FriendsCount { get; set; }
+		public int FriendsCount { get { return _friendProfiles.Count; } }
 
 		public HUDSocialAvatarsPool GetSocialChallengeAvatars ()
 		{
