@@ -8,6 +8,7 @@ using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static GameSession;
 
 // Jobs C (characters) and D (power-ups), each driven by typed input from the main screen of a returning
 // player, booted as the start does; the result is checked on the screen and in the player's state.
@@ -125,7 +126,7 @@ public class CharactersPowerUpsJobTests
     // A new player plays the tutorial run; the next run reaches the main screen, where the job runs.
     private static void FromMainScreen(Action job)
     {
-        string root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
+        string root = SourceRoot();
         string temp = Path.Combine(Path.GetTempPath(), "characters-test-" + Guid.NewGuid().ToString("N"));
         string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
         Engine.ConsoleLog = false;
@@ -134,9 +135,10 @@ public class CharactersPowerUpsJobTests
             using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
             {
                 PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
-                Application.Quit();
-                RunUntil(() => false, 1);
+                CloseWelcome();
+                Quit();
                 PlayFrom(root, data, server.Url, "MainScreen(Clone)");
+                CloseWelcome();
                 job();
             }
         }
@@ -146,28 +148,5 @@ public class CharactersPowerUpsJobTests
             Engine.ConsoleLog = true;
             Directory.Delete(temp, true);
         }
-    }
-
-    private static string SourceFile([CallerFilePath] string path = "") { return path; }
-
-    // Boots, presses the loading screen's Play button, waits for the screen and closes the welcome popup.
-    private static void PlayFrom(string root, string data, string url, string screen)
-    {
-        Start.Boot(root, data, url);
-        Assert.True(RunUntil(() => InputDevice.Click("FirstScreen/PlayButton"), 60), ScreenDump.Render());
-        Assert.True(RunUntil(() => ScreenDump.Render().Contains(screen), 30), ScreenDump.Render());
-        RunUntil(() => InputDevice.Click("GenericPopup_P(Clone)/Window/Exit"), 2);
-    }
-
-    private static bool RunUntil(Func<bool> done, double seconds)
-    {
-        var clock = Stopwatch.StartNew();
-        while (clock.Elapsed.TotalSeconds < seconds)
-        {
-            Engine.Frame();
-            if (done()) return true;
-            Thread.Sleep(2);
-        }
-        return false;
     }
 }

@@ -8,6 +8,7 @@ using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static GameSession;
 
 // Arena and room selection (H), an offline match against bots (I1) and its end (J1, J4, J6), driven as a
 // returning player would from the main screen, against the server stand-in and its Photon relay.
@@ -78,7 +79,7 @@ public class MatchJobTests
     // Boots as the start does twice (the first session plays the tutorial), then presses Play to reach the main screen.
     private static void FromMainScreen(Action<AppController, Func<long>> job)
     {
-        string root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
+        string root = SourceRoot();
         string temp = Path.Combine(Path.GetTempPath(), "match-test-" + Guid.NewGuid().ToString("N"));
         string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
         Engine.ConsoleLog = false;
@@ -87,12 +88,10 @@ public class MatchJobTests
             using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
             {
                 PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
-                Application.Quit();
-                RunUntil(() => false, 1);
+                Quit();
                 var app = PlayFrom(root, data, server.Url, "MainScreen(Clone)").GetComponent<AppController>();
                 job(app, () => app.PlayerGameManager.GetPlayerGame().Wallet.GetAmount(WalletManager.REGULAR_CURRENCY));
-                Application.Quit();
-                RunUntil(() => false, 1);
+                Quit();
             }
         }
         finally
@@ -101,28 +100,5 @@ public class MatchJobTests
             Engine.ConsoleLog = true;
             Directory.Delete(temp, true);
         }
-    }
-
-    private static string SourceFile([CallerFilePath] string path = "") { return path; }
-
-    private static GameObject PlayFrom(string root, string data, string url, string screen)
-    {
-        var app = Start.Boot(root, data, url);
-        Assert.True(RunUntil(() => InputDevice.Click("FirstScreen/PlayButton"), 60), ScreenDump.Render());
-        Assert.True(RunUntil(() => ScreenDump.Render().Contains(screen), 30), ScreenDump.Render());
-        return app;
-    }
-
-    // Runs frames (letting the server's and the relay's replies come in) until done() or the seconds have passed.
-    private static bool RunUntil(Func<bool> done, double seconds)
-    {
-        var clock = Stopwatch.StartNew();
-        while (clock.Elapsed.TotalSeconds < seconds)
-        {
-            Engine.Frame();
-            if (done()) return true;
-            Thread.Sleep(2);
-        }
-        return false;
     }
 }

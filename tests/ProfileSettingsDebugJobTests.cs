@@ -8,6 +8,7 @@ using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static GameSession;
 
 // Jobs N (profile), O (settings) and V (debug screen), each driven by typed input from the main screen of a
 // returning player, booted as the start does; the result is checked on the screen, in the player's state
@@ -105,17 +106,6 @@ public class ProfileSettingsDebugJobTests
         });
     }
 
-    private static readonly Lazy<Tuple<int, int>> Ports = new Lazy<Tuple<int, int>>(() => Tuple.Create(FreePort(), FreePort()));
-
-    private static int FreePort()
-    {
-        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
-    }
-
     private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
 
     private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
@@ -131,19 +121,20 @@ public class ProfileSettingsDebugJobTests
     // (given a restart to the main screen and the server's state folder).
     private static void FromMainScreen(Action<Action, string> job)
     {
-        string root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
+        string root = SourceRoot();
         string temp = Path.Combine(Path.GetTempPath(), "profile-test-" + Guid.NewGuid().ToString("N"));
         string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
         Engine.ConsoleLog = false;
         try
         {
-            // The game keeps the server's address once read: every test's server takes the same ports.
-            using (var server = (ServerHandle)ServerProgram.Start(Ports.Value.Item1, Ports.Value.Item2, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
             {
                 PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
+                CloseWelcome();
                 Quit();
                 PlayFrom(root, data, server.Url, "MainScreen(Clone)");
-                job(() => { Quit(); PlayFrom(root, data, server.Url, "MainScreen(Clone)"); }, state);
+                CloseWelcome();
+                job(() => { Quit(); PlayFrom(root, data, server.Url, "MainScreen(Clone)"); CloseWelcome(); }, state);
                 Quit();
             }
         }
@@ -152,34 +143,5 @@ public class ProfileSettingsDebugJobTests
             Engine.ConsoleLog = true;
             Directory.Delete(temp, true);
         }
-    }
-
-    private static void Quit()
-    {
-        Application.Quit();
-        RunUntil(() => false, 1);
-    }
-
-    private static string SourceFile([CallerFilePath] string path = "") { return path; }
-
-    // Boots, presses the loading screen's Play button, waits for the screen and closes the welcome popup.
-    private static void PlayFrom(string root, string data, string url, string screen)
-    {
-        Start.Boot(root, data, url);
-        Assert.True(RunUntil(() => InputDevice.Click("FirstScreen/PlayButton"), 60), ScreenDump.Render());
-        Assert.True(RunUntil(() => ScreenDump.Render().Contains(screen), 30), ScreenDump.Render());
-        RunUntil(() => InputDevice.Click("GenericPopup_P(Clone)/Window/Exit"), 2);
-    }
-
-    private static bool RunUntil(Func<bool> done, double seconds)
-    {
-        var clock = Stopwatch.StartNew();
-        while (clock.Elapsed.TotalSeconds < seconds)
-        {
-            Engine.Frame();
-            if (done()) return true;
-            Thread.Sleep(2);
-        }
-        return false;
     }
 }

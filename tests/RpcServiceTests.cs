@@ -6,6 +6,7 @@ using GameServerStandIn;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static GameSession;
 
 // RPCService against the game server stand-in: a batch that can't be delivered raises OnConnectionError,
 // whose continuation sends the same batch again; then each request's callback runs in queue order before the
@@ -31,22 +32,15 @@ public class RpcServiceTests
                 Callback = r => order.Add(name + ":" + r.Success) });
         rpc.ExecuteRequests(all => { order.Add("batch"); batch = all; });
 
-        RunUntil(() => resend != null);
+        RunUntil(() => resend != null, 20);
         Assert.NotNull(resend);
         Assert.Empty(order);
 
         RPCService.SetServerURL(server.Url);
         resend();
-        RunUntil(() => batch != null);
+        RunUntil(() => batch != null, 20);
         Assert.Equal(new[] { "login:True", "user.loadProfile:True", "batch" }, order);
         Assert.True(((Dictionary<string, object>)batch["login"].Result)["saved_game"] is string);
         Assert.IsType<Dictionary<string, object>>(batch["user.loadProfile"].Result);
-    }
-
-    // Frames until the HTTP answer has been handed to the main thread (at most 20 s).
-    static void RunUntil(Func<bool> done)
-    {
-        var end = DateTime.UtcNow.AddSeconds(20);
-        while (!done() && DateTime.UtcNow < end) { Engine.Frame(); System.Threading.Thread.Sleep(5); }
     }
 }

@@ -10,6 +10,7 @@ using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static GameSession;
 
 // Social, leaderboards and rankings (jobs K1, L1, L3), driven from the main screen of a returning player.
 [Collection("UnityEngine stand-in")]
@@ -61,7 +62,7 @@ public class SocialLeaderboardsJobTests
     // is a returning player on the main screen, its welcome popup closed.
     private static void InMainScreen(bool otherPlayer, Action<AppController> job, bool befriend = false)
     {
-        string root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
+        string root = SourceRoot();
         string temp = Path.Combine(Path.GetTempPath(), "leaderboards-test-" + Guid.NewGuid().ToString("N"));
         string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
         Engine.ConsoleLog = false;
@@ -95,33 +96,5 @@ public class SocialLeaderboardsJobTests
         using (var http = new HttpClient())
             http.PostAsync(url, new StringContent("[{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"" + method + "\",\"params\":" + parameters
                 + ",\"uid\":\"" + uid + "\",\"session_id\":\"\"}]")).Result.EnsureSuccessStatusCode();
-    }
-
-    private static string SourceFile([CallerFilePath] string path = "") { return path; }
-
-    private static void Quit()
-    {
-        Application.Quit();
-        RunUntil(() => false, 1);
-    }
-
-    private static GameObject PlayFrom(string root, string data, string url, string screen)
-    {
-        var app = Start.Boot(root, data, url);
-        Assert.True(RunUntil(() => InputDevice.Click("FirstScreen/PlayButton"), 60), ScreenDump.Render());
-        Assert.True(RunUntil(() => ScreenDump.Render().Contains(screen), 30), ScreenDump.Render());
-        return app;
-    }
-
-    private static bool RunUntil(Func<bool> done, double seconds)
-    {
-        var clock = Stopwatch.StartNew();
-        while (clock.Elapsed.TotalSeconds < seconds)
-        {
-            Engine.Frame();
-            if (done()) return true;
-            Thread.Sleep(2);
-        }
-        return false;
     }
 }
