@@ -26,7 +26,7 @@ public class ShopGachaPopcornJobTests
             Click("jetpack(Clone)", "Purchased!");
             Assert.Equal(coins - 120, Player().Wallet.GetAmount("regular"));
             Assert.Equal(3, Player().InventoryItemCount("jetpack"));
-        });
+        }, () => Assert.Equal(3, Player().InventoryItemCount("jetpack")));
     }
 
     [Fact]
@@ -90,8 +90,9 @@ public class ShopGachaPopcornJobTests
         Assert.True(RunUntil(() => shows == null || ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
     }
 
-    // A new player plays the tutorial run; the next run reaches the main screen, where the job runs.
-    private static void FromMainScreen(Action job)
+    // A new player plays the tutorial run; the next run reaches the main screen, where the job runs; a third run
+    // checks what the saved game kept.
+    private static void FromMainScreen(Action job, Action afterRestart = null)
     {
         string root = SourceRoot();
         string temp = Path.Combine(Path.GetTempPath(), "economy-test-" + Guid.NewGuid().ToString("N"));
@@ -108,6 +109,12 @@ public class ShopGachaPopcornJobTests
                 CloseWelcome();
                 job();
                 Quit();
+                if (afterRestart != null)
+                {
+                    PlayFrom(root, data, server.Url, "MainScreen(Clone)");
+                    afterRestart();
+                    Quit();
+                }
             }
         }
         finally

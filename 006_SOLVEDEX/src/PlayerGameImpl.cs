@@ -81,6 +81,11 @@ public class PlayerGameImpl : IPlayerGame, IGameMessageListener
         return ProtoBufWrapper.SerializeToBytes<PBPlayerGame, GameSerializer>(_unsecurePlayer);
     }
 
+    public byte[] PlayerToBytes()
+    {
+        return ProtoBufWrapper.SerializeToBytes<PBPlayer, GameSerializer>(_securePlayer);
+    }
+
     public int GetSaveNumber
     {
         get

@@ -252,6 +252,12 @@ namespace GameServerStandIn
             }
 
             User(call).SavedGame = data;
+            if (call["saved_player"] is string player && player.StartsWith("QlcwMDAw", StringComparison.Ordinal))
+            {
+                // sent by a client whose fake-server switch ran the commands that change this part
+                User(call).SavedPlayer = player;
+            }
+
             return Ok();
         }
 

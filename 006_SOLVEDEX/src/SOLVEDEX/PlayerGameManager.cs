@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MinoVo;
 using Minovo.Core.Systems.Gamemessenger;
 using PBConfig;
 using SOLVEDEX.PlayerGame.Commands;
@@ -88,7 +89,14 @@ namespace SOLVEDEX
             byte[] bytes = _player.ToBytes();
             LocalGameSave.Store(_player, bytes);
 
-            _rpcService.AddRequest(RPCFactory.SaveGame(ProtoBufWrapper.BytesToCompressedBase64(bytes)));
+            RPCRequest request = RPCFactory.SaveGame(ProtoBufWrapper.BytesToCompressedBase64(bytes));
+            if (AppDefinesConverter.RpcCommandFakeServer)
+            {
+                // The commands ran on this client (their FakeCall), so the server's part of the player goes with the save.
+                request.Params["saved_player"] = ProtoBufWrapper.BytesToCompressedBase64(_player.PlayerToBytes());
+            }
+
+            _rpcService.AddRequest(request);
             _rpcService.ExecuteRequests();
         }
 
