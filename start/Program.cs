@@ -4,9 +4,10 @@
 // server stand-in, the client's fake-server switch for RPC commands), then runs the player loop at 60
 // frames a second and hands each typed line to the input device stand-in.
 //
-//   dotnet run --project start [-- --data DIR] [--state DIR] [--port N] [--relay-port N] [--server URL]
+//   dotnet run --project start [-- --data DIR] [--state DIR] [--port N] [--relay-port N] [--server URL] [--link URL]
 //
-// Without --server it starts the game server stand-in (and its Photon relay) in this process.
+// Without --server it starts the game server stand-in (and its Photon relay) in this process. --link opens the
+// app by a deep link, as the device does when a link is tapped (see stubs/Others/Branch).
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -34,6 +35,7 @@ public static class Start
             server = handle;
             url = handle.Url;
         }
+        Branch.OpenedLink = Arg(args, "--link", null);
         Boot(root, data, url);
 
         var lines = new BlockingCollection<string>();

@@ -500,7 +500,8 @@ public class Config : IConfig
 
     private void ReadConfigMetadata()
     {
-        configMetadataDict = ProtoBufWrapper.DeserializeFile<PBConfig.ConfigMetadataDict, ConfigSerializer>(configMetadataBundleFile);
+        configMetadataDict = ProtoBufWrapper.DeserializeFile<PBConfig.ConfigMetadataDict, ConfigSerializer>(configMetadataFile)
+            ?? ProtoBufWrapper.DeserializeFile<PBConfig.ConfigMetadataDict, ConfigSerializer>(configMetadataBundleFile);
 
         if (configMetadataDict == null)
         {

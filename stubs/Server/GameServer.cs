@@ -2,7 +2,8 @@
 // calls (gaps/app.md section 2). Request body: a JSON-RPC 2.0 batch
 //   [{"jsonrpc":"2.0","id":N,"method":"name","params":{...},"uid":"<user id>","session_id":"<sid or ''>"}, ...]
 // answered in order by [{"jsonrpc":"2.0","id":N,"result":...} | {"jsonrpc":"2.0","id":N,"error":{"code":C,"message":"..."}}].
-// A request whose session was ended by logout gets the error "ERR_SESS_END"; any other session id is accepted.
+// A request whose session was ended (by logout, or by a later login of the same user) gets the error
+// "ERR_SESS_END"; any other session id is accepted.
 // Server commands (rpccommand) are answered with their own DTO and status Failure: the client's fake-server
 // switch runs each command's FakeCall itself. Billing (verifyPurchase) answers unpaid.
 using System;
@@ -223,6 +224,12 @@ namespace GameServerStandIn
         private object Login(Call call)
         {
             UserRecord user = User(call);
+            foreach (string earlier in _sessions.Where(s => s.Value == user.Uid).Select(s => s.Key).ToList())
+            {
+                _sessions.Remove(earlier); // one session per user: a login elsewhere ends the earlier one
+                _endedSessions.Add(earlier);
+            }
+
             string session = Guid.NewGuid().ToString("N");
             _sessions[session] = user.Uid;
             return new Dictionary<string, object>
@@ -367,6 +374,11 @@ namespace GameServerStandIn
         {
             UserRecord me = User(call);
             me.Friends = me.Friends.Concat(Strings(call["friend_ids"])).Where(uid => uid != me.Uid).Distinct().ToList();
+            foreach (UserRecord friend in Others(call).Where(u => me.Friends.Contains(u.Uid) && !u.Friends.Contains(me.Uid)))
+            {
+                friend.Friends.Add(me.Uid); // a friendship is mutual
+            }
+
             return Ok();
         }
 

@@ -20,7 +20,7 @@ namespace MinoVo
 
         public static double UnixUTCTimestamp()
         {
-            return UnixDateTimeToTimeStamp(DateTime.UtcNow);
+            return UnixDateTimeToTimeStamp(UnityEngine.StandIn.DeviceClock.UtcNow); // the device's clock
         }
 
         /// <summary>Seconds since 1970 read off the local clock, as if it were UTC.</summary>

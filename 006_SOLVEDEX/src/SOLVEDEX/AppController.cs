@@ -199,7 +199,8 @@ namespace SOLVEDEX
             PromotionManager = new PromotionManager(this);
 
             PromotionButtonManager = new PromotionButtonManager(this);
-            AchievementsManager = null;
+            AchievementsManager = new AchievementsManager(this);
+            OnAppLoadedAndInited += AchievementsManager.OnLoadComplete;
 
             ScreensManager = GetComponent<ScreensManager>();
             ScreensManager.Init(this);
@@ -338,6 +339,7 @@ namespace SOLVEDEX
             NameGen = new NameGen();
 
             SocialRewardsManager = new SocialRewardsManager(this, this.Config);
+            _popupManager.GetComponent<PopupEventsHandler>().PostLoadingSubscribe(this);
 
             ((LocalizationManager)LocalizationManager).Init(this, this.Config);
 

@@ -80,6 +80,20 @@ namespace SOLVEDEX
                 _strekProgressBar.Init(AppController, category, mode);
                 StartCoroutine(ShowStreakChange(streakRewardsManager));
             }
+
+            // The match's XP went past the end of the level the player had: show the new level.
+            var own = ScreenParams.MatchResult.PlayerResults.Find(r => r.Uid == AppController.AccountManager.JKOProfile.uid);
+            if (own != null && own.XpChangeDelta > AppController.PlayerGameManager.CurrentXP)
+            {
+                int level = AppController.PlayerGameManager.GetPlayerGame().CurrentLevel;
+                foreach (PlayerLevelConfig levelConfig in AppController.Config.Get<PlayerLevelConfig>().Values)
+                {
+                    if (levelConfig.Level == level)
+                    {
+                        AppController.PopupManager.ShowLevelUpPopup(levelConfig, null);
+                    }
+                }
+            }
         }
 
         private System.Collections.IEnumerator ShowStreakChange(StreakRewardsManager streakRewardsManager)

@@ -209,6 +209,7 @@ namespace SOLVEDEX
             _accountLinker.OnUnlinkSuccess += UpdateUserAvatar;
 
             AppController.GachaManager.GachaUpdated += UpdateGachaStatus;
+            AppController.AchievementsManager.AchievementsStatusUpdated += AchievementsNotifiersUpdateHandler;
 
             HasPromotionButtonAction();
             UpdateSocialRewardsStatus();
@@ -431,6 +432,7 @@ namespace SOLVEDEX
 
         public void UpdateMyProfileStatus()
         {
+            AppController.AchievementsManager.EvaluateObjectives();
         }
 
         public void UpdateGachaStatus(bool updated)
@@ -499,6 +501,7 @@ namespace SOLVEDEX
         private void HasPromotionButtonAction()
         {
             var hasPromotion = AppController.PromotionButtonManager.HasPendingPromotion();
+            _promotionButton.gameObject.SetActive(hasPromotion);
         }
 
         public override void OnCurtainHidden()
@@ -541,6 +544,7 @@ namespace SOLVEDEX
             _accountLinker.OnUnlinkSuccess -= UpdateUserAvatar;
 
             AppController.GachaManager.GachaUpdated -= UpdateGachaStatus;
+            AppController.AchievementsManager.AchievementsStatusUpdated -= AchievementsNotifiersUpdateHandler;
 
             PopcornManager.OnEventStarted -= OnPopcornEventStarted;
         }

@@ -206,6 +206,11 @@ namespace SOLVEDEX
             unlockedCharactersAll.text = char_total.ToString();
         }
 
+        public void OnNicknameEdit()
+        {
+            AppController.PopupManager.ShowProfilePopup();
+        }
+
         public void OnProfileEdit()
         {
             MainMenuContext.SendPlayMessage(MainMenuContext.SoundType.Select);

@@ -175,6 +175,12 @@ namespace SOLVEDEX
             ((SettingsPopupContentController)popup.content).Init(_appController, popup);
         }
 
+        public void ShowProfilePopup()
+        {
+            GenericPopupController popup = ShowContentPopup<ProfilePopupContentController>("PROFILE_POPUP_TITLE", null);
+            ((ProfilePopupContentController)popup.content).Init(_appController, true);
+        }
+
         public void ShowIAPPopup(CurrencyTypes currency, Action onClosed)
         {
             OpenIAPPopup(currency, onClosed, false);
@@ -224,6 +230,17 @@ namespace SOLVEDEX
             GenericPopupController popup = ShowSingleButtonPopup<StreakBonusPopupContentController>("STREAK_POPUP_TITLE",
                 string.Empty, "BUTTON_OK", _ => onClosed.SafeInvoke());
             ((StreakBonusPopupContentController)popup.content).Init(streakChangeInfo);
+        }
+
+        public void ShowLevelUpPopup(PBConfig.PlayerLevelConfig config, Action onClosed)
+        {
+            GenericPopupController popup = null;
+            popup = PopupFactory.CreateLevelUpPopup<LevelUpPopupContentController>(_appController, this, config, config.Level, () =>
+            {
+                Close(popup, null, 0);
+                onClosed.SafeInvoke();
+            });
+            Open(popup);
         }
 
         public void ShowTutorialPopup(Action onClosed)

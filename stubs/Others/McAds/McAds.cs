@@ -1,8 +1,11 @@
 // Stand-in for the vendor's private ads SDK (Mc.Ads: Configurator, RewardedVideos, placements,
-// listener; not on NuGet): off-device no ad ever fills. A placement never becomes ready, so
-// Preload finds nothing; Show (and ShowAsync once its predicate holds) reports to the listener
-// that nothing was shown.
+// listener; not on NuGet): every placement fills at once with a blank rewarded video (nothing is
+// drawn). A placement is always ready. As the SDK does, it reports after the call returns, here on
+// the player loop's next frame: Preload reports it loaded; Show (and ShowAsync once its predicate
+// holds) plays the video through at once and reports in the SDK's order: started, shown (completed),
+// then rewarded with the placement's currency and one unit of it.
 using System;
+using System.Collections.Generic;
 
 namespace Mc.Ads
 {
@@ -42,6 +45,10 @@ namespace Mc.Ads
     {
         internal static RewardedVideosListener Listener;
 
+        // What the SDK reports after a call returns; the player loop delivers it on its next frame.
+        private static readonly List<Action<RewardedVideosListener>> Pending = new List<Action<RewardedVideosListener>>();
+        private static bool _hooked;
+
         public static void SetListener(RewardedVideosListener listener)
         {
             Listener = listener;
@@ -49,7 +56,27 @@ namespace Mc.Ads
 
         public static RewardedVideoPlacement CreateFyberPlacement(string name, string currency)
         {
-            return new RewardedVideoPlacement(name, currency);
+            return new RewardedVideoPlacement(currency);
+        }
+
+        internal static void Report(Action<RewardedVideosListener> report)
+        {
+            if (!_hooked)
+            {
+                _hooked = true;
+                UnityEngine.StandIn.Engine.Updated += Deliver;
+            }
+            Pending.Add(report);
+        }
+
+        private static void Deliver()
+        {
+            var reports = Pending.ToArray();
+            Pending.Clear();
+            foreach (var report in reports)
+            {
+                if (Listener != null) report(Listener);
+            }
         }
     }
 
@@ -59,18 +86,35 @@ namespace Mc.Ads
 
     public class RewardedVideoPlacement : Placement
     {
-        internal RewardedVideoPlacement(string name, string currency) { }
+        // What one watched video rewards, in the placement's currency.
+        internal const double RewardAmount = 1;
 
-        public void Preload() { }
+        private readonly string _currency;
+
+        internal RewardedVideoPlacement(string currency)
+        {
+            _currency = currency;
+        }
+
+        public void Preload()
+        {
+            RewardedVideos.Report(listener => listener.OnLoaded(this, new RequestResult(true, "Loaded")));
+        }
 
         public bool IsReady()
         {
-            return false;
+            return true;
         }
 
+        // The blank video plays through at once.
         public void Show()
         {
-            RewardedVideos.Listener?.OnShown(this, new RequestResult(false, "No ad available"));
+            RewardedVideos.Report(listener =>
+            {
+                listener.OnStarted(this);
+                listener.OnShown(this, new RequestResult(true, "Completed"));
+                listener.OnRewarded(this, _currency, RewardAmount);
+            });
         }
 
         public void ShowAsync(Func<bool> predicate)

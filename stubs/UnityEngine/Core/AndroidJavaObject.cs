@@ -2,14 +2,22 @@
 // as an Android app, so this stands for the device's Java side, kept tiny: every call succeeds; an
 // AndroidJavaObject-typed result (the activity, the application) is a plain object; the device facts that
 // the platform plugin is asked for (device id, app identifier, version, bundle name, SDK level, country
-// code) come from the engine stand-in's own settings; any other result is the type's default.
+// code) come from the engine stand-in's own settings; the messaging apps (SMS, WhatsApp, WeChat...) are
+// installed and the app holds its permissions; a message "sent" through one is written to the console and
+// kept in SentMessages (app class, text); the notifications plugin's calls reach DeviceNotifications; any
+// other result is the type's default.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
+        private readonly string _className;
+
+        public static readonly List<KeyValuePair<string, string>> SentMessages = new List<KeyValuePair<string, string>>();
+
+        public AndroidJavaObject(string className, params object[] args) { _className = className; }
 
         private static object Answer(string name)
         {
@@ -21,6 +29,8 @@ namespace UnityEngine
                 case "getBundleName": return Application.productName;
                 case "getSDKLevel": return "30";
                 case "getCountryCode": return "US";
+                case "IsAvailable": return true;
+                case "checkSelfPermission": return true;
                 default: return null;
             }
         }
@@ -31,7 +41,13 @@ namespace UnityEngine
             return Answer(name) is T answer ? answer : default(T);
         }
 
-        public void CallStatic(string methodName, params object[] args) { }
+        public void CallStatic(string methodName, params object[] args)
+        {
+            StandIn.DeviceNotifications.Call(_className, methodName, args);
+            if (methodName != "SendMessage") return;
+            SentMessages.Add(new KeyValuePair<string, string>(_className, args[0] as string));
+            Debug.Log("device: " + _className + " sends \"" + args[0] + "\"");
+        }
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Result<ReturnType>(methodName); }
         public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Result<ReturnType>(methodName); }
         public FieldType GetStatic<FieldType>(string fieldName) { return Result<FieldType>(fieldName); }

@@ -58,6 +58,7 @@ namespace UnityEngine
                 bool more;
                 try { more = top.MoveNext(); }
                 catch (Exception e) { Debug.LogException(e); Stop(); return; }
+                if (done) return; // the routine stopped itself (StopCoroutine, or its object deactivated)
                 if (!more)
                 {
                     _stack.Pop();

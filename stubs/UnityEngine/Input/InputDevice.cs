@@ -9,6 +9,8 @@
 //   wait [N]                      run N engine frames (default 1)
 //   waitsec S                     run the engine for S seconds
 //   screen                        print the screen (ScreenDump)
+//   background S                  the app goes to the background, S seconds pass on the device's clock
+//                                 (negative: its owner sets the clock back), then the app comes back
 //   quit                          Application.Quit()
 // A click goes, as in Unity, to the nearest object at or above the named one that has a pointer
 // handler (Button, Toggle, IPointerClickHandler, IPointerDown/UpHandler); it sends pointer down, up
@@ -25,7 +27,7 @@ namespace UnityEngine.StandIn
 {
     public static class InputDevice
     {
-        public const string Usage = "commands: press KEY | release KEY | click NAME_OR_PATH | set NAME_OR_PATH VALUE | wait [N] | waitsec S | screen | quit";
+        public const string Usage = "commands: press KEY | release KEY | click NAME_OR_PATH | set NAME_OR_PATH VALUE | wait [N] | waitsec S | background S | screen | quit";
 
         public static void Press(KeyCode key) { Input.SetKey(key, true); }
         public static void Release(KeyCode key) { Input.SetKey(key, false); }
@@ -72,6 +74,12 @@ namespace UnityEngine.StandIn
                         float sec = float.Parse(rest, CultureInfo.InvariantCulture);
                         Engine.RunFor(sec);
                         return "waited " + sec.ToString(CultureInfo.InvariantCulture) + " s";
+                    case "background":
+                        double slept = double.Parse(rest, CultureInfo.InvariantCulture);
+                        Engine.Pause(true);
+                        DeviceClock.Advance(slept);
+                        Engine.Pause(false);
+                        return "back after " + slept.ToString(CultureInfo.InvariantCulture) + " s in the background";
                     case "screen": return ScreenDump.Render();
                     case "quit": Application.Quit(); return "quit";
                     default: return "unknown command '" + verb + "'; " + Usage;

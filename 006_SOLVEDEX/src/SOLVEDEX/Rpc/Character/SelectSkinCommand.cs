@@ -28,6 +28,7 @@ namespace SOLVEDEX.Rpc.Character
 
         public void FakeCall(AppController app)
         {
+            Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
         }
     }
 }

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using GameServerStandIn;
+using SOLVEDEX;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using static GameSession;
+
+// Jobs M1 (achievements), Q1-Q3 and R1 (promotions gated by Lua conditions), B1, L2 and T4 (the main
+// screen's rank bar, leaderboard refresh and ticker), driven by typed input from a returning player's main
+// screen, booted as the start does; checked on the screen and in the player's state.
+[Collection("UnityEngine stand-in")]
+public class AchievementsPromotionsJobTests
+{
+    [Fact]
+    public void AchievementsListsTheCategoryAndClaimingAnAchievedOnePaysItsReward()
+    {
+        FromMainScreen(false, () =>
+        {
+            Click("AchievementsButton", "AchievementsScreen(Clone)");
+            Assert.Contains("TitleText \"Welcome back\"", ScreenDump.Render());
+            Click("LifetimeTab", "TitleText \"First match\"");
+            Assert.Contains("AchievementState \"Collect your reward\"", ScreenDump.Render());
+            long coins = Player().Wallet.GetAmount("regular");
+            Click("Slot0/Button", "AchievementState \"Completed\"");
+            Assert.Contains("RewardCounterText \"+200\"", ScreenDump.Render());
+            Assert.Equal(coins + 200, Player().Wallet.GetAmount("regular"));
+            Assert.Equal((int)AchievementsManager.State.Rewarded,
+                Player().Achievements.Single(a => a.AchievementUid == "ach_welcome_back").StateCode);
+            Click("AchievementsScreen(Clone)/BackButton", "MainScreen(Clone)");
+        });
+    }
+
+    [Fact]
+    public void MainMenuPromotionRewardsOnAcceptOnceAndThePromotionButtonRunsItsAction()
+    {
+        FromMainScreen(true, () =>
+        {
+            Assert.Contains("TitleText \"Welcome!\"", ScreenDump.Render());
+            long coins = Player().Wallet.GetAmount("regular");
+            Click("AcceptButton", null);
+            Assert.True(RunUntil(() => !ScreenDump.Render().Contains("Welcome!"), 5), ScreenDump.Render());
+            Assert.Equal(coins + 100, Player().Wallet.GetAmount("regular"));
+            Assert.Equal(1, Player().Promotions["promo_welcome"].ActionCounter);
+            // Its Lua show condition now keeps it back; the end screen's tags have their own promotion.
+            Assert.Null(App().PromotionManager.GetPromoModalConfigByTag("MainMenu"));
+            Assert.Equal("promo_gems", App().PromotionManager.GetPromoModalConfigByTag("PlayAgain").Uid);
+            Click("PromotionButton", "PopcornScreen(Clone)");
+        });
+    }
+
+    [Fact]
+    public void MainScreenShowsRankBarTickerAndLoadsTheLeaderboards()
+    {
+        FromMainScreen(false, () =>
+        {
+            string screen = ScreenDump.Render();
+            Assert.Contains("rankText \"Unranked\"", screen);
+            Assert.Contains("trophiesText \"0\"", screen);
+            Assert.Contains("\"Wins: 0  Losses: 0  Rank: Unranked  Next rank: Bronze I  \"", screen);
+            Assert.True(RunUntil(() => App().LeaderboardsManager.GetData(LeaderboardsManager.Filter.General).scores.Count > 0, 10));
+            Assert.NotEqual(-1, App().LeaderboardsManager.GetLastUserCategoryPosition(LeaderboardsManager.Filter.General));
+        });
+    }
+
+    private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
+
+    private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
+
+    // Clicks the named object and runs frames until the screen shows the text.
+    private static void Click(string name, string shows)
+    {
+        Assert.True(InputDevice.Click(name), name + " not clickable:\n" + ScreenDump.Render());
+        Assert.True(RunUntil(() => shows == null || ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
+    }
+
+    // A new player plays the tutorial run; the next run reaches the main screen (its welcome promotion kept
+    // open if asked), where the job runs.
+    private static void FromMainScreen(bool keepWelcome, Action job)
+    {
+        string root = SourceRoot();
+        string temp = Path.Combine(Path.GetTempPath(), "promo-test-" + Guid.NewGuid().ToString("N"));
+        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
+        Engine.ConsoleLog = false;
+        try
+        {
+            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            {
+                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
+                Quit();
+                PlayFrom(root, data, server.Url, "MainScreen(Clone)");
+                RunUntil(() => ScreenDump.Render().Contains("Welcome!"), 5);
+                if (!keepWelcome) CloseWelcome();
+                job();
+                Quit();
+            }
+        }
+        finally
+        {
+            Engine.ConsoleLog = true;
+            Directory.Delete(temp, true);
+        }
+    }
+}

@@ -1,0 +1,230 @@
+using System;
+using System.IO;
+using GameServerStandIn;
+using SOLVEDEX;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using static GameSession;
+
+// Jobs C5, C6, C14-C16 (characters), E2 (specials for real money), N4 (profile popup), O4, O7, O8 (settings),
+// each driven by typed input from the main screen of a returning player, booted as the start does; the result
+// is checked on the screen, in the player's state and at the server stand-in.
+[Collection("UnityEngine stand-in")]
+public class CharactersProfileMoreJobTests
+{
+    [Fact]
+    public void AFreeCharacterLeadsToItsLockerOrToSocialAndNoCharacterCanBeRented()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            OpenCharacters();
+            Click("wolf", "Wolf family");
+            Assert.False(InputDevice.Click("BtnActions/RentButton"));
+            Click("matilda", "Invite friends to unlock");
+            Click("BtnActions/GetButton", "SocialScreen(Clone)");
+            Click("BackButton", "MainScreen(Clone)");
+            OpenCharacters();
+            Click("LegendaryGradePanel", "in the golden locker");
+            Click("BtnActions/GetButton", "GachaScreen(Clone)");
+            Assert.Contains("GoldLocker [button]\n      Selected", ScreenDump.Render());
+            Assert.Contains("<jack_legendary>", ScreenDump.Render());
+        });
+    }
+
+    [Fact]
+    public void TheRetireBonusIsOnlyInfoUntilTheCharacterIsRetiredThenItCreditsTheMedals()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            OpenManagement();
+            Click("CompletionBonusButton", "Complete this character to earn a bonus.");
+            Assert.Contains("Amount \"500\"", ScreenDump.Render());
+            Assert.DoesNotContain("Collect", ScreenDump.Render());
+            Click("Window/Exit", "CompletionBonusButton");
+            Click("RetireBonusButton", "Max out this character's XP to earn a bonus.");
+            Assert.DoesNotContain("Collect", ScreenDump.Render());
+            Click("Window/Exit", "RetireBonusButton");
+            Click("BackButton", "CharacterSelectionScreen(Clone)");
+            Player().GetCharacterState("jack").Cxp = 500;
+            long medals = Player().Wallet.GetAmount("bronze_medals");
+            Click("BtnSkills", "RetireBonusButton");
+            Click("RetireBonusButton", "Collect your retirement bonus!");
+            Click("GenericPopup_SingleButton_P(Clone)", "BronzeMedalText \"5\"");
+            Assert.Equal(medals + 5, Player().Wallet.GetAmount("bronze_medals"));
+            Assert.True(App().CharactersManager.GetCharacter("jack").HasClaimedRetiredBonus);
+            Assert.False(InputDevice.Click("RetireBonusButton"));
+        });
+    }
+
+    [Fact]
+    public void SkinsAreBoughtPreviewedAndSelectedInTheSkinsPopup()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            long gems = Player().Wallet.GetAmount("premium"), coins = Player().Wallet.GetAmount("regular");
+            OpenManagement();
+            Click("ChangeSkinButton", "SkinName \"Knight\"");
+            Click("BuyButton", "Skin purchased!");
+            Assert.Equal(gems - 20, Player().Wallet.GetAmount("premium"));
+            Assert.True(Player().IsSkinForFamilyOwned("jack", "jack_knight"));
+            Assert.Equal("jack_knight", App().CharactersManager.GetCharacter("jack").OverridedSkin);
+            Click("ShowSkinButton", "CurrentCharacter\n            jack_pirate(Clone)");
+            Click("BuyButton", "CurrentCharacter\n            jack_pirate(Clone)");
+            Assert.True(RunUntil(() => App().CharactersManager.GetCharacter("jack").OverridedSkin == "jack_pirate", 5));
+            Assert.Equal(coins - 300, Player().Wallet.GetAmount("regular"));
+            Click("OwnedButton", "CurrentCharacter\n            jack_knight(Clone)");
+            Assert.Equal("jack_knight", App().CharactersManager.GetCharacter("jack").OverridedSkin);
+        });
+    }
+
+    [Fact]
+    public void MedalsSkillsBadgeAndAbilitiesTellAboutThemselves()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            OpenManagement();
+            Click("MedalsPanel(Clone)", "FloatingText_P(Clone) \"Skills\"");
+            Click("RightPanel/Badge", "Message \"Upgrade your skills here!\"");
+            Click("SpeechBubble(Clone)/Window", null);
+            Assert.DoesNotContain("Upgrade your skills here!", ScreenDump.Render());
+            Click("AbilitiesLayout/AbilityItemPanel(Clone)/InfoButton", "A shield that bounces.\\n\\nRequires level 3");
+        });
+    }
+
+    [Fact]
+    public void AnUnpaidSpecialsPurchaseCreditsNothingAndLeavesTheShopUsable()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            long coins = Player().Wallet.GetAmount("regular"), tickets = Player().Wallet.GetAmount("bronze_tickets");
+            int jetpacks = Player().InventoryItemCount("jetpack");
+            Click("ShopButton", "ShopScreen(Clone)");
+            Click("SpecialsTab", "BundleCell(Clone)");
+            foreach (var cell in new[] { "BundleCell(Clone)/BuyButton", "TicketCell(Clone)/BuyButton", "BundleCell(Clone)/BuyButton" })
+            {
+                Click(cell, null);
+                RunUntil(() => false, 0.3);
+                Assert.DoesNotContain("ActivityDimmer", ScreenDump.Render());
+            }
+            Assert.Equal(coins, Player().Wallet.GetAmount("regular"));
+            Assert.Equal(tickets, Player().Wallet.GetAmount("bronze_tickets"));
+            Assert.Equal(jetpacks, Player().InventoryItemCount("jetpack"));
+        });
+    }
+
+    [Fact]
+    public void TheProfilePopupSavesACutAndCensoredQuoteToTheServer()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            Click("ProfileButton", "MyProfileScreen(Clone)");
+            Click("EditNameButton", "NicknameInput [input \"Guest");
+            Assert.Contains("QuoteInput [input \"Let's go!\"]", ScreenDump.Render());
+            Assert.True(InputDevice.Set("QuoteInput", "what a badword here, and then some more"));
+            Click("ProfilePopupContent_P(Clone)/SaveButton", null);
+            Assert.True(RunUntil(() => File.ReadAllText(Path.Combine(state, "users.json")).Contains("\"quote\": \"what a ******* here, and then \""), 10));
+            Click("Window/Exit", null);
+            Click("BackButton", "PlayerQuote \"what a ******* here, and then \"");
+        });
+    }
+
+    [Fact]
+    public void FrenchChosenInSettingsRestartsTheGameInFrench()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            Click("SettingsButton", "LanguageText \"English\"");
+            Click("LanguageButton", "Text \"French\"");
+            Assert.True(InputDevice.Set("LanguageToggle(Clone)/Toggle", "true"));
+            Click("Window/Back", "LoadingScreen(Clone)");
+            Assert.Equal(SystemLanguage.French, UserSettings.Language);
+            Assert.True(RunUntil(() => InputDevice.Click("FirstScreen/PlayButton"), 60), ScreenDump.Render());
+            Assert.True(RunUntil(() => ScreenDump.Render().Contains("MainScreen(Clone)"), 30), ScreenDump.Render());
+            CloseWelcome();
+            Click("SettingsButton", "TitleText \"Paramètres\"");
+            Assert.Contains("LanguageText \"French\"", ScreenDump.Render());
+            Assert.Contains("ControlsDropdown [dropdown \"Classique (gauche)\"]", ScreenDump.Render());
+        });
+    }
+
+    [Fact]
+    public void SettingsOpenTheLinksAndReplayTheTutorial()
+    {
+        FromMainScreen((restart, state) =>
+        {
+            string logged = string.Empty;
+            Application.LogCallback log = (message, trace, type) => logged += message + "\n";
+            Application.logMessageReceived += log;
+            try
+            {
+                Click("SettingsButton", "LikeUsButton");
+                Click("LikeUsButton", null);
+                Click("MoreButton", null);
+                Click("HelpButton", "SettingsPopupContent_P(Clone)");
+                Assert.True(RunUntil(() => logged.Contains("Application.OpenURL: https://"), 2), logged);
+                Click("Main/TutorialButton", "Play the tutorial again?");
+                Click("Button2", null);
+                Assert.DoesNotContain("Play the tutorial again?", ScreenDump.Render());
+                Click("Main/TutorialButton", "Play the tutorial again?");
+                Click("Button1", "TutorialStepNumberText \"Step 1/4\"");
+                Assert.DoesNotContain("SettingsPopupContent_P(Clone)", ScreenDump.Render());
+            }
+            finally
+            {
+                Application.logMessageReceived -= log;
+            }
+        });
+    }
+
+    private static void OpenCharacters()
+    {
+        Click("Btn_CharUpgrade", "CharacterSelectionScreen(Clone)");
+    }
+
+    private static void OpenManagement()
+    {
+        OpenCharacters();
+        Click("BtnSkills", "CharacterManagementScreen(Clone)");
+    }
+
+    private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
+
+    private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
+
+    // Clicks the named object and runs frames until the screen shows the text.
+    private static void Click(string name, string shows)
+    {
+        Assert.True(InputDevice.Click(name), name + " not clickable:\n" + ScreenDump.Render());
+        Assert.True(RunUntil(() => shows == null || ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
+    }
+
+    // A new player plays the tutorial run; the next run reaches the main screen, where the job runs
+    // (given a restart to the main screen and the server's state folder).
+    private static void FromMainScreen(Action<Action, string> job)
+    {
+        string root = SourceRoot();
+        string temp = Path.Combine(Path.GetTempPath(), "chars-more-test-" + Guid.NewGuid().ToString("N"));
+        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
+        Engine.ConsoleLog = false;
+        try
+        {
+            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            {
+                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
+                CloseWelcome();
+                Quit();
+                PlayFrom(root, data, server.Url, "MainScreen(Clone)");
+                CloseWelcome();
+                job(() => { Quit(); PlayFrom(root, data, server.Url, "MainScreen(Clone)"); CloseWelcome(); }, state);
+                Quit();
+            }
+        }
+        finally
+        {
+            Application.Quit();
+            Engine.ConsoleLog = true;
+            Directory.Delete(temp, true);
+        }
+    }
+}

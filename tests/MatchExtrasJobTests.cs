@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GameServerStandIn;
+using SOLVEDEX;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using static GameSession;
+
+// The offline match's side jobs, driven from the main screen against the server stand-in: the AI lab (I7) from the
+// debug screen; power-ups carried into the match (D3), quick chat (I9), bots that act (I10), the result's trophies (J1),
+// the win-streak reward (J5), the level-up popup (J7) and leaving a match in the middle (J3).
+[Collection("UnityEngine stand-in")]
+public class MatchExtrasJobTests
+{
+    [Fact]
+    public void AiLab_OpensFromTheDebugScreenOnALevelBuildsItsGraphAndLeavesToTheMainScreen()
+    {
+        FromMainScreen(app =>
+        {
+            Click("DebugButton", "DebugScreen(Clone)");
+            Click("AiLabButton", "AiLabLevelSelectionScreen(Clone)");
+            Click("LevelList/dm_arena", "AiLabGameScreen(Clone)");
+            Click("GraphButton", "AiLabGameScreen(Clone)");
+            Assert.NotNull(app.AIManager.CommonNavGraph);
+            Click("ExitButton", "YesButton");
+            Click("YesButton", "MainScreen(Clone)");
+        });
+    }
+
+    [Fact]
+    public void OfflineMatch_CarriesThePowerUpChatsWinsTheStreakAndLevelRewardsThenLeavesAMatchMidway()
+    {
+        FromMainScreen(app =>
+        {
+            IPlayerGame player = app.PlayerGameManager.GetPlayerGame();
+            player.SetConsecutiveWins(GameCategory.PlayerVsPlayer, GameMode.HotPotato, 2);
+            ((PlayerGameImpl)player).ExtraXP = 95;
+
+            // D3: the loadout's jetpack goes into the match and leaves the loadout.
+            Click("MainScreen(Clone)/PlayButton", "ArenaSelectionScreen(Clone)");
+            Click("PowerupsSidebar(Clone)", "<jetpack>");
+            Click("jetpack(Clone)", "EquippedMarkGo");
+            Click("BackButton", "ArenaSelectionScreen(Clone)");
+            Click("arena_pvp/Button", "ArenaRoomSelectionScreen(Clone)");
+            Click("room_pvp_hp/PlayButton", "OfflineGameScreen(Clone)", 60);
+            GameState state = MatchState();
+            Assert.Equal(Player.JumpPowerUp.Jetpack, state.GetLocalPlayer().PlayerJumpPowerUp);
+            Assert.Null(player.GetEquipped(0));
+
+            // I9: a quick message shows over the player; I10: the bots move on their own.
+            var botsAt = state.players.Skip(1).Select(p => p.pos.x).ToArray();
+            Click("OpenMessagesButton", "Message1");
+            Click("Message1", "messageText \"Watch out!\"");
+            Assert.Equal(3, state.smartBots.Count);
+            Assert.True(RunUntil(() => !state.players.Skip(1).Select(p => p.pos.x).SequenceEqual(botsAt), 5));
+
+            // The debug build's win (Shift+Ctrl+W): J1 trophies, J5 streak of 3 with its reward, J7 level 2.
+            long coins = Coins(player);
+            foreach (var key in new[] { KeyCode.LeftShift, KeyCode.LeftControl, KeyCode.W }) InputDevice.Press(key);
+            RunUntil(() => false, 0.3);
+            foreach (var key in new[] { KeyCode.LeftShift, KeyCode.LeftControl, KeyCode.W }) InputDevice.Release(key);
+            Assert.True(RunUntil(() => ScreenDump.Render().Contains("StreakBonusPopupContent_P(Clone)"), 30), ScreenDump.Render());
+            string end = ScreenDump.Render();
+            Assert.Contains("TrophiesText \"+7\"", end);
+            Assert.Equal(7, app.AccountManager.JKOProfile.trophies);
+            Assert.Contains("TitleText \"Win streak\"", end);
+            Assert.Equal(3, player.GetConsecutiveWins(GameCategory.PlayerVsPlayer, GameMode.HotPotato));
+            Assert.InRange(Coins(player) - coins, 7 + 50, 7 + 100);
+            Assert.Contains("TitleText \"Level up!\"", end);
+            Assert.Contains("Level 2", end);
+            Assert.Equal(2, player.CurrentLevel);
+            Click("StreakBonusPopupContent_P(Clone)/ButtonsAnchor/GenericPopup_SingleButton_P(Clone)", "PvpEndGameScreen(Clone)");
+            long gems = player.Wallet.GetAmount("premium");
+            Click("LevelUpContent_P(Clone)/ButtonsAnchor/GenericPopup_SingleButton_P(Clone)", "PvpEndGameScreen(Clone)");
+            Assert.Equal(gems + 2, player.Wallet.GetAmount("premium"));
+            Assert.DoesNotContain("GenericPopup_P(Clone)", ScreenDump.Render());
+
+            // J3: back to a match, then leave it from the exit button's popup: back on the main screen, no match counted.
+            Assert.True(RunUntil(() => InputDevice.Click("MainButton"), 10), ScreenDump.Render());
+            Assert.True(RunUntil(() => { InputDevice.Click("RejectButton"); return ScreenDump.Render().Contains("MainScreen(Clone)"); }, 20), ScreenDump.Render());
+            long matches = ((PlayerGameImpl)player).PlayerMatches;
+            Click("MainScreen(Clone)/PlayButton", "ArenaSelectionScreen(Clone)");
+            Click("arena_pvp/Button", "ArenaRoomSelectionScreen(Clone)");
+            Click("room_pvp_hp/PlayButton", "OfflineGameScreen(Clone)", 60);
+            Click("ExitBtn(Clone)/Btn", "TitleText \"Disconnect\"");
+            Click("Button1", "MainScreen(Clone)");
+            Assert.Equal(matches, ((PlayerGameImpl)player).PlayerMatches);
+        });
+    }
+
+    private static long Coins(IPlayerGame player) { return player.Wallet.GetAmount(WalletManager.REGULAR_CURRENCY); }
+
+    private static GameState MatchState()
+    {
+        var screen = UnityEngine.Object.FindObjectOfType<OfflineGameScreenController>();
+        return (GameState)typeof(OfflineGameScreenController).GetField("_gameState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+    }
+
+    // Clicks and waits for the text to show on the screen.
+    private static void Click(string path, string shows, double seconds = 10)
+    {
+        Assert.True(RunUntil(() => InputDevice.Click(path), 10), ScreenDump.Render());
+        Assert.True(RunUntil(() => ScreenDump.Render().Contains(shows), seconds), ScreenDump.Render());
+    }
+
+    // Boots as the start does twice (the first session plays the tutorial), then closes the welcome popup.
+    private static void FromMainScreen(Action<AppController> job)
+    {
+        string root = SourceRoot();
+        string temp = Path.Combine(Path.GetTempPath(), "match-extras-test-" + Guid.NewGuid().ToString("N"));
+        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
+        Engine.ConsoleLog = false;
+        try
+        {
+            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            {
+                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
+                Quit();
+                var app = PlayFrom(root, data, server.Url, "MainScreen(Clone)").GetComponent<AppController>();
+                CloseWelcome();
+                job(app);
+                Quit();
+            }
+        }
+        finally
+        {
+            foreach (var key in new[] { KeyCode.LeftShift, KeyCode.LeftControl, KeyCode.W }) InputDevice.Release(key);
+            Engine.ConsoleLog = true;
+            Directory.Delete(temp, true);
+        }
+    }
+}
