@@ -56,6 +56,7 @@ public class AdsNotificationsJobTests
             Click("BtnActions/GetButton", "SELECTED");
             Assert.Equal(3, Player().GetCharacterState("wolf_rare").AdsWatched);
             Assert.Equal("wolf_rare", App().PlayerGameManager.ActiveCharacter);
+            Assert.Contains("wolf_rare", Player().GetOwnedCharacters());
         });
     }
 

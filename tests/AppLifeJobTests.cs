@@ -121,6 +121,99 @@ public class AppLifeJobTests
         });
     }
 
+    [Fact]
+    public void TheDebugPanelsShowAnAdEditGachaTimersAndChampionsAndListProducts()
+    {
+        FromMainScreen(run =>
+        {
+            Click("DebugButton", "DebugScreen(Clone)");
+            Click("AdsButton", "Status \"No Ad\"");
+            Assert.True(InputDevice.Set("AdIdInput", "rewarded_video"));
+            Click("FetchAdButton", "Status \"OnLoaded Success: True");
+            Click("ShowAdButton", "Status \"OnRewarded");
+            Click("BackButton", "GachaTimersButton");
+
+            Click("GachaTimersButton", "Next free roll");
+            Assert.True(InputDevice.Set("NextBronzeTicketTimer/EditToggle", "true"));
+            Click("NextBronzeTicketTimer/Hours/Buttons/AddButton", null);
+            Assert.True(InputDevice.Set("NextBronzeTicketTimer/EditToggle", "false"));
+            Assert.InRange(App().GachaManager.bronzeRollTimeLeft, 3500, 3600);
+            Assert.True(InputDevice.Set("FreeBronzeTicketsInput", "5"));
+            Assert.Equal(5, Player().Gacha.FreeRollsEarned);
+            Click("BackButton", "ChampionsButton");
+
+            Click("ChampionsButton", "uid \"jack\"");
+            Assert.True(InputDevice.Set("DebugCharacterCell(Clone)/inputExp", "100"));
+            Click("DebugCharacterCell(Clone)/SendButton", "\"Updated\"");
+            string edited = Regex.Match(ScreenDump.Render(), "uid \"(\\w+)\"(?:(?!uid \")[\\s\\S])*exp \"100\"").Groups[1].Value;
+            Assert.Equal(100, Player().GetCharacterState(edited).Cxp);
+            Click("BackButton", "IAPButton");
+
+            Click("IAPButton", "idText \"gems_small\"");
+            Assert.Contains("idText \"gems_big\"", ScreenDump.Render());
+            Click("BackButton", "LoggingButton");
+            Click("LoggingButton", "LastCrashReportButton");
+            Click("BackButton", "LoggingButton");
+            Click("BackButton", "MainScreen(Clone)");
+        });
+    }
+
+    [Fact]
+    public void AMissingPermissionIsAskedForWithItsRationaleAndAForbiddenOneIsExplained()
+    {
+        FromMainScreen(run =>
+        {
+            const string Sms = "android.permission.SEND_SMS";
+            try
+            {
+                InputDevice.Execute("permission off " + Sms);
+                Click("SocialButton", "SmsInvitePanelButton");
+                Click("SmsInvitePanelButton", null);
+                Assert.True(RunUntil(() => AndroidPermissions.Dialog == Sms, 10));
+                Assert.Contains("deny", InputDevice.Execute("permission deny"));
+                Click("SmsInvitePanelButton", "Permission needed");
+                Click("GenericPopup_SingleButton_P(Clone)", null);
+                Assert.Equal(Sms, AndroidPermissions.Dialog);
+                InputDevice.Execute("permission never");
+                Assert.True(RunUntil(() => ScreenDump.Render().Contains("The permission " + Sms + " is off"), 10), ScreenDump.Render());
+                Click("GenericPopup_SingleButton_P(Clone)", null);
+                Click("SmsInvitePanelButton", "Permission denied");
+                Assert.DoesNotContain(AndroidJavaObject.SentMessages, m => m.Key.EndsWith(".SMS") && m.Value.Contains("from_uid=" + MultiDevice.GetUserId()));
+                Click("GenericPopup_SingleButton_P(Clone)", null);
+
+                InputDevice.Execute("permission on " + Sms);
+                Click("SmsInvitePanelButton", null);
+                Assert.True(RunUntil(() => AndroidJavaObject.SentMessages.Exists(m => m.Key.EndsWith(".SMS") && m.Value.Contains("from_uid=" + MultiDevice.GetUserId())), 10));
+            }
+            finally
+            {
+                AndroidPermissions.Set(Sms, true);
+            }
+        });
+    }
+
+    [Fact]
+    public void MenusPlayTheirMusicAndSoundsAndAnalyticsEventsReachTheirService()
+    {
+        FromMainScreen(run =>
+        {
+            Func<string[]> playing = () => GameObject.Find("AudioManager").GetComponents<AudioSource>().Where(a => a.isPlaying).Select(a => a.clip.name).ToArray();
+            Assert.True(RunUntil(() => playing().Contains("MainMenu"), 5), string.Join(", ", playing()));
+            Click("CharacterButton", "CharacterSelectionScreen(Clone)");
+            Assert.Contains("Select", playing());
+
+            Assert.Contains(Mit_Goliath_Native.GoliathManager.Posted, e => e.Key == "client_init" && (string)e.Value["user_id"] == MultiDevice.GetUserId());
+            int videos = Mit_Goliath_Native.GoliathManager.Posted.Count(e => e.Key == "video_ads");
+            Click("BackButton", "MainScreen(Clone)");
+            Click("DebugButton", "DebugScreen(Clone)");
+            Click("AdsButton", "FetchAdButton");
+            Assert.True(InputDevice.Set("AdIdInput", "rewarded_video"));
+            Click("FetchAdButton", "OnLoaded");
+            Click("ShowAdButton", "OnRewarded");
+            Assert.True(Mit_Goliath_Native.GoliathManager.Posted.Count(e => e.Key == "video_ads") > videos);
+        });
+    }
+
     private static void SetVersions(Run run, string minRequired, string last)
     {
         string file = Path.Combine(run.ServerData, "config", "GameUpdateConfig.json");
@@ -162,7 +255,7 @@ public class AppLifeJobTests
             CloseWelcome();
             Quit();
             PlayFrom(root, run.Data, run.Server.Url, "MainScreen(Clone)");
-            CloseWelcome();
+            Assert.True(RunUntil(() => InputDevice.Click("GenericPopup_P(Clone)/Window/Exit"), 20), ScreenDump.Render()); // the welcome
             job(run);
             Quit();
         }

@@ -25,6 +25,12 @@ public class MatchExtrasJobTests
             Click("LevelList/dm_arena", "AiLabGameScreen(Clone)");
             Click("GraphButton", "AiLabGameScreen(Clone)");
             Assert.NotNull(app.AIManager.CommonNavGraph);
+            Click("AddBotButton", "Bots count:1");
+            var lab = UnityEngine.Object.FindObjectOfType<AiLabGameScreenController>();
+            var labState = (GameState)typeof(AiLabGameScreenController).GetField("_gameState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lab);
+            double played = labState.MainStateTimer;
+            RunUntil(() => false, 1);
+            Assert.True(labState.MainStateTimer > played);
             Click("ExitButton", "YesButton");
             Click("YesButton", "MainScreen(Clone)");
         });
@@ -88,6 +94,7 @@ public class MatchExtrasJobTests
             Click("ExitBtn(Clone)/Btn", "TitleText \"Disconnect\"");
             Click("Button1", "MainScreen(Clone)");
             Assert.Equal(matches, ((PlayerGameImpl)player).PlayerMatches);
+            Assert.False(app.PlayerGameManager.DisableSaving);
         });
     }
 

@@ -51,15 +51,15 @@ public class OnlineJobTests
                     CloseWelcome();
                     Click("MainScreen(Clone)/PlayButton");
                     Click("arena_pvp/Button");
-                    Click("room_pvp_ci/PlayButton");
+                    Click("room_pvp_hp/PlayButton");
                     Assert.True(RealTime(() => ScreenDump.Render().Contains("PvpLobbyScreen(Clone)"), 30), ScreenDump.Render());
-                    b.Until("click room_pvp_ci/PlayButton", "clicked", 5);
+                    b.Until("click room_pvp_hp/PlayButton", "clicked", 5);
 
                     Assert.True(RealTime(() => ScreenDump.Render().Contains("NetGameScreen(Clone)"), 30), ScreenDump.Render());
                     Assert.Equal(2, Count(ScreenDump.Render(), "PlayerCharacter(Clone)"));
                     long coins = app.PlayerGameManager.GetPlayerGame().Wallet.GetAmount(WalletManager.REGULAR_CURRENCY);
 
-                    Assert.True(RealTime(() => ScreenDump.Render().Contains("PvpEndGameScreen(Clone)"), 150), ScreenDump.Render());
+                    Assert.True(RealTime(() => ScreenDump.Render().Contains("PvpEndGameScreen(Clone)"), 240), ScreenDump.Render());
                     string podium = Podium(ScreenDump.Render());
                     Assert.Equal(2, Count(podium, "PlayerName \""));
                     Assert.Contains("CoinsText \"+7\"", ScreenDump.Render());

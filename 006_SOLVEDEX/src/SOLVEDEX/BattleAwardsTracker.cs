@@ -325,13 +325,10 @@ namespace SOLVEDEX
 
 		public override void Update(GameState state, double dt)
 		{
-			if (_killsInArow.Count == 0)
+			while (_killsInArow.Count < state.players.Count)
 			{
-				foreach (var p in state.players)
-				{
-					_killsInArow.Add(0);
-					_prevKills.Add(0);
-				}
+				_killsInArow.Add(0);
+				_prevKills.Add(0);
 			}
 
 			for (int i = 0; i < state.players.Count; ++i)

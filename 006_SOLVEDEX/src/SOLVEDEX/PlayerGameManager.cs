@@ -217,9 +217,11 @@ namespace SOLVEDEX
             LastRentedCharacter = characterUid;
         }
 
+        /// <summary>Sent as a match is left, also mid-match: the rent is over, and saving (off during the match) is on again.</summary>
         public void RemoveRentedCharacter()
         {
             LastRentedCharacter = null;
+            DisableSaving = false;
         }
 
         public string GetLastEquippedItemId(EquipmentItemType itemType)

@@ -1,6 +1,6 @@
 // Stand-in for the Adjust SDK (com.adjust.sdk: Adjust, AdjustConfig, AdjustEvent and their enums;
-// not on NuGet): attribution tracking is a device service, so off-device start and trackEvent
-// send nothing.
+// not on NuGet): attribution tracking is a device service whose servers are not reachable off-device:
+// the tracked events stay in its queue (Tracked: event token, revenue or null) and each one is logged.
 using UnityEngine;
 
 namespace com.adjust.sdk
@@ -18,15 +18,25 @@ namespace com.adjust.sdk
 
     public class AdjustEvent
     {
-        public AdjustEvent(string eventToken) { }
+        internal readonly string Token;
+        internal double? Revenue;
 
-        public void setRevenue(double amount, string currency) { }
+        public AdjustEvent(string eventToken) { Token = eventToken; }
+
+        public void setRevenue(double amount, string currency) { Revenue = amount; }
     }
 
     public class Adjust : MonoBehaviour
     {
         public static void start(AdjustConfig adjustConfig) { }
 
-        public static void trackEvent(AdjustEvent adjustEvent) { }
+        public static readonly System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, double?>> Tracked =
+            new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, double?>>();
+
+        public static void trackEvent(AdjustEvent adjustEvent)
+        {
+            Tracked.Add(new System.Collections.Generic.KeyValuePair<string, double?>(adjustEvent.Token, adjustEvent.Revenue));
+            Debug.Log("attribution: " + adjustEvent.Token);
+        }
     }
 }

@@ -3,7 +3,7 @@
 // AndroidJavaObject-typed result (the activity, the application) is a plain object; the device facts that
 // the platform plugin is asked for (device id, app identifier, version, bundle name, SDK level, country
 // code) come from the engine stand-in's own settings; the messaging apps (SMS, WhatsApp, WeChat...) are
-// installed and the app holds its permissions; a message "sent" through one is written to the console and
+// installed and the app's permissions are AndroidPermissions'; a message "sent" through one is written to the console and
 // kept in SentMessages (app class, text); the notifications plugin's calls reach DeviceNotifications; any
 // other result is the type's default.
 using System;
@@ -44,11 +44,17 @@ namespace UnityEngine
         public void CallStatic(string methodName, params object[] args)
         {
             StandIn.DeviceNotifications.Call(_className, methodName, args);
+            StandIn.AndroidPermissions.Call(_className, methodName, args);
             if (methodName != "SendMessage") return;
             SentMessages.Add(new KeyValuePair<string, string>(_className, args[0] as string));
             Debug.Log("device: " + _className + " sends \"" + args[0] + "\"");
         }
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Result<ReturnType>(methodName); }
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+        {
+            if (StandIn.AndroidPermissions.IsPlugin(_className) && typeof(ReturnType) == typeof(bool))
+                return (ReturnType)(object)StandIn.AndroidPermissions.Ask(methodName, (string)args[0]);
+            return Result<ReturnType>(methodName);
+        }
         public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Result<ReturnType>(methodName); }
         public FieldType GetStatic<FieldType>(string fieldName) { return Result<FieldType>(fieldName); }
 

@@ -9,6 +9,8 @@
 //   wait [N]                      run N engine frames (default 1)
 //   waitsec S                     run the engine for S seconds
 //   screen                        print the screen (ScreenDump)
+//   permission allow|deny|never   answer the system's permission dialog (never: deny, don't ask again)
+//   permission on|off NAME        turn an app permission on or off in the system settings
 //   background S                  the app goes to the background, S seconds pass on the device's clock
 //                                 (negative: its owner sets the clock back), then the app comes back
 //   quit                          Application.Quit()
@@ -27,7 +29,7 @@ namespace UnityEngine.StandIn
 {
     public static class InputDevice
     {
-        public const string Usage = "commands: press KEY | release KEY | click NAME_OR_PATH | set NAME_OR_PATH VALUE | wait [N] | waitsec S | background S | screen | quit";
+        public const string Usage = "commands: press KEY | release KEY | click NAME_OR_PATH | set NAME_OR_PATH VALUE | wait [N] | waitsec S | background S | permission allow|deny|never | permission on|off NAME | screen | quit";
 
         public static void Press(KeyCode key) { Input.SetKey(key, true); }
         public static void Release(KeyCode key) { Input.SetKey(key, false); }
@@ -80,6 +82,14 @@ namespace UnityEngine.StandIn
                         DeviceClock.Advance(slept);
                         Engine.Pause(false);
                         return "back after " + slept.ToString(CultureInfo.InvariantCulture) + " s in the background";
+                    case "permission":
+                        string[] words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        if (words.Length == 2 && (words[0] == "on" || words[0] == "off")) { AndroidPermissions.Set(words[1], words[0] == "on"); return words[1] + " " + words[0]; }
+                        if (AndroidPermissions.Dialog == null) return "no permission dialog open";
+                        string asked = AndroidPermissions.Dialog;
+                        if (rest == "allow" || rest == "deny" || rest == "never") AndroidPermissions.Answer(rest == "allow", rest == "never");
+                        else return "usage: permission allow|deny|never | permission on|off NAME";
+                        return rest + " " + asked;
                     case "screen": return ScreenDump.Render();
                     case "quit": Application.Quit(); return "quit";
                     default: return "unknown command '" + verb + "'; " + Usage;

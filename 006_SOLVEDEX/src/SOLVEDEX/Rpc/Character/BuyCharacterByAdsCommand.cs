@@ -64,6 +64,7 @@ namespace SOLVEDEX.Rpc.Character
                     IsRented = characterState.AdsWatched == characterConfig.AdsWatchToUnlock
                 };
                 Dto.CharacterResponse.CharacterUid = characterConfig.Uid;
+                Dto.Bought = characterState.AdsWatched == characterConfig.AdsWatchToUnlock;
                 Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
                 Dto.Error = BuyCharacterByAdsError.BuyCharacterByAdsNoError;
             }
