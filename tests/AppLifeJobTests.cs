@@ -51,6 +51,27 @@ public class AppLifeJobTests
     }
 
     [Fact]
+    public void EachMainScreenButtonReachesItsScreenAndEscapeComesBack()
+    {
+        FromMainScreen(run =>
+        {
+            foreach (var (button, screen) in new[] {
+                ("MainScreen(Clone)/PlayButton", "ArenaSelectionScreen"), ("ShopButton", "ShopScreen"), ("ProfileButton", "MyProfileScreen"),
+                ("SocialButton", "SocialScreen"), ("CharacterButton", "CharacterSelectionScreen"), ("Btn_CharUpgrade", "CharacterSelectionScreen"),
+                ("LeaderboardsButton", "LeaderboardScreen"), ("GachaButton", "GachaScreen"), ("RankingsButton", "RankingsScreen"),
+                ("DebugButton", "DebugScreen") })
+            {
+                Click(button, screen + "(Clone)");
+                InputDevice.Press(KeyCode.Escape);
+                RunUntil(() => false, 0.1);
+                InputDevice.Release(KeyCode.Escape);
+                Assert.True(RunUntil(() => ScreenDump.Render().Contains("MainScreen(Clone)"), 10), button + ":\n" + ScreenDump.Render());
+            }
+            Click("SettingsButton", "SettingsPopupContent_P(Clone)");
+        });
+    }
+
+    [Fact]
     public void OnlyAChangedConfigComesBackAndANewerVersionAsksForAnUpdate()
     {
         FromMainScreen(run =>

@@ -2,7 +2,8 @@
 // (bool, int, float, trigger) and a current state; nothing is animated. Rule for the state's
 // normalizedTime: during the frame Play() set the state it is the normalizedTime passed (0 if none);
 // from the next frame on, or after Update(dt) with dt > 0, the state counts as played (1).
-// Triggers stay set until ResetTrigger (there is no state machine to consume them).
+// Triggers stay set until ResetTrigger (there is no state machine to consume them). The screen dump
+// shows the current state's name.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,15 +16,21 @@ namespace UnityEngine
         private float _stateTime;
         private bool _stateDone;
 
+        private static readonly Dictionary<int, string> Names = new Dictionary<int, string>();
+
         public static int StringToHash(string name)
         {
             unchecked
             {
                 uint h = 2166136261;
                 foreach (char c in name ?? string.Empty) h = (h ^ c) * 16777619;
+                lock (Names) Names[(int)h] = name;
                 return (int)h;
             }
         }
+
+        /// <summary>The current state's name, for the screen dump (null before any Play).</summary>
+        public string StateName { get { lock (Names) return Names.TryGetValue(_state, out var n) && _stateFrame >= 0 ? n : null; } }
 
         public void SetBool(string name, bool value) { _params[StringToHash(name)] = value; }
         public void SetBool(int id, bool value) { _params[id] = value; }

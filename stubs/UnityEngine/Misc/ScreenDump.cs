@@ -6,6 +6,7 @@
 //   [button] / [button, disabled]         a Button and whether a click would press it
 //   [toggle on] [slider 0.5] [input "text"] [dropdown "option"]   controls with their value
 //   [clickable]            another pointer handler (touch buttons, list views)
+//   {state}                an Animator's current state (badges show New / Active this way)
 // Objects with nothing to show are left out unless something below them shows. Inactive objects,
 // disabled Canvases and CanvasGroups with alpha 0 hide their whole subtree; disabled graphics are
 // not shown.
@@ -57,6 +58,7 @@ namespace UnityEngine.StandIn
                     case TMP_Text tmp when tmp.text.Length > 0: parts.Add(Quote(tmp.text)); break;
                     case Image img when img.sprite != null: parts.Add("<" + img.sprite.name + ">"); break;
                     case RawImage raw when raw.texture != null: parts.Add("<" + raw.texture.name + ">"); break;
+                    case Animator anim when anim.StateName != null: parts.Add("{" + anim.StateName + "}"); break;
                     case Button btn: parts.Add(Control("button", btn)); break;
                     case Toggle tog: parts.Add(Control("toggle " + (tog.isOn ? "on" : "off"), tog)); break;
                     case Slider sl: parts.Add(Control("slider " + sl.value.ToString("0.###", CultureInfo.InvariantCulture), sl)); break;
