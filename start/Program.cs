@@ -6,7 +6,8 @@
 //
 //   dotnet run --project start [-- --data DIR] [--state DIR] [--port N] [--relay-port N] [--server URL] [--link URL]
 //
-// Without --server it starts the game server stand-in (and its Photon relay) in this process. --link opens the
+// Without --server it starts the game server stand-in (and its Photon relay) in this process; with --server,
+// --relay-port names that server's relay (else PHOTON_RELAY_PORT, else 5056). --link opens the
 // app by a deep link, as the device does when a link is tapped (see stubs/Others/Branch).
 using System;
 using System.Collections.Concurrent;
@@ -34,6 +35,10 @@ public static class Start
                 int.Parse(Arg(args, "--relay-port", "0")), Path.Combine(root, "006_SOLVEDEX", "Data"), state);
             server = handle;
             url = handle.Url;
+        }
+        else if (Arg(args, "--relay-port", null) != null)
+        {
+            ExitGames.Client.Photon.StandIn.RelaySettings.Port = int.Parse(Arg(args, "--relay-port", null));
         }
         Branch.OpenedLink = Arg(args, "--link", null);
         Boot(root, data, url);
