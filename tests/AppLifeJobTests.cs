@@ -11,8 +11,8 @@ using UnityEngine.StandIn;
 using Xunit;
 using static GameSession;
 
-// Jobs A (app life: background, update prompt, lost session or connection), U (config cache) and V (debug
-// panels), each driven by typed input from the main screen of a returning player, booted as the start does
+// Jobs A (app life: background, update prompt, lost session or connection, navigation), U (config cache,
+// audio, analytics, runtime permissions) and V (debug panels), each driven by typed input from the main screen of a returning player, booted as the start does
 // against the game server stand-in on its own copy of the game's data.
 [Collection("UnityEngine stand-in")]
 public class AppLifeJobTests
@@ -21,8 +21,6 @@ public class AppLifeJobTests
     {
         public string Root, Data, State, ServerData;
         public ServerHandle Server;
-
-        public void Restart() { Quit(); PlayFrom(Root, Data, Server.Url, "MainScreen(Clone)"); }
     }
 
     [Fact]
