@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using GameServerStandIn;
 using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -17,7 +15,7 @@ public class AchievementsPromotionsJobTests
     [Fact]
     public void AchievementsListsTheCategoryAndClaimingAnAchievedOnePaysItsReward()
     {
-        FromMainScreen(false, () =>
+        FromMainScreen(_ =>
         {
             Click("AchievementsButton", "AchievementsScreen(Clone)");
             Assert.Contains("TitleText \"Welcome back\"", ScreenDump.Render());
@@ -36,7 +34,7 @@ public class AchievementsPromotionsJobTests
     [Fact]
     public void MainMenuPromotionRewardsOnAcceptOnceAndThePromotionButtonRunsItsAction()
     {
-        FromMainScreen(true, () =>
+        FromMainScreen(_ =>
         {
             Assert.Contains("TitleText \"Welcome!\"", ScreenDump.Render());
             long coins = Player().Wallet.GetAmount("regular");
@@ -48,13 +46,13 @@ public class AchievementsPromotionsJobTests
             Assert.Null(App().PromotionManager.GetPromoModalConfigByTag("MainMenu"));
             Assert.Equal("promo_gems", App().PromotionManager.GetPromoModalConfigByTag("PlayAgain").Uid);
             Click("PromotionButton", "PopcornScreen(Clone)");
-        });
+        }, keepWelcome: true);
     }
 
     [Fact]
     public void MainScreenShowsRankBarTickerAndLoadsTheLeaderboards()
     {
-        FromMainScreen(false, () =>
+        FromMainScreen(_ =>
         {
             string screen = ScreenDump.Render();
             Assert.Contains("rankText \"Unranked\"", screen);
@@ -63,44 +61,5 @@ public class AchievementsPromotionsJobTests
             Assert.True(RunUntil(() => App().LeaderboardsManager.GetData(LeaderboardsManager.Filter.General).scores.Count > 0, 10));
             Assert.NotEqual(-1, App().LeaderboardsManager.GetLastUserCategoryPosition(LeaderboardsManager.Filter.General));
         });
-    }
-
-    private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
-
-    private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
-
-    // Clicks the named object and runs frames until the screen shows the text.
-    private static void Click(string name, string shows)
-    {
-        Assert.True(InputDevice.Click(name), name + " not clickable:\n" + ScreenDump.Render());
-        Assert.True(RunUntil(() => shows == null || ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
-    }
-
-    // A new player plays the tutorial run; the next run reaches the main screen (its welcome promotion kept
-    // open if asked), where the job runs.
-    private static void FromMainScreen(bool keepWelcome, Action job)
-    {
-        string root = SourceRoot();
-        string temp = Path.Combine(Path.GetTempPath(), "promo-test-" + Guid.NewGuid().ToString("N"));
-        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
-        Engine.ConsoleLog = false;
-        try
-        {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
-            {
-                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
-                Quit();
-                PlayFrom(root, data, server.Url, "MainScreen(Clone)");
-                RunUntil(() => ScreenDump.Render().Contains("Welcome!"), 5);
-                if (!keepWelcome) CloseWelcome();
-                job();
-                Quit();
-            }
-        }
-        finally
-        {
-            Engine.ConsoleLog = true;
-            Directory.Delete(temp, true);
-        }
     }
 }

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using GameServerStandIn;
 using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -17,7 +15,7 @@ public class AdsNotificationsJobTests
     [Fact]
     public void VideosEarnAGachaRollAndPopcornStepsAlsoFromTheStoresFreeMenu()
     {
-        FromMainScreen(() =>
+        FromMainScreen(_ =>
         {
             Click("GachaButton", "WATCH VIDEO FOR A FREE ROLL");
             Click("RollButton", "PriceText \"100\"");
@@ -46,7 +44,7 @@ public class AdsNotificationsJobTests
     [Fact]
     public void WatchingTheThreeVideosOfAnAdsCharacterUnlocksAndSelectsIt()
     {
-        FromMainScreen(() =>
+        FromMainScreen(_ =>
         {
             Click("Btn_CharUpgrade", "CharacterSelectionScreen(Clone)");
             Click("wolf", "Wolf family");
@@ -64,7 +62,7 @@ public class AdsNotificationsJobTests
     public void GoingToTheBackgroundSchedulesTheRemindersAndTheMenuBadgesShowNews()
     {
         bool popcornEndsLaterThanSixHours = false;
-        FromMainScreen(() =>
+        FromMainScreen(_ =>
         {
             Assert.True(Badge("PopCornBadge").IsName("New"));
             popcornEndsLaterThanSixHours = App().PopcornManager.GetTimeLeft() > 6 * 3600;
@@ -75,7 +73,7 @@ public class AdsNotificationsJobTests
 
             App()._notificationManager.RemoveAllPendingNotifications();
             Assert.Empty(DeviceNotifications.Pending);
-        }, () =>
+        }, afterQuit: () =>
         {
             var pending = DeviceNotifications.Pending;
             Assert.Equal("Your first day!", pending["DAILY_D1"].Title);
@@ -90,45 +88,5 @@ public class AdsNotificationsJobTests
     private static AnimatorStateInfo Badge(string name)
     {
         return GameObject.Find(name).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
-    }
-
-    private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
-
-    private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
-
-    // Clicks the named object and runs frames until the screen shows the text.
-    private static void Click(string name, string shows)
-    {
-        Assert.True(InputDevice.Click(name), name + " not clickable:\n" + ScreenDump.Render());
-        Assert.True(RunUntil(() => shows == null || ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
-    }
-
-    // A new player plays the tutorial run; the next run reaches the main screen, where the job runs, then quits
-    // (the app goes to the background first); afterQuit checks what that left.
-    private static void FromMainScreen(Action job, Action afterQuit = null)
-    {
-        string root = SourceRoot();
-        string temp = Path.Combine(Path.GetTempPath(), "ads-test-" + Guid.NewGuid().ToString("N"));
-        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
-        Engine.ConsoleLog = false;
-        try
-        {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
-            {
-                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
-                CloseWelcome();
-                Quit();
-                PlayFrom(root, data, server.Url, "MainScreen(Clone)");
-                CloseWelcome();
-                job();
-                Quit();
-                afterQuit?.Invoke();
-            }
-        }
-        finally
-        {
-            Engine.ConsoleLog = true;
-            Directory.Delete(temp, true);
-        }
     }
 }

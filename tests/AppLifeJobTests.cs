@@ -17,12 +17,6 @@ using static GameSession;
 [Collection("UnityEngine stand-in")]
 public class AppLifeJobTests
 {
-    private sealed class Run
-    {
-        public string Root, Data, State, ServerData;
-        public ServerHandle Server;
-    }
-
     [Fact]
     public void InTheBackgroundTheGameSavesAndAfterFiveMinutesOrAClockSetBackItRestarts()
     {
@@ -240,50 +234,5 @@ public class AppLifeJobTests
         json = Regex.Replace(json, "\"MinRequiredVersion\": \"[^\"]*\"", "\"MinRequiredVersion\": \"" + minRequired + "\"");
         json = Regex.Replace(json, "\"LastVersion\": \"[^\"]*\"", "\"LastVersion\": \"" + last + "\"");
         File.WriteAllText(file, json);
-    }
-
-    private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
-
-    private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
-
-    // Clicks the named object and runs frames until the screen shows the text.
-    private static void Click(string name, string shows)
-    {
-        Assert.True(InputDevice.Click(name), name + " not clickable:\n" + ScreenDump.Render());
-        Assert.True(RunUntil(() => shows == null || ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
-    }
-
-    // A new player plays the tutorial run; the next run reaches the main screen, where the job runs. The
-    // server stand-in serves its own copy of the game's data, which a job may change.
-    private static void FromMainScreen(Action<Run> job)
-    {
-        string root = SourceRoot();
-        string temp = Path.Combine(Path.GetTempPath(), "applife-test-" + Guid.NewGuid().ToString("N"));
-        var run = new Run { Root = root, Data = Path.Combine(temp, "data"), State = Path.Combine(temp, "state"), ServerData = Path.Combine(temp, "serverdata") };
-        foreach (string file in Directory.GetFiles(Path.Combine(root, "006_SOLVEDEX", "Data"), "*", SearchOption.AllDirectories))
-        {
-            string copy = Path.Combine(run.ServerData, Path.GetRelativePath(Path.Combine(root, "006_SOLVEDEX", "Data"), file));
-            Directory.CreateDirectory(Path.GetDirectoryName(copy));
-            File.Copy(file, copy);
-        }
-        Engine.ConsoleLog = false;
-        run.Server = (ServerHandle)ServerProgram.Start(0, 0, run.ServerData, run.State);
-        try
-        {
-            PlayFrom(root, run.Data, run.Server.Url, "TutorialGameScreen(Clone)");
-            CloseWelcome();
-            Quit();
-            PlayFrom(root, run.Data, run.Server.Url, "MainScreen(Clone)");
-            Assert.True(RunUntil(() => InputDevice.Click("GenericPopup_P(Clone)/Window/Exit"), 20), ScreenDump.Render()); // the welcome
-            job(run);
-            Quit();
-        }
-        finally
-        {
-            run.Server.Dispose();
-            Time.timeScale = 1f;
-            Engine.ConsoleLog = true;
-            Directory.Delete(temp, true);
-        }
     }
 }

@@ -1,9 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Runtime.CompilerServices;
-using System.Threading;
-using GameServerStandIn;
 using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -18,7 +13,7 @@ public class CharactersPowerUpsJobTests
     [Fact]
     public void BuyingACharacterSpendsCoinsOwnsAndSelectsItThenSelectingAnotherMakesThatActive()
     {
-        FromMainScreen(() =>
+        FromMainScreen(_ =>
         {
             long coins = Player().Wallet.GetAmount("regular");
             OpenCharacters();
@@ -36,7 +31,7 @@ public class CharactersPowerUpsJobTests
     [Fact]
     public void BuyingACharacterWithoutTheCoinsOpensTheNotEnoughMoneyStore()
     {
-        FromMainScreen(() =>
+        FromMainScreen(_ =>
         {
             OpenCharacters();
             Player().Wallet.IncSpentAmount("regular", Player().Wallet.GetAmount("regular") - 100);
@@ -50,7 +45,7 @@ public class CharactersPowerUpsJobTests
     [Fact]
     public void AnAttributeUpgradeRunsOnATimerThatHurryUpFinishes()
     {
-        FromMainScreen(() =>
+        FromMainScreen(_ =>
         {
             long coins = Player().Wallet.GetAmount("regular"), gems = Player().Wallet.GetAmount("premium");
             OpenManagement();
@@ -68,7 +63,7 @@ public class CharactersPowerUpsJobTests
     [Fact]
     public void AnInstantUpgradePaysGemsAndRaisesTheAttributeAtOnce()
     {
-        FromMainScreen(() =>
+        FromMainScreen(_ =>
         {
             long gems = Player().Wallet.GetAmount("premium");
             OpenManagement();
@@ -82,7 +77,7 @@ public class CharactersPowerUpsJobTests
     [Fact]
     public void EquippingAnUnownedPowerUpBuysItIntoTheLoadout()
     {
-        FromMainScreen(() =>
+        FromMainScreen(_ =>
         {
             long coins = Player().Wallet.GetAmount("regular");
             Click("PlayButton", "ArenaSelectionScreen(Clone)");
@@ -110,43 +105,5 @@ public class CharactersPowerUpsJobTests
     private static int Level(RPC.Character.CharacterAttributeType type)
     {
         return App().CharactersManager.GetCharacter("jack").GetAttributeInfo(type).CurrentAttributeLevel;
-    }
-
-    private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
-
-    private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
-
-    // Clicks the named object and runs frames until the screen shows the text.
-    private static void Click(string name, string shows)
-    {
-        Assert.True(InputDevice.Click(name), name + " not clickable:\n" + ScreenDump.Render());
-        Assert.True(RunUntil(() => ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
-    }
-
-    // A new player plays the tutorial run; the next run reaches the main screen, where the job runs.
-    private static void FromMainScreen(Action job)
-    {
-        string root = SourceRoot();
-        string temp = Path.Combine(Path.GetTempPath(), "characters-test-" + Guid.NewGuid().ToString("N"));
-        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
-        Engine.ConsoleLog = false;
-        try
-        {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
-            {
-                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
-                CloseWelcome();
-                Quit();
-                PlayFrom(root, data, server.Url, "MainScreen(Clone)");
-                CloseWelcome();
-                job();
-            }
-        }
-        finally
-        {
-            Application.Quit();
-            Engine.ConsoleLog = true;
-            Directory.Delete(temp, true);
-        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using GameServerStandIn;
 using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -16,7 +15,7 @@ public class CharactersProfileMoreJobTests
     [Fact]
     public void AFreeCharacterLeadsToItsLockerOrToSocialAndNoCharacterCanBeRented()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             OpenCharacters();
             Click("wolf", "Wolf family");
@@ -35,7 +34,7 @@ public class CharactersProfileMoreJobTests
     [Fact]
     public void TheRetireBonusIsOnlyInfoUntilTheCharacterIsRetiredThenItCreditsTheMedals()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             OpenManagement();
             Click("CompletionBonusButton", "Complete this character to earn a bonus.");
@@ -60,7 +59,7 @@ public class CharactersProfileMoreJobTests
     [Fact]
     public void SkinsAreBoughtPreviewedAndSelectedInTheSkinsPopup()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             long gems = Player().Wallet.GetAmount("premium"), coins = Player().Wallet.GetAmount("regular");
             OpenManagement();
@@ -81,7 +80,7 @@ public class CharactersProfileMoreJobTests
     [Fact]
     public void MedalsSkillsBadgeAndAbilitiesTellAboutThemselves()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             OpenManagement();
             Click("MedalsPanel(Clone)", "FloatingText_P(Clone) \"Skills\"");
@@ -95,7 +94,7 @@ public class CharactersProfileMoreJobTests
     [Fact]
     public void AnUnpaidSpecialsPurchaseCreditsNothingAndLeavesTheShopUsable()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             long coins = Player().Wallet.GetAmount("regular"), tickets = Player().Wallet.GetAmount("bronze_tickets");
             int jetpacks = Player().InventoryItemCount("jetpack");
@@ -116,14 +115,14 @@ public class CharactersProfileMoreJobTests
     [Fact]
     public void TheProfilePopupSavesACutAndCensoredQuoteToTheServer()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             Click("ProfileButton", "MyProfileScreen(Clone)");
             Click("EditNameButton", "NicknameInput [input \"Guest");
             Assert.Contains("QuoteInput [input \"Let's go!\"]", ScreenDump.Render());
             Assert.True(InputDevice.Set("QuoteInput", "what a badword here, and then some more"));
             Click("ProfilePopupContent_P(Clone)/SaveButton", null);
-            Assert.True(RunUntil(() => File.ReadAllText(Path.Combine(state, "users.json")).Contains("\"quote\": \"what a ******* here, and then \""), 10));
+            Assert.True(RunUntil(() => File.ReadAllText(Path.Combine(run.State, "users.json")).Contains("\"quote\": \"what a ******* here, and then \""), 10));
             Click("Window/Exit", null);
             Click("BackButton", "PlayerQuote \"what a ******* here, and then \"");
         });
@@ -132,7 +131,7 @@ public class CharactersProfileMoreJobTests
     [Fact]
     public void FrenchChosenInSettingsRestartsTheGameInFrench()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             Click("SettingsButton", "LanguageText \"English\"");
             Click("LanguageButton", "Text \"French\"");
@@ -151,7 +150,7 @@ public class CharactersProfileMoreJobTests
     [Fact]
     public void SettingsOpenTheLinksAndReplayTheTutorial()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             string logged = string.Empty;
             Application.LogCallback log = (message, trace, type) => logged += message + "\n";
@@ -186,45 +185,5 @@ public class CharactersProfileMoreJobTests
     {
         OpenCharacters();
         Click("BtnSkills", "CharacterManagementScreen(Clone)");
-    }
-
-    private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
-
-    private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
-
-    // Clicks the named object and runs frames until the screen shows the text.
-    private static void Click(string name, string shows)
-    {
-        Assert.True(InputDevice.Click(name), name + " not clickable:\n" + ScreenDump.Render());
-        Assert.True(RunUntil(() => shows == null || ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
-    }
-
-    // A new player plays the tutorial run; the next run reaches the main screen, where the job runs
-    // (given a restart to the main screen and the server's state folder).
-    private static void FromMainScreen(Action<Action, string> job)
-    {
-        string root = SourceRoot();
-        string temp = Path.Combine(Path.GetTempPath(), "chars-more-test-" + Guid.NewGuid().ToString("N"));
-        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
-        Engine.ConsoleLog = false;
-        try
-        {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
-            {
-                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
-                CloseWelcome();
-                Quit();
-                PlayFrom(root, data, server.Url, "MainScreen(Clone)");
-                CloseWelcome();
-                job(() => { Quit(); PlayFrom(root, data, server.Url, "MainScreen(Clone)"); CloseWelcome(); }, state);
-                Quit();
-            }
-        }
-        finally
-        {
-            Application.Quit();
-            Engine.ConsoleLog = true;
-            Directory.Delete(temp, true);
-        }
     }
 }

@@ -1,8 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using GameServerStandIn;
 using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -18,13 +16,13 @@ public class MatchExtrasJobTests
     [Fact]
     public void AiLab_OpensFromTheDebugScreenOnALevelBuildsItsGraphAndLeavesToTheMainScreen()
     {
-        FromMainScreen(app =>
+        FromMainScreen(run =>
         {
             Click("DebugButton", "DebugScreen(Clone)");
             Click("AiLabButton", "AiLabLevelSelectionScreen(Clone)");
             Click("LevelList/dm_arena", "AiLabGameScreen(Clone)");
             Click("GraphButton", "AiLabGameScreen(Clone)");
-            Assert.NotNull(app.AIManager.CommonNavGraph);
+            Assert.NotNull(run.App.AIManager.CommonNavGraph);
             Click("AddBotButton", "Bots count:1");
             var lab = UnityEngine.Object.FindObjectOfType<AiLabGameScreenController>();
             var labState = (GameState)typeof(AiLabGameScreenController).GetField("_gameState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lab);
@@ -39,9 +37,9 @@ public class MatchExtrasJobTests
     [Fact]
     public void OfflineMatch_CarriesThePowerUpChatsWinsTheStreakAndLevelRewardsThenLeavesAMatchMidway()
     {
-        FromMainScreen(app =>
+        FromMainScreen(run =>
         {
-            IPlayerGame player = app.PlayerGameManager.GetPlayerGame();
+            IPlayerGame player = run.App.PlayerGameManager.GetPlayerGame();
             player.SetConsecutiveWins(GameCategory.PlayerVsPlayer, GameMode.HotPotato, 2);
             ((PlayerGameImpl)player).ExtraXP = 95;
 
@@ -53,7 +51,7 @@ public class MatchExtrasJobTests
             Click("arena_pvp/Button", "ArenaRoomSelectionScreen(Clone)");
             Click("room_pvp_hp/PlayButton", "OfflineGameScreen(Clone)", 60);
             GameState state = MatchState();
-            Assert.Equal(Player.JumpPowerUp.Jetpack, state.GetLocalPlayer().PlayerJumpPowerUp);
+            Assert.Equal(SOLVEDEX.Player.JumpPowerUp.Jetpack, state.GetLocalPlayer().PlayerJumpPowerUp);
             Assert.Null(player.GetEquipped(0));
 
             // I9: a quick message shows over the player; I10: the bots move on their own.
@@ -71,7 +69,7 @@ public class MatchExtrasJobTests
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("StreakBonusPopupContent_P(Clone)"), 30), ScreenDump.Render());
             string end = ScreenDump.Render();
             Assert.Contains("TrophiesText \"+7\"", end);
-            Assert.Equal(7, app.AccountManager.JKOProfile.trophies);
+            Assert.Equal(7, run.App.AccountManager.JKOProfile.trophies);
             Assert.Contains("TitleText \"Win streak\"", end);
             Assert.Equal(3, player.GetConsecutiveWins(GameCategory.PlayerVsPlayer, GameMode.HotPotato));
             Assert.InRange(Coins(player) - coins, 7 + 50, 7 + 100);
@@ -94,7 +92,7 @@ public class MatchExtrasJobTests
             Click("ExitBtn(Clone)/Btn", "TitleText \"Disconnect\"");
             Click("Button1", "MainScreen(Clone)");
             Assert.Equal(matches, ((PlayerGameImpl)player).PlayerMatches);
-            Assert.False(app.PlayerGameManager.DisableSaving);
+            Assert.False(run.App.PlayerGameManager.DisableSaving);
         });
     }
 
@@ -104,39 +102,5 @@ public class MatchExtrasJobTests
     {
         var screen = UnityEngine.Object.FindObjectOfType<OfflineGameScreenController>();
         return (GameState)typeof(OfflineGameScreenController).GetField("_gameState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
-    }
-
-    // Clicks and waits for the text to show on the screen.
-    private static void Click(string path, string shows, double seconds = 10)
-    {
-        Assert.True(RunUntil(() => InputDevice.Click(path), 10), ScreenDump.Render());
-        Assert.True(RunUntil(() => ScreenDump.Render().Contains(shows), seconds), ScreenDump.Render());
-    }
-
-    // Boots as the start does twice (the first session plays the tutorial), then closes the welcome popup.
-    private static void FromMainScreen(Action<AppController> job)
-    {
-        string root = SourceRoot();
-        string temp = Path.Combine(Path.GetTempPath(), "match-extras-test-" + Guid.NewGuid().ToString("N"));
-        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
-        Engine.ConsoleLog = false;
-        try
-        {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
-            {
-                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
-                Quit();
-                var app = PlayFrom(root, data, server.Url, "MainScreen(Clone)").GetComponent<AppController>();
-                CloseWelcome();
-                job(app);
-                Quit();
-            }
-        }
-        finally
-        {
-            foreach (var key in new[] { KeyCode.LeftShift, KeyCode.LeftControl, KeyCode.W }) InputDevice.Release(key);
-            Engine.ConsoleLog = true;
-            Directory.Delete(temp, true);
-        }
     }
 }

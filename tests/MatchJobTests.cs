@@ -1,9 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Runtime.CompilerServices;
-using System.Threading;
-using GameServerStandIn;
 using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -18,24 +13,24 @@ public class MatchJobTests
     [Fact]
     public void RoomSelection_ClaimsTheRoomRewardAndPaysTheEntryFeeOnTheWayToTheLobby()
     {
-        FromMainScreen((app, wallet) =>
+        FromMainScreen(run =>
         {
             OpenArena("arena_pvp");
             Click("room_pvp_hp/ClaimButton");
-            Assert.Equal(1100, wallet());
+            Assert.Equal(1100, Coins());
             Assert.DoesNotContain("ClaimButton", Section(ScreenDump.Render(), "room_pvp_hp", "room_pvp_ci"));
 
             Click("room_city_pvp_dm/PlayButton");
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("PvpLobbyScreen(Clone)"), 30), ScreenDump.Render());
-            Assert.Equal(1080, wallet());
-            Assert.Equal("room_city_pvp_dm", app.LevelManager.SelectedRoomConfig.Uid);
-        });
+            Assert.Equal(1080, Coins());
+            Assert.Equal("room_city_pvp_dm", run.App.LevelManager.SelectedRoomConfig.Uid);
+        }, keepWelcome: true);
     }
 
     [Fact]
     public void OfflineMatch_AgainstBotsEndsOnTheEndScreenWithTheRewardsAndGoesBackToTheMainScreen()
     {
-        FromMainScreen((app, wallet) =>
+        FromMainScreen(run =>
         {
             OpenArena("arena_pvp");
             Click("room_pvp_hp/PlayButton");
@@ -48,13 +43,13 @@ public class MatchJobTests
             string end = ScreenDump.Render();
             Assert.Contains("Place \"1ST\"", end);
             Assert.Contains("CoinsText \"+7\"", end);
-            Assert.Equal(1007, wallet());
-            Assert.Equal(7, app.PlayerGameManager.CurrentXP);
+            Assert.Equal(1007, Coins());
+            Assert.Equal(7, run.App.PlayerGameManager.CurrentXP);
 
             Assert.True(RunUntil(() => InputDevice.Click("MainButton"), 10), ScreenDump.Render());
             Assert.True(RunUntil(() => { InputDevice.Click("RejectButton"); return ScreenDump.Render().Contains("MainScreen(Clone)"); }, 20), ScreenDump.Render());
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("CoinsText \"1,007\""), 5), ScreenDump.Render());
-        });
+        }, keepWelcome: true);
     }
 
     private static void OpenArena(string arena)
@@ -70,35 +65,11 @@ public class MatchJobTests
         RunUntil(() => false, 0.2);
     }
 
+    private static long Coins() { return Player().Wallet.GetAmount(WalletManager.REGULAR_CURRENCY); }
+
     private static string Section(string dump, string from, string to)
     {
         int start = dump.IndexOf(from, StringComparison.Ordinal);
         return dump.Substring(start, dump.IndexOf(to, start, StringComparison.Ordinal) - start);
-    }
-
-    // Boots as the start does twice (the first session plays the tutorial), then presses Play to reach the main screen.
-    private static void FromMainScreen(Action<AppController, Func<long>> job)
-    {
-        string root = SourceRoot();
-        string temp = Path.Combine(Path.GetTempPath(), "match-test-" + Guid.NewGuid().ToString("N"));
-        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
-        Engine.ConsoleLog = false;
-        try
-        {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
-            {
-                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
-                Quit();
-                var app = PlayFrom(root, data, server.Url, "MainScreen(Clone)").GetComponent<AppController>();
-                job(app, () => app.PlayerGameManager.GetPlayerGame().Wallet.GetAmount(WalletManager.REGULAR_CURRENCY));
-                Quit();
-            }
-        }
-        finally
-        {
-            InputDevice.Release(KeyCode.RightArrow);
-            Engine.ConsoleLog = true;
-            Directory.Delete(temp, true);
-        }
     }
 }

@@ -31,8 +31,8 @@ public class OnlineJobTests
                 // Both players' first sessions play the tutorial.
                 using (var b = new SecondPlayer(root, server, Path.Combine(temp, "b")))
                 {
-                    b.Until("click FirstScreen/PlayButton", "clicked", 60);
-                    b.Until("screen", "TutorialGameScreen(Clone)", 30);
+                    // (the device's Google sign-in may start it before Play is clicked)
+                    b.Until("click FirstScreen/PlayButton\nscreen", "TutorialGameScreen(Clone)", 90);
                 }
                 PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
                 Quit();

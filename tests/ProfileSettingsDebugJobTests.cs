@@ -1,9 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Runtime.CompilerServices;
-using System.Threading;
-using GameServerStandIn;
 using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -19,7 +15,7 @@ public class ProfileSettingsDebugJobTests
     [Fact]
     public void SettingsSavedInThePopupAreThereAfterARestart()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             Click("SettingsButton", "SettingsPopupContent_P(Clone)");
             Assert.True(InputDevice.Set("MusicSlider", "0.3"));
@@ -27,7 +23,7 @@ public class ProfileSettingsDebugJobTests
             Assert.True(InputDevice.Set("FlexibleJumpToggle", "true"));
             Click("SaveButton", null);
             Click("GenericPopup_P(Clone)/Window/Exit", null);
-            restart();
+            run.Restart();
             Assert.Equal(0.3f, App().UserSettings.MusicVolume, 3);
             Assert.Equal(TouchControlsController.ControlType.ClassicRight, App().UserSettings.ControlType);
             Click("SettingsButton", "FlexibleJumpToggle [toggle on]");
@@ -38,14 +34,14 @@ public class ProfileSettingsDebugJobTests
     [Fact]
     public void ANotificationTurnedOffInItsSubMenuIsSaved()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             Click("SettingsButton", "SettingsPopupContent_P(Clone)");
             Click("NotificationButton", "BreakTime [toggle on]");
             Assert.True(InputDevice.Set("BreakTime", "false"));
             Click("Window/Back", "SaveButton");
             Click("SaveButton", null);
-            restart();
+            run.Restart();
             Assert.False(App().UserSettings.PopcornNotifications);
             Assert.True(App().UserSettings.GachaNotifications);
         });
@@ -54,21 +50,21 @@ public class ProfileSettingsDebugJobTests
     [Fact]
     public void AQuoteFromABoughtPackReachesTheServersProfile()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             Click("ProfileButton", "MyProfileScreen(Clone)");
             Click("EditButton", "Legends never die.");
             Click("BtnPrice", "OWNED");
             Assert.True(Player().IsQuotePackGotByPlayer("pack_legend"));
             Click("Quote", "PlayerQuote \"Legends never die.\"");
-            Assert.True(RunUntil(() => File.ReadAllText(Path.Combine(state, "users.json")).Contains("\"quote\": \"PLAYER_QUOTE4\""), 10));
+            Assert.True(RunUntil(() => File.ReadAllText(Path.Combine(run.State, "users.json")).Contains("\"quote\": \"PLAYER_QUOTE4\""), 10));
         });
     }
 
     [Fact]
     public void TheDebugCoinsPanelChangesTheWallet()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             Click("DebugButton", "DebugScreen(Clone)");
             Click("CoinsAndGemsButton", "Earned coins");
@@ -84,7 +80,7 @@ public class ProfileSettingsDebugJobTests
     [Fact]
     public void BackOnTheMainScreenAsksThenSavesAndQuits()
     {
-        FromMainScreen((restart, state) =>
+        FromMainScreen(run =>
         {
             int saves = Player().GetSaveNumber;
             bool quit = false;
@@ -104,44 +100,5 @@ public class ProfileSettingsDebugJobTests
                 Engine.Quit -= onQuit;
             }
         });
-    }
-
-    private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
-
-    private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
-
-    // Clicks the named object and runs frames until the screen shows the text.
-    private static void Click(string name, string shows)
-    {
-        Assert.True(InputDevice.Click(name), name + " not clickable:\n" + ScreenDump.Render());
-        Assert.True(RunUntil(() => shows == null || ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
-    }
-
-    // A new player plays the tutorial run; the next run reaches the main screen, where the job runs
-    // (given a restart to the main screen and the server's state folder).
-    private static void FromMainScreen(Action<Action, string> job)
-    {
-        string root = SourceRoot();
-        string temp = Path.Combine(Path.GetTempPath(), "profile-test-" + Guid.NewGuid().ToString("N"));
-        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
-        Engine.ConsoleLog = false;
-        try
-        {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
-            {
-                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
-                CloseWelcome();
-                Quit();
-                PlayFrom(root, data, server.Url, "MainScreen(Clone)");
-                CloseWelcome();
-                job(() => { Quit(); PlayFrom(root, data, server.Url, "MainScreen(Clone)"); CloseWelcome(); }, state);
-                Quit();
-            }
-        }
-        finally
-        {
-            Engine.ConsoleLog = true;
-            Directory.Delete(temp, true);
-        }
     }
 }

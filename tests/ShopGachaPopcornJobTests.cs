@@ -1,9 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Runtime.CompilerServices;
-using System.Threading;
-using GameServerStandIn;
 using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -18,7 +13,7 @@ public class ShopGachaPopcornJobTests
     [Fact]
     public void BuyingAPowerUpStackSpendsCoinsAndAddsTheStack()
     {
-        FromMainScreen(() =>
+        FromMainScreen(_ =>
         {
             long coins = Player().Wallet.GetAmount("regular");
             Click("ShopButton", "ShopScreen(Clone)");
@@ -26,13 +21,13 @@ public class ShopGachaPopcornJobTests
             Click("jetpack(Clone)", "Purchased!");
             Assert.Equal(coins - 120, Player().Wallet.GetAmount("regular"));
             Assert.Equal(3, Player().InventoryItemCount("jetpack"));
-        }, () => Assert.Equal(3, Player().InventoryItemCount("jetpack")));
+        }, afterRestart: () => Assert.Equal(3, Player().InventoryItemCount("jetpack")));
     }
 
     [Fact]
     public void TooDearAThemeOpensTheStoreWhoseUnpaidPurchaseCreditsNothing()
     {
-        FromMainScreen(() =>
+        FromMainScreen(_ =>
         {
             long coins = Player().Wallet.GetAmount("regular");
             Click("ShopButton", "ShopScreen(Clone)");
@@ -49,7 +44,7 @@ public class ShopGachaPopcornJobTests
     [Fact]
     public void GachaGivesAFreeRollOnItsTimerThenRollsForCoins()
     {
-        FromMainScreen(() =>
+        FromMainScreen(_ =>
         {
             long earned = Player().Wallet.GetAmountEarned("regular");
             Click("GachaButton", "GachaScreen(Clone)");
@@ -68,7 +63,7 @@ public class ShopGachaPopcornJobTests
     [Fact]
     public void BreakTimeShowsTheStartedEventsRewardsAndAsksBeforeLeavingIt()
     {
-        FromMainScreen(() =>
+        FromMainScreen(_ =>
         {
             Assert.Equal(5, Player().Popcorn.StepsReward.Count);
             Assert.True(App().PopcornManager.isAvailable);
@@ -77,50 +72,5 @@ public class ShopGachaPopcornJobTests
             Click("PopcornScreen(Clone)/BackButton", "Button1");
             Click("Button1", "MainScreen(Clone)");
         });
-    }
-
-    private static AppController App() { return GameObject.Find("AppController").GetComponent<AppController>(); }
-
-    private static IPlayerGame Player() { return App().PlayerGameManager.GetPlayerGame(); }
-
-    // Clicks the named object and runs frames until the screen shows the text.
-    private static void Click(string name, string shows)
-    {
-        Assert.True(InputDevice.Click(name), name + " not clickable:\n" + ScreenDump.Render());
-        Assert.True(RunUntil(() => shows == null || ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
-    }
-
-    // A new player plays the tutorial run; the next run reaches the main screen, where the job runs; a third run
-    // checks what the saved game kept.
-    private static void FromMainScreen(Action job, Action afterRestart = null)
-    {
-        string root = SourceRoot();
-        string temp = Path.Combine(Path.GetTempPath(), "economy-test-" + Guid.NewGuid().ToString("N"));
-        string data = Path.Combine(temp, "data"), state = Path.Combine(temp, "state");
-        Engine.ConsoleLog = false;
-        try
-        {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
-            {
-                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
-                CloseWelcome();
-                Quit();
-                PlayFrom(root, data, server.Url, "MainScreen(Clone)");
-                CloseWelcome();
-                job();
-                Quit();
-                if (afterRestart != null)
-                {
-                    PlayFrom(root, data, server.Url, "MainScreen(Clone)");
-                    afterRestart();
-                    Quit();
-                }
-            }
-        }
-        finally
-        {
-            Engine.ConsoleLog = true;
-            Directory.Delete(temp, true);
-        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using Facebook.Unity;
 using GameServerStandIn;
 using MinoVo;
@@ -25,6 +24,7 @@ public class SocialAccountJobTests
         {
             string data = NewDevice();
             Start.Boot(SourceRoot(), OnDevice(data), url);
+            SignedOutOfGoogle();
             Assert.True(RunUntil(() => InputDevice.Click("FirstScreen/FacebookButton"), 60), ScreenDump.Render());
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("TutorialGameScreen(Clone)"), 30), ScreenDump.Render());
             Assert.Equal(AccessToken.CurrentAccessToken.UserId, users()[MultiDevice.GetUserId()].Accounts["fb"]);
@@ -148,12 +148,14 @@ public class SocialAccountJobTests
         WithServer((url, users) =>
         {
             Start.Boot(SourceRoot(), OnDevice(NewDevice()), url);
+            SignedOutOfGoogle();
             Assert.True(RunUntil(() => InputDevice.Click("FirstScreen/FacebookButton"), 60), ScreenDump.Render());
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("TutorialGameScreen(Clone)"), 30), ScreenDump.Render());
             string first = MultiDevice.GetUserId();
             Quit();
 
             Start.Boot(SourceRoot(), OnDevice(NewDevice()), url);
+            SignedOutOfGoogle();
             Assert.NotEqual(first, MultiDevice.GetUserId());
             Assert.True(RunUntil(() => InputDevice.Click("FirstScreen/FacebookButton"), 60), ScreenDump.Render());
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("Account in use"), 10), ScreenDump.Render());
@@ -161,6 +163,9 @@ public class SocialAccountJobTests
             Assert.True(RunUntil(() => MultiDevice.GetUserId() == first, 10));
         });
     }
+
+    // The device's player has signed out of Google (its sign-in would link and play before the Facebook button).
+    private static void SignedOutOfGoogle() { PlayerPrefs.SetInt("standin/googleplaygames/signed_out", 1); }
 
     private static string SendSmsInvite()
     {
@@ -221,20 +226,5 @@ public class SocialAccountJobTests
             Branch.OpenedLink = null;
             Directory.Delete(_temp, true);
         }
-    }
-
-    // Clicks the named object and runs frames until the screen shows the text.
-    private static void Click(string name, string shows)
-    {
-        Assert.True(RunUntil(() => InputDevice.Click(name), 10), "no " + name + "\n" + ScreenDump.Render());
-        if (shows != null) Assert.True(RunUntil(() => ScreenDump.Render().Contains(shows), 10), ScreenDump.Render());
-    }
-
-    // One JSON-RPC call to the server stand-in, as another device makes it.
-    private static void Post(string url, string method, string parameters, string uid)
-    {
-        using (var http = new HttpClient())
-            http.PostAsync(url, new StringContent("[{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"" + method + "\",\"params\":" + parameters
-                + ",\"uid\":\"" + uid + "\",\"session_id\":\"\"}]")).Result.EnsureSuccessStatusCode();
     }
 }

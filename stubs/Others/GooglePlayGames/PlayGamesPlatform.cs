@@ -3,7 +3,7 @@
 // without a dialog, as the Google account of this device, its player id ("g" and 20 digits) a hash of the
 // device's own id (SystemInfo.deviceUniqueIdentifier, kept in the data folder), so each device has its own
 // account. As in the plugin, the answer comes on the game thread, in the next frame's Update. A sign-out is kept
-// on the device (PlayerPrefs), as the SDK keeps it: later sign-ins answer false.
+// on the device (PlayerPrefs): with no dialog to sign in again, later sign-ins on that device answer false.
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
