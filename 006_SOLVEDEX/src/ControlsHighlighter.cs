@@ -60,7 +60,7 @@ public class ControlsHighlighter : MonoBehaviour
         {
             highlightTransform.gameObject.SetActive(false);
         }
-        _tweens.ForEach(a => a.Kill());
+        _tweens.ToList().ForEach(a => a.Kill()); // OnKill clears _tweens
     }
 
     private void Highlight(List<Graphic> highlightGraphics, RectTransform rectTransform, TutorialStep step)
@@ -68,7 +68,7 @@ public class ControlsHighlighter : MonoBehaviour
         float duration = step.TipHighlightDuration;
         TutorialStep.HighlightPulse tutorialStepHighlightPulse = step.TipHighlightPulse;
         highlightTransform.SetParent(rectTransform, false);
-        _tweens.ForEach(a => a.Kill());
+        _tweens.ToList().ForEach(a => a.Kill()); // OnKill clears _tweens
         _highLightArrowGrahics.ForEach(a => a.gameObject.SetActive(false));
         _highLightJumpGrahics.ForEach(a => a.gameObject.SetActive(false));
         switch (tutorialStepHighlightPulse)

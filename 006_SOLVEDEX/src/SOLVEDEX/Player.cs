@@ -261,7 +261,7 @@ namespace SOLVEDEX
 
         public void Update(GameState state, double dt)
         {
-            if (paused || flags.disconnected)
+            if (flags.disconnected)
             {
                 return;
             }
@@ -277,10 +277,11 @@ namespace SOLVEDEX
             flags.justCollided = _collidedLastFrame;
             _collidedLastFrame = false;
 
-            // large steps (offline catch-up) are cut into single frames so that nothing tunnels through tiles
+            // large steps (offline catch-up) are cut into single frames so that nothing tunnels through tiles; a part
+            // frame left over joins the last step (a sliver step, e.g. 60 * (float)(1/60), would miss the ground under the feet)
             while (dt > 0 && !IsDead())
             {
-                var step = dt > 1 ? 1 : dt;
+                var step = dt < 2 ? dt : 1;
                 Step(state, step);
                 dt -= step;
             }
@@ -291,7 +292,8 @@ namespace SOLVEDEX
             var c = state.playerConstants;
             UpdateTimers(state, dt);
 
-            var controls = !IsStunned() && !state.IsInInitialPause();
+            // a paused player (tutorial) takes no input but still falls and lands: the tutorial step waits for the landing
+            var controls = !paused && !IsStunned() && !state.IsInInitialPause();
             var jumpPressed = controls && InputState(P.Up);
             var h = controls ? (InputState(P.Right) ? 1 : 0) - (InputState(P.Left) ? 1 : 0) : 0;
             var ground = flags.onGround ? state.tilemap.GetWorldPosTileProps(pos - new Vec2(0, _height * 0.5 + 0.05)) : null;
