@@ -2,7 +2,9 @@
 // the device takes typed commands and drives Input and the UI the way a player would.
 //   press KEY | release KEY       hold or let go of a key (KeyCode name, any case; a digit means AlphaN)
 //   click NAME_OR_PATH            click the top-most active object with that name, or whose path from
-//                                 a root ends with that slash path ("Popup/OkButton")
+//                                 a root ends with that slash path ("Popup/OkButton"); a name written
+//                                 NAME[i] (here and in set) is the i-th, from 0, of the active objects
+//                                 of that name among its siblings, in order ("List/Cell(Clone)[2]")
 //   set NAME_OR_PATH VALUE        type into an InputField (then ends the edit), move a Slider, turn a
 //                                 Toggle on/off, choose a Dropdown option (index or text); a name with
 //                                 spaces goes in double quotes
@@ -193,9 +195,39 @@ namespace UnityEngine.StandIn
         private static List<GameObject> Find(string nameOrPath)
         {
             string q = (nameOrPath ?? string.Empty).Trim().Trim('/');
-            var found = ActiveObjects().FindAll(go => { string p = PathOf(go.transform); return p == q || p.EndsWith("/" + q, StringComparison.Ordinal); });
+            var found = ActiveObjects().FindAll(go => { string p = PathOf(go.transform); return p == q || p.EndsWith("/" + q, StringComparison.Ordinal) || EndsWithIndexed(go.transform, q); });
             found.Reverse();
             return found.OrderByDescending(go => { var c = go.GetComponentInParent<Canvas>(); return c != null ? c.sortingOrder : 0; }).ToList();
+        }
+
+        // Whether t's path ends with q, where q names some objects NAME[i]: the i-th active sibling of that name.
+        private static bool EndsWithIndexed(Transform t, string q)
+        {
+            if (q.IndexOf('[') < 0) return false;
+            string[] names = q.Split('/');
+            for (int i = names.Length - 1; i >= 0; i--, t = t.parent)
+            {
+                if (t == null) return false;
+                string name = names[i];
+                int index = -1, open = name.LastIndexOf('[');
+                if (open > 0 && name.EndsWith("]") && int.TryParse(name.Substring(open + 1, name.Length - open - 2), NumberStyles.None, CultureInfo.InvariantCulture, out int n))
+                {
+                    name = name.Substring(0, open);
+                    index = n;
+                }
+                if (t.gameObject.name != name) return false;
+                if (index >= 0 && SameNamed(t).IndexOf(t.gameObject) != index) return false;
+            }
+            return true;
+        }
+
+        // The active objects named as t is, among t and its siblings (the roots for a root), in sibling order.
+        private static List<GameObject> SameNamed(Transform t)
+        {
+            var siblings = new List<GameObject>();
+            if (t.parent == null) siblings.AddRange(Engine.RootObjects);
+            else foreach (Transform c in t.parent) siblings.Add(c.gameObject);
+            return siblings.FindAll(go => go != null && go.activeSelf && go.name == t.gameObject.name);
         }
 
         internal static string PathOf(Transform t)
