@@ -30,10 +30,10 @@ public class DevModeJobTests
                 // Both players' first sessions play the tutorial.
                 using (var b = new SecondPlayer(root, server, Path.Combine(temp, "b")))
                     b.Reach("TutorialGameScreen(Clone)");
-                Boot(root, data, server.Url, "TutorialGameScreen(Clone)");
+                PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
                 Quit();
 
-                Boot(root, data, server.Url, "MainScreen(Clone)");
+                PlayFrom(root, data, server.Url, "MainScreen(Clone)");
                 using (var b = new SecondPlayer(root, server, Path.Combine(temp, "b")))
                 {
                     b.Reach("MainScreen(Clone)");
@@ -92,26 +92,7 @@ public class DevModeJobTests
         }
     }
 
-    // Boots as the start does and waits for the screen named, pressing the loading screen's Play button if it asks.
-    private static void Boot(string root, string data, string url, string screen)
-    {
-        Start.Boot(root, data, url);
-        Assert.True(RunUntil(() => ScreenDump.Render().Contains(screen) || InputDevice.Click("FirstScreen/PlayButton"), 60), ScreenDump.Render());
-        Assert.True(RunUntil(() => ScreenDump.Render().Contains(screen), 30), ScreenDump.Render());
-    }
 
-    // Runs frames at the device's pace (the relay's clock runs in real time), until done() or the seconds have passed.
-    private static bool RealTime(Func<bool> done, double seconds)
-    {
-        var clock = Stopwatch.StartNew();
-        while (clock.Elapsed.TotalSeconds < seconds)
-        {
-            Engine.Frame();
-            if (done()) return true;
-            Thread.Sleep(16);
-        }
-        return false;
-    }
 
     private static void Click(string path)
     {
@@ -146,64 +127,4 @@ public class DevModeJobTests
     }
 
     // The second player: the start program against the first one's server and relay, driven on its stdin.
-    private sealed class SecondPlayer : IDisposable
-    {
-        private readonly Process _process;
-        private readonly StringBuilder _output = new StringBuilder();
-
-        public SecondPlayer(string root, ServerHandle server, string data)
-        {
-            var start = new ProcessStartInfo("dotnet")
-            {
-                WorkingDirectory = root,
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                UseShellExecute = false
-            };
-            foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "start.dll"), "--server", server.Url, "--relay-port", server.RelayPort.ToString(), "--data", data })
-                start.ArgumentList.Add(arg);
-            _process = Process.Start(start);
-            _process.OutputDataReceived += (_, e) => { lock (_output) _output.AppendLine(e.Data); };
-            _process.BeginOutputReadLine();
-        }
-
-        // Waits for the screen, pressing the loading screen's Play button if it is offered, then closes the
-        // welcome promotion of a returning player's main screen if it is there.
-        public void Reach(string screen)
-        {
-            var clock = Stopwatch.StartNew();
-            string shown;
-            while (!(shown = Until("screen", "\n", 5)).Contains(screen) && clock.Elapsed.TotalSeconds < 90)
-                if (shown.Contains("PlayButton [button]")) _process.StandardInput.WriteLine("click FirstScreen/PlayButton");
-            Assert.Contains(screen, Until("screen", screen, 5));
-            _process.StandardInput.WriteLine("click GenericPopup_P(Clone)/Window/Exit");
-        }
-
-        // Types the command once a second until what the program prints after it contains the text; returns that output.
-        public string Until(string command, string expected, double seconds)
-        {
-            var clock = Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < seconds)
-            {
-                int mark;
-                lock (_output) mark = _output.Length;
-                _process.StandardInput.WriteLine(command);
-                Thread.Sleep(1000);
-                string since;
-                lock (_output) since = _output.ToString(mark, _output.Length - mark);
-                if (since.Contains(expected)) return since;
-            }
-            string all;
-            lock (_output) all = _output.ToString();
-            throw new Xunit.Sdk.XunitException("second player: no \"" + expected + "\" after \"" + command + "\"\n" + all.Substring(System.Math.Max(0, all.Length - 4000)));
-        }
-
-        // Quits as the device does (end of input) and waits for the program to end.
-        public void Dispose()
-        {
-            _process.StandardInput.Close();
-            if (!_process.WaitForExit(30000)) _process.Kill();
-            _process.Dispose();
-        }
-    }
 }

@@ -45,6 +45,19 @@ internal static class GameSession
         return false;
     }
 
+    // Runs frames at the device's pace (the relay's clock runs in real time), until done() or the seconds have passed.
+    public static bool RealTime(Func<bool> done, double seconds)
+    {
+        var clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            Engine.Frame();
+            if (done()) return true;
+            Thread.Sleep(16);
+        }
+        return false;
+    }
+
     // Boots, presses the loading screen's Play button and waits for the screen named; returns the AppController object.
     public static GameObject PlayFrom(string root, string data, string url, string screen)
     {

@@ -30,10 +30,7 @@ public class OnlineJobTests
             {
                 // Both players' first sessions play the tutorial.
                 using (var b = new SecondPlayer(root, server, Path.Combine(temp, "b")))
-                {
-                    // (the device's Google sign-in may start it before Play is clicked)
-                    b.Until("click FirstScreen/PlayButton\nscreen", "TutorialGameScreen(Clone)", 90);
-                }
+                    b.Reach("TutorialGameScreen(Clone)");
                 PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
                 Quit();
 
@@ -78,18 +75,6 @@ public class OnlineJobTests
         }
     }
 
-    // Runs frames at the device's pace (the relay's clock runs in real time), until done() or the seconds have passed.
-    private static bool RealTime(Func<bool> done, double seconds)
-    {
-        var clock = Stopwatch.StartNew();
-        while (clock.Elapsed.TotalSeconds < seconds)
-        {
-            Engine.Frame();
-            if (done()) return true;
-            Thread.Sleep(16);
-        }
-        return false;
-    }
 
     private static void Click(string path)
     {
@@ -110,53 +95,4 @@ public class OnlineJobTests
     }
 
     // The second player: the start program against the first one's server and relay, driven on its stdin.
-    private sealed class SecondPlayer : IDisposable
-    {
-        private readonly Process _process;
-        private readonly StringBuilder _output = new StringBuilder();
-
-        public SecondPlayer(string root, ServerHandle server, string data)
-        {
-            var start = new ProcessStartInfo("dotnet")
-            {
-                WorkingDirectory = root,
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                UseShellExecute = false
-            };
-            foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "start.dll"), "--server", server.Url, "--data", data })
-                start.ArgumentList.Add(arg);
-            start.Environment["PHOTON_RELAY_PORT"] = server.RelayPort.ToString();
-            _process = Process.Start(start);
-            _process.OutputDataReceived += (_, e) => { lock (_output) _output.AppendLine(e.Data); };
-            _process.BeginOutputReadLine();
-        }
-
-        // Types the command once a second until what the program prints after it contains the text; returns that output.
-        public string Until(string command, string expected, double seconds)
-        {
-            var clock = Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < seconds)
-            {
-                int mark;
-                lock (_output) mark = _output.Length;
-                _process.StandardInput.WriteLine(command);
-                Thread.Sleep(1000);
-                string since;
-                lock (_output) since = _output.ToString(mark, _output.Length - mark);
-                if (since.Contains(expected)) return since;
-            }
-            string all;
-            lock (_output) all = _output.ToString();
-            throw new Xunit.Sdk.XunitException("second player: no \"" + expected + "\" after \"" + command + "\"\n" + all.Substring(System.Math.Max(0, all.Length - 4000)));
-        }
-
-        // Quits as the device does (end of input) and waits for the program to end.
-        public void Dispose()
-        {
-            _process.StandardInput.Close();
-            if (!_process.WaitForExit(30000)) _process.Kill();
-            _process.Dispose();
-        }
-    }
 }
