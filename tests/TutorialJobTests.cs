@@ -43,11 +43,18 @@ public class TutorialJobTests
                 Assert.Contains("TutorialStepNameText \"Double jump\"", ScreenDump.Render());
                 Assert.True(Drive(() => 2.5, -1, () => _me.overlappedTriggerId == 2, 20));
                 Assert.Contains("TutorialStepNameText \"Stomp\"", ScreenDump.Render());
+                var frozen = game.players[1];
                 for (int attempt = 0; attempt < 5 && _me.PlayerStats.score == 0; attempt++)
                 {
+                    if (frozen.pos.y < 8)
+                    {
+                        // pushed off its platform (the player may land beside it): stomp it on the floor
+                        Drive(() => frozen.pos.x, -1, () => _me.PlayerStats.score > 0, 20);
+                        continue;
+                    }
                     Drive(() => 4.5, -1, () => _me.flags.onGround && _me.pos.y > 6 && _me.pos.y < 7, 20);
                     Drive(() => 5.6, 0, () => _me.pos.x > 5.4, 5);
-                    Drive(() => 11.5, -1, () => _me.PlayerStats.score > 0 || _me.flags.onGround && _me.pos.y < 8, 10);
+                    Drive(() => frozen.pos.x, -1, () => _me.PlayerStats.score > 0 || _me.flags.onGround && _me.pos.y < 8, 10);
                 }
                 Assert.True(RunUntil(() => ScreenDump.Render().Contains("You finished the tutorial."), 5), ScreenDump.Render());
                 Release();
