@@ -87,6 +87,11 @@ public class CharactersPowerUpsJobTests
             Assert.Equal("jetpack", Player().GetEquipped(0));
             Click("BackButton", "ArenaSelectionScreen(Clone)");
             Assert.Contains("<jetpack>", ScreenDump.Render());
+            // Short of coins for another item of the slot: the store opens and the slot keeps its item.
+            Click("PowerupsSidebar(Clone)", "<parachute>");
+            Player().Wallet.IncSpentAmount("regular", Player().Wallet.GetAmount("regular") - 10);
+            Click("parachute(Clone)", "NOT ENOUGH MONEY!");
+            Assert.Equal("jetpack", Player().GetEquipped(0));
         });
     }
 

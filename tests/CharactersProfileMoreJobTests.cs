@@ -20,6 +20,11 @@ public class CharactersProfileMoreJobTests
             OpenCharacters();
             Click("wolf", "Wolf family");
             Assert.False(InputDevice.Click("BtnActions/RentButton"));
+            // The upgrade screen of a character not owned: its level and the buy button.
+            Click("BtnSkills", "CharacterPodiumPanel");
+            Assert.Contains("CharacterLevelImage\n      Badge <LevelIcon1>\n        LevelText \"1\"", ScreenDump.Render());
+            Assert.Contains("ButtonNameText \"BUY\"", ScreenDump.Render());
+            Click("BackButton", "CharacterSelectionScreen(Clone)");
             Click("matilda", "Invite friends to unlock");
             Click("BtnActions/GetButton", "SocialScreen(Clone)");
             Click("BackButton", "MainScreen(Clone)");

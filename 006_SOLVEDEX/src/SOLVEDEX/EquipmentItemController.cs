@@ -229,6 +229,8 @@ namespace SOLVEDEX
                     }
                     else
                     {
+                        if (_itemID != null)
+                            AppController.TriggerMessage(new PlayerGameMessage(new EquipItem(_itemID)));
                         AppController.TriggerMessage(new PopupMessage(new ShowNotEnoughMoney(_itemConfig.Price)));
                     }
                     _btnBuy.interactable = true;
