@@ -65,11 +65,18 @@ public class AdsNotificationsJobTests
         FromMainScreen(_ =>
         {
             Assert.True(Badge("PopCornBadge").IsName("New"));
+            Assert.True(Badge("GachaBadge").IsName("New"));
             popcornEndsLaterThanSixHours = App().PopcornManager.GetTimeLeft() > 6 * 3600;
             Click("GachaButton", "PriceText \"FREE\"");
             Click("RollButton", "PriceText \"100\"");
             Click("GachaScreen(Clone)/BackButton", "MainScreen(Clone)");
             Assert.True(Badge("PopCornBadge").IsName("Active"));
+            Assert.True(Badge("GachaBadge").IsName("Idle"));
+            // The free-roll timer runs out while the main screen is open: the badge lights again.
+            double nextFreeRoll = Player().Gacha.NextFreeRollTime;
+            Player().Gacha.NextFreeRollTime = App().TimeManager.CurrentTimeStamp() + 1;
+            Assert.True(RunUntil(() => Badge("GachaBadge").IsName("New"), 10));
+            Player().Gacha.NextFreeRollTime = nextFreeRoll;
 
             App()._notificationManager.RemoveAllPendingNotifications();
             Assert.Empty(DeviceNotifications.Pending);

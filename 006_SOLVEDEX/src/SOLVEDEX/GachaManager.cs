@@ -1,16 +1,18 @@
 using System;
+using System.Collections;
 using Minovo.Core.Systems.Gamemessenger;
 using Minovo.Core.Systems.RpcCommandManager;
 using MinoVo.Core;
 using MinoVo.Gacha;
 using SOLVEDEX.Rpc.Gacha;
+using UnityEngine;
 
 namespace SOLVEDEX
 {
     /// <summary>
     /// The gacha timers kept in the player's game: free bronze rolls (a waiting count, or the time of the
     /// next one), the video timer and the roulette seed. Receives GachaMessages; GachaUpdated tells whether
-    /// a free roll is waiting.
+    /// a free roll is waiting: a new listener at once, then on each change and when the timer runs out.
     /// </summary>
     public class GachaManager : IGameMessageListener
     {
@@ -21,7 +23,14 @@ namespace SOLVEDEX
         private readonly IPlayerGame _player;
         private readonly IRandomService _random;
 
-        public event Action<bool> GachaUpdated;
+        private Action<bool> _gachaUpdated;
+        private Coroutine _freeRollWait;
+
+        public event Action<bool> GachaUpdated
+        {
+            add { _gachaUpdated += value; value(CanRollForFree(GachaType.BRONZE)); }
+            remove { _gachaUpdated -= value; }
+        }
 
         public GachaManager(AppController appController, TimeManager timeManager, IConfig config, IPlayerGame player, IRandomService random)
         {
@@ -68,9 +77,24 @@ namespace SOLVEDEX
             _player.Gacha.LastFreeRollTimestamp = lastFreeRoll;
             _player.Gacha.NextFreeRollTime = nextFreeRoll;
             _player.Gacha.FreeRollsEarned = freeRollsAvailable;
-            if (GachaUpdated != null)
+            if (_gachaUpdated != null)
             {
-                GachaUpdated(CanRollForFree(GachaType.BRONZE));
+                _gachaUpdated(CanRollForFree(GachaType.BRONZE));
+            }
+            if (_freeRollWait != null)
+            {
+                _appController.StopCoroutine(_freeRollWait);
+            }
+            _freeRollWait = CanRollForFree(GachaType.BRONZE) ? null : _appController.StartCoroutine(TellWhenFreeRollIsDue());
+        }
+
+        private IEnumerator TellWhenFreeRollIsDue()
+        {
+            yield return new WaitUntil(() => CanRollForFree(GachaType.BRONZE));
+            _freeRollWait = null;
+            if (_gachaUpdated != null)
+            {
+                _gachaUpdated(true);
             }
         }
 
