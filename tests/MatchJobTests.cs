@@ -20,9 +20,21 @@ public class MatchJobTests
             Assert.Equal(1100, Coins());
             Assert.DoesNotContain("ClaimButton", Section(ScreenDump.Render(), "room_pvp_hp", "room_pvp_ci"));
 
+            // Entered again, the arena lists all its rooms; the city room is played once its theme is bought.
+            GameSession.Click("BackButton", "ArenaSelectionScreen(Clone)");
+            GameSession.Click("arena_pvp/Button", "room_city_pvp_dm");
+            Assert.False(InputDevice.Click("room_city_pvp_dm/PlayButton"));
+            Player().Wallet.IncEarnedAmount(WalletManager.REGULAR_CURRENCY, 420);
+            GameSession.Click("BackButton", "ArenaSelectionScreen(Clone)");
+            GameSession.Click("BackButton", "MainScreen(Clone)");
+            GameSession.Click("ShopButton", "ShopScreen(Clone)");
+            GameSession.Click("ThemesTab", "UNLOCK ALL");
+            GameSession.Click("ThemeCell(Clone)/BtnBuy", "BtnOwned");
+            GameSession.Click("BackButton", "MainScreen(Clone)");
+            OpenArena("arena_pvp");
             Click("room_city_pvp_dm/PlayButton");
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("PvpLobbyScreen(Clone)"), 30), ScreenDump.Render());
-            Assert.Equal(1080, Coins());
+            Assert.Equal(0, Coins());
             Assert.Equal("room_city_pvp_dm", run.App.LevelManager.SelectedRoomConfig.Uid);
         }, keepWelcome: true);
     }

@@ -15,7 +15,8 @@ namespace SOLVEDEX
     /// <summary>
     /// The rooms of the arena chosen on the arena selection screen: for each room queue of the arena, the room
     /// on show now with its entry fee, its rewards and its claim reward while not yet collected. Playing a room
-    /// selects it, pays its entry fee and opens its matchmaking lobby (bots fill it when nobody comes).
+    /// selects it, pays its entry fee and opens its matchmaking lobby (bots fill it when nobody comes); a room
+    /// with a purchase price is played once the player has got it (its theme bought in the shop).
     /// </summary>
     public class ArenaRoomSelectionScreenController : ScreenControllerBase<ArenaRoomSelectionScreenParams>
     {
@@ -58,9 +59,10 @@ namespace SOLVEDEX
 
             Button claim = cell.Find("ClaimButton").GetComponent<Button>();
             claim.gameObject.SetActive(!state.isClaimRewardCollected && !room.ClaimReward.IsFree());
-            claim.GetComponentInChildren<TextMeshProUGUI>().text = room.ClaimReward.ToTextPicString();
+            claim.GetComponentInChildren<TextMeshProUGUI>(true).text = room.ClaimReward.ToTextPicString();
             claim.onClick.AddListener(() => ClaimReward(room, queue, index, claim));
             cell.Find("PlayButton").GetComponent<Button>().onClick.AddListener(() => Play(room, queue, index));
+            cell.Find("PlayButton").gameObject.SetActive(room.PurchasePrice.IsFree() || AppController.PlayerGameManager.GetPlayerGame().IsRoomGotByPlayer(room.Uid));
         }
 
         private void ClaimReward(RoomConfig room, string queue, int index, Button claim)
