@@ -18,17 +18,20 @@ public class MatchExtrasJobTests
     {
         FromMainScreen(run =>
         {
+            run.App.UserSettings.ControlType = TouchControlsController.ControlType.DynamicLeft;
             Click("DebugButton", "DebugScreen(Clone)");
             Click("AiLabButton", "AiLabLevelSelectionScreen(Clone)");
             Click("LevelList/dm_arena", "AiLabGameScreen(Clone)");
+            Assert.IsType<DynamicTouchInputController>(UnityEngine.Object.FindObjectOfType<BaseTouchInput>());
             Click("GraphButton", "AiLabGameScreen(Clone)");
             Assert.NotNull(run.App.AIManager.CommonNavGraph);
             Click("AddBotButton", "Bots count:1");
             var lab = UnityEngine.Object.FindObjectOfType<AiLabGameScreenController>();
             var labState = (GameState)typeof(AiLabGameScreenController).GetField("_gameState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lab);
-            double played = labState.MainStateTimer;
+            double played = labState.MainStateTimer, botX = labState.players.Last().pos.x, botY = labState.players.Last().pos.y;
             RunUntil(() => false, 1);
             Assert.True(labState.MainStateTimer > played);
+            Assert.True(labState.players.Last().pos.x != botX || labState.players.Last().pos.y != botY);
             Click("ExitButton", "YesButton");
             Click("YesButton", "MainScreen(Clone)");
         });
@@ -42,6 +45,7 @@ public class MatchExtrasJobTests
             IPlayerGame player = run.App.PlayerGameManager.GetPlayerGame();
             player.SetConsecutiveWins(GameCategory.PlayerVsPlayer, GameMode.HotPotato, 2);
             ((PlayerGameImpl)player).ExtraXP = 95;
+            run.App.UserSettings.ControlType = TouchControlsController.ControlType.DynamicRight;
 
             // D3: the loadout's jetpack goes into the match and leaves the loadout.
             Click("MainScreen(Clone)/PlayButton", "ArenaSelectionScreen(Clone)");
@@ -51,6 +55,7 @@ public class MatchExtrasJobTests
             Click("arena_pvp/Button", "ArenaRoomSelectionScreen(Clone)");
             Click("room_pvp_hp/PlayButton", "OfflineGameScreen(Clone)", 60);
             GameState state = MatchState();
+            Assert.IsType<DynamicBTouchInputController>(UnityEngine.Object.FindObjectOfType<BaseTouchInput>());
             Assert.Equal(SOLVEDEX.Player.JumpPowerUp.Jetpack, state.GetLocalPlayer().PlayerJumpPowerUp);
             Assert.Null(player.GetEquipped(0));
 
@@ -71,6 +76,7 @@ public class MatchExtrasJobTests
             Assert.Contains("TrophiesText \"+7\"", end);
             Assert.Equal(7, run.App.AccountManager.JKOProfile.trophies);
             Assert.Contains("TitleText \"Win streak\"", end);
+            Assert.Contains("ContentText \"You are on a win streak!\"", end);
             Assert.Equal(3, player.GetConsecutiveWins(GameCategory.PlayerVsPlayer, GameMode.HotPotato));
             Assert.InRange(Coins(player) - coins, 7 + 50, 7 + 100);
             Assert.Contains("TitleText \"Level up!\"", end);
@@ -93,6 +99,11 @@ public class MatchExtrasJobTests
             Click("Button1", "MainScreen(Clone)");
             Assert.Equal(matches, ((PlayerGameImpl)player).PlayerMatches);
             Assert.False(run.App.PlayerGameManager.DisableSaving);
+
+            // J5: a lost streak's popup says so.
+            var streak = (PBConfig.StreakRewardConfig)run.App.Config.Get<PBConfig.StreakRewardConfig>()["playervsplayer_hotpotato"];
+            run.App.PopupManager.ShowStreakPopup(new StreakChangeInfoOnLose(null, 3, streak), null);
+            Assert.True(RunUntil(() => ScreenDump.Render().Contains("ContentText \"Your win streak is lost.\""), 5), ScreenDump.Render());
         });
     }
 

@@ -32,10 +32,12 @@ public class MatchJobTests
     {
         FromMainScreen(run =>
         {
+            run.App.UserSettings.ControlType = TouchControlsController.ControlType.ClassicRight;
             OpenArena("arena_pvp");
             Click("room_pvp_hp/PlayButton");
             // Nobody else comes to the room: bots join the lobby and the match is played offline.
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("OfflineGameScreen(Clone)"), 60), ScreenDump.Render());
+            Assert.IsType<BasicTouchInputController>(UnityEngine.Object.FindObjectOfType<BaseTouchInput>());
             InputDevice.Press(KeyCode.RightArrow);
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("PvpEndGameScreen(Clone)"), 120), ScreenDump.Render());
             InputDevice.Release(KeyCode.RightArrow);
@@ -43,6 +45,7 @@ public class MatchJobTests
             string end = ScreenDump.Render();
             Assert.Contains("Place \"1ST\"", end);
             Assert.Contains("CoinsText \"+7\"", end);
+            Assert.Contains("CxpGainedText \"+7 XP\"", end);
             Assert.Equal(1007, Coins());
             Assert.Equal(7, run.App.PlayerGameManager.CurrentXP);
 

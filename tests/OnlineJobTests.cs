@@ -55,12 +55,14 @@ public class OnlineJobTests
                     Assert.True(RealTime(() => ScreenDump.Render().Contains("NetGameScreen(Clone)"), 30), ScreenDump.Render());
                     Assert.Equal(2, Count(ScreenDump.Render(), "PlayerCharacter(Clone)"));
                     long coins = app.PlayerGameManager.GetPlayerGame().Wallet.GetAmount(WalletManager.REGULAR_CURRENCY);
+                    int trophies = app.AccountManager.JKOProfile.trophies;
 
                     Assert.True(RealTime(() => ScreenDump.Render().Contains("PvpEndGameScreen(Clone)"), 240), ScreenDump.Render());
                     string podium = Podium(ScreenDump.Render());
                     Assert.Equal(2, Count(podium, "PlayerName \""));
                     Assert.Contains("CoinsText \"+7\"", ScreenDump.Render());
                     Assert.Equal(coins + 7, app.PlayerGameManager.GetPlayerGame().Wallet.GetAmount(WalletManager.REGULAR_CURRENCY));
+                    Assert.Equal(trophies + 7, app.AccountManager.JKOProfile.trophies);
 
                     string other = b.Until("screen", "PvpEndGameScreen(Clone)", 30);
                     Assert.Equal(podium, Podium(other.Substring(other.LastIndexOf("PvpEndGameScreen(Clone)", StringComparison.Ordinal))));

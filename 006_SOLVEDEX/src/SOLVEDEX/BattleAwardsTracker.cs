@@ -382,12 +382,9 @@ namespace SOLVEDEX
 
 		public override void Update(GameState state, double dt)
 		{
-			if (_prevKills.Count == 0)
+			while (_prevKills.Count < state.players.Count)
 			{
-				foreach (var p in state.players)
-				{
-					_prevKills.Add(0);
-				}
+				_prevKills.Add(0);
 			}
 
 			for (int i = 0; i < state.players.Count; ++i)

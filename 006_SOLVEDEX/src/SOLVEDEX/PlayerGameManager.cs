@@ -178,7 +178,7 @@ namespace SOLVEDEX
                 PBGame.CharacterState characterState = string.IsNullOrEmpty(own.CharacterUid) ? null : _player.GetCharacterState(own.CharacterUid);
                 if (characterState != null)
                 {
-                    characterState.Cxp += own.XpChangeDelta;
+                    _appController.CharactersManager.GetCharacter(own.CharacterUid).AddCxp(own.XpChangeDelta);
                 }
                 AddXP(own.XpChangeDelta);
             }

@@ -228,7 +228,7 @@ namespace SOLVEDEX
         public void ShowStreakPopup(BaseStreakChangeInfo streakChangeInfo, Action onClosed)
         {
             GenericPopupController popup = ShowSingleButtonPopup<StreakBonusPopupContentController>("STREAK_POPUP_TITLE",
-                string.Empty, "BUTTON_OK", _ => onClosed.SafeInvoke());
+                streakChangeInfo.GetLocalizedTextId(), "BUTTON_OK", _ => onClosed.SafeInvoke());
             ((StreakBonusPopupContentController)popup.content).Init(streakChangeInfo);
         }
 
