@@ -74,6 +74,7 @@ public class MatchExtrasJobTests
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("StreakBonusPopupContent_P(Clone)"), 30), ScreenDump.Render());
             string end = ScreenDump.Render();
             Assert.Contains("TrophiesText \"+7\"", end);
+            Assert.Contains("CxpGainedText \"+7 XP\"", end);
             Assert.Equal(7, run.App.AccountManager.JKOProfile.trophies);
             Assert.Contains("TitleText \"Win streak\"", end);
             Assert.Contains("ContentText \"You are on a win streak!\"", end);

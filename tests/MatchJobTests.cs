@@ -45,7 +45,6 @@ public class MatchJobTests
             string end = ScreenDump.Render();
             Assert.Contains("Place \"1ST\"", end);
             Assert.Contains("CoinsText \"+7\"", end);
-            Assert.Contains("CxpGainedText \"+7 XP\"", end);
             Assert.Equal(1007, Coins());
             Assert.Equal(7, run.App.PlayerGameManager.CurrentXP);
 
