@@ -29,9 +29,14 @@ public class MatchExtrasJobTests
             var lab = UnityEngine.Object.FindObjectOfType<AiLabGameScreenController>();
             var labState = (GameState)typeof(AiLabGameScreenController).GetField("_gameState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lab);
             double played = labState.MainStateTimer, botX = labState.players.Last().pos.x, botY = labState.players.Last().pos.y;
+            string thrown = null;
+            Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) thrown = text; };
+            Application.logMessageReceived += log;
             RunUntil(() => false, 1);
+            Application.logMessageReceived -= log;
             Assert.True(labState.MainStateTimer > played);
             Assert.True(labState.players.Last().pos.x != botX || labState.players.Last().pos.y != botY);
+            Assert.Null(thrown);
             Click("ExitButton", "YesButton");
             Click("YesButton", "MainScreen(Clone)");
         });

@@ -14,7 +14,8 @@ namespace SOLVEDEX
             return new NetPlayer
             {
                 id = id,
-                nickname = "Bot " + id
+                nickname = "Bot " + id,
+                characterUid = CharacterKeyConstants.DefaultCharacterUid
             };
         }
 
