@@ -44,10 +44,12 @@ public class MatchJobTests
     {
         FromMainScreen(run =>
         {
+            run.App.UserSettings.ControlType = TouchControlsController.ControlType.ClassicRight;
             OpenArena("arena_pvp");
             Click("room_pvp_hp/PlayButton");
             // Nobody else comes to the room: bots join the lobby and the match is played offline.
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("OfflineGameScreen(Clone)"), 60), ScreenDump.Render());
+            Assert.IsType<BasicTouchInputController>(UnityEngine.Object.FindObjectOfType<BaseTouchInput>());
             InputDevice.Press(KeyCode.RightArrow);
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("PvpEndGameScreen(Clone)"), 120), ScreenDump.Render());
             InputDevice.Release(KeyCode.RightArrow);
