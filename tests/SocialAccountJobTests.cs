@@ -60,6 +60,7 @@ public class SocialAccountJobTests
 
             long gems = app.PlayerGameManager.GetPlayerGame().Wallet.GetAmount("premium");
             Click("InviteFriendsPanel/MainButton", "Label \"Collect\"");
+            Assert.DoesNotContain("friendCellPrefab", ScreenDump.Render()); // K2: no invitable friends, no cells
             Click("InviteFriendsPanel/MainButton", null);
             Assert.True(RunUntil(() => app.PlayerGameManager.GetPlayerGame().RewardsSet["social_facebook"], 10));
             Assert.Equal(gems + 20, app.PlayerGameManager.GetPlayerGame().Wallet.GetAmount("premium"));
@@ -105,7 +106,8 @@ public class SocialAccountJobTests
             Assert.Equal(1, app.PlayerGameManager.GetPlayerGame().GetGangFriendsCount());
             Assert.Empty(users()[inviter].Inbox);
             Click("GenericPopup_SingleButton_P(Clone)", null);
-            Click("SocialButton", "FriendCell(Clone)");
+            Click("SocialButton", "InviteFriendsPanel");
+            Click("PlayWithFriendsTab", "FriendCell(Clone)");
             Assert.Contains("WhatsappButton [button]", ScreenDump.Render());
             Assert.Equal(1, app.SocialContactsManager.FriendsCount);
         });
@@ -125,7 +127,7 @@ public class SocialAccountJobTests
         });
     }
 
-    // K7: a match-invite link opens the app on the main screen with the invite to the friend's room.
+    // K7: a match-invite link opens the app on the main screen with the invite to the friend's room; OK joins that room.
     [Fact]
     public void AMatchInviteLinkShowsTheRoomInvite()
     {
@@ -137,6 +139,8 @@ public class SocialAccountJobTests
             Branch.OpenedLink = "branch-standin://open?feature=MatchInvite&region=0&game_arena=1&room_name=room-42&sent_time=0&from_uid=x";
             PlayFrom(SourceRoot(), OnDevice(data), url, "MainScreen(Clone)");
             SeePopup("A friend invites you to room room-42.");
+            Click("GenericPopup_SingleButton_P(Clone)", "LobbyScreen(Clone)", 30);
+            Assert.Equal("room-42", GameObject.Find("NetLogic").GetComponent<NetLogic>().PhotonClient.CurrentRoom.Name);
         });
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using SOLVEDEX;
 using UnityEngine;
@@ -29,8 +30,9 @@ public class SocialLeaderboardsJobTests
     {
         FromMainScreen(run =>
         {
-            Assert.True(RunUntil(() => InputDevice.Click("SocialButton"), 10));
-            RunUntil(() => ScreenDump.Render().Contains("FriendCell(Clone)"), 10);
+            Click("SocialButton", "InviteFriendsPanel");
+            Assert.DoesNotContain("FriendsListPanel", ScreenDump.Render()); // the invite tab is the one open first
+            Click("PlayWithFriendsTab", "FriendCell(Clone)");
             string screen = ScreenDump.Render();
             Assert.Contains("FriendsListPanel", screen);
             Assert.True(screen.Contains("FriendCell(Clone)"), screen);
@@ -50,6 +52,10 @@ public class SocialLeaderboardsJobTests
             Assert.Contains("Trophies \"500\"", screen);
             Assert.Contains("PlayerRankName \"Unranked\"", screen);
             Assert.Equal(0, run.App.AccountManager.JKOProfile.rank);
+            // B1: trophies won are sent with the profile, which the next start loads from the server.
+            run.App.RankManager.UpdatePlayerTrophies(14);
+            Assert.True(RunUntil(() => Convert.ToInt64(GameServerStandIn.ServerState.Load(System.IO.Path.Combine(run.State, "users.json"))
+                .Users[MultiDevice.GetUserId()].Profile.GetValueOrDefault("trophies")) == 14, 5));
         });
     }
 

@@ -323,7 +323,7 @@ namespace GameServerStandIn
             UserRecord owner = Others(call).FirstOrDefault(u => u.Accounts.GetValueOrDefault(type) == id);
             if (owner != null)
             {
-                var data = new Dictionary<string, object> { { "uid", owner.Uid }, { "is_active", true } };
+                var data = new Dictionary<string, object> { { "uid", owner.Uid }, { "is_active", _sessions.ContainsValue(owner.Uid) } };
                 return new Dictionary<string, object> { { "success", false }, { "data", data } };
             }
 

@@ -44,6 +44,7 @@ namespace SOLVEDEX
             set
             {
                 _rank = ClampTest(value, RankKey);
+                setDirty();
             }
         }
 
@@ -53,6 +54,7 @@ namespace SOLVEDEX
             set
             {
                 _trophies = ClampTest(value, TrophiesKey);
+                setDirty();
             }
         }
 

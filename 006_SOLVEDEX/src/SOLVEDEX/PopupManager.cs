@@ -171,7 +171,12 @@ namespace SOLVEDEX
 
         public void ShowSettingsPopup(Action onClosed = null)
         {
-            GenericPopupController popup = ShowContentPopup<SettingsPopupContentController>("SETTINGS_TITLE", _ => onClosed.SafeInvoke());
+            GenericPopupController popup = null;
+            popup = ShowContentPopup<SettingsPopupContentController>("SETTINGS_TITLE", _ =>
+            {
+                ((SettingsPopupContentController)popup.content).ResetChanges();
+                onClosed.SafeInvoke();
+            });
             ((SettingsPopupContentController)popup.content).Init(_appController, popup);
         }
 
@@ -279,7 +284,18 @@ namespace SOLVEDEX
 
         public void ShowMatchInvitePopup(MatchInviteData inviteData)
         {
-            GenericPopupController popup = ShowSingleButtonPopup("MATCH_INVITE_POPUP_TITLE", string.Empty);
+            GenericPopupController popup = ShowSingleButtonPopup("MATCH_INVITE_POPUP_TITLE", string.Empty, "BUTTON_OK", _ =>
+            {
+                _appController.ArenaManager.SelectedArenaConfig = _appController.ArenaManager.GetArena(inviteData.GameArena);
+                _appController.NetGameManager.ConnectToRoomLobby(new RoomOptions
+                {
+                    region = (NetRegion)inviteData.Region,
+                    name = inviteData.RoomName,
+                    roomId = string.Empty,
+                    ranked = false,
+                    devMode = true
+                });
+            });
             popup.content.setContentText("MATCH_INVITE_POPUP_DESC", inviteData.RoomName);
         }
 

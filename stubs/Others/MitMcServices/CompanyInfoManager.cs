@@ -1,7 +1,7 @@
 // Stand-in for the vendor's private services SDK, Mit_McServices.CompanyInfo.CompanyInfoManager and
 // Mit_ServicesUtils.PluginsUtils (not on NuGet). The company info and support pages are the
-// vendor's web pages opened by the device; off-device they are not shown. The stand-in player is
-// not a development build.
+// vendor's web pages opened by the device; off-device the device prints the page it opens. The
+// stand-in player is not a development build.
 using UnityEngine;
 
 namespace Mit_McServices.CompanyInfo
@@ -20,9 +20,9 @@ namespace Mit_McServices.CompanyInfo
             if (Instance == this) Instance = null;
         }
 
-        public void DisplayCorporateInfo() { }
+        public void DisplayCorporateInfo() { Debug.Log("device: opens the company's info page (more games)"); }
 
-        public void DisplayCustomerSupportPage() { }
+        public void DisplayCustomerSupportPage() { Debug.Log("device: opens the customer support page"); }
     }
 }
 
