@@ -193,6 +193,7 @@ public class SocialAccountJobTests
         PlayFrom(SourceRoot(), OnDevice(data), url, "TutorialGameScreen(Clone)");
         Quit();
         var app = PlayFrom(SourceRoot(), OnDevice(data), url, "MainScreen(Clone)").GetComponent<AppController>();
+        RunUntil(() => ScreenDump.Render().Contains("Welcome!"), 20);
         CloseWelcome();
         return app;
     }
