@@ -61,8 +61,9 @@ namespace SOLVEDEX
             claim.gameObject.SetActive(!state.isClaimRewardCollected && !room.ClaimReward.IsFree());
             claim.GetComponentInChildren<TextMeshProUGUI>(true).text = room.ClaimReward.ToTextPicString();
             claim.onClick.AddListener(() => ClaimReward(room, queue, index, claim));
-            cell.Find("PlayButton").GetComponent<Button>().onClick.AddListener(() => Play(room, queue, index));
-            cell.Find("PlayButton").gameObject.SetActive(room.PurchasePrice.IsFree() || AppController.PlayerGameManager.GetPlayerGame().IsRoomGotByPlayer(room.Uid));
+            Button play = cell.Find("PlayButton").GetComponent<Button>();
+            play.onClick.AddListener(() => Play(room, queue, index));
+            play.gameObject.SetActive(room.PurchasePrice.IsFree() || AppController.PlayerGameManager.GetPlayerGame().IsRoomGotByPlayer(room.Uid));
         }
 
         private void ClaimReward(RoomConfig room, string queue, int index, Button claim)

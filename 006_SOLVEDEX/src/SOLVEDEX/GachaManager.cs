@@ -77,15 +77,16 @@ namespace SOLVEDEX
             _player.Gacha.LastFreeRollTimestamp = lastFreeRoll;
             _player.Gacha.NextFreeRollTime = nextFreeRoll;
             _player.Gacha.FreeRollsEarned = freeRollsAvailable;
+            bool canRollForFree = CanRollForFree(GachaType.BRONZE);
             if (_gachaUpdated != null)
             {
-                _gachaUpdated(CanRollForFree(GachaType.BRONZE));
+                _gachaUpdated(canRollForFree);
             }
             if (_freeRollWait != null)
             {
                 _appController.StopCoroutine(_freeRollWait);
             }
-            _freeRollWait = CanRollForFree(GachaType.BRONZE) ? null : _appController.StartCoroutine(TellWhenFreeRollIsDue());
+            _freeRollWait = canRollForFree ? null : _appController.StartCoroutine(TellWhenFreeRollIsDue());
         }
 
         private IEnumerator TellWhenFreeRollIsDue()

@@ -55,13 +55,7 @@ namespace SOLVEDEX.Rpc.Match {
                 CoinsChangeDelta = 7,
                 XpChangeDelta = 7
             });
-            // The others of the match get their testified stats (RankManager needs more than one result).
-            foreach (InPlayerMatchStats stats in Dto.InGameStatsTestimony.PlayerStats) {
-                if (stats.Uid != app.AccountManager.JKOProfile.uid) {
-                    outMatchResult.PlayerResults.Add(new OutPlayerMatchResult { Uid = stats.Uid, CharacterUid = stats.CharacterUid,
-                        VerifiedKills = stats.Kills, VerifiedScores = stats.Scores, VerifiedDeaths = stats.Deaths });
-                }
-            }
+            GetOfflineMatchResultCommand.AddTestifiedOthers(outMatchResult, Dto.InGameStatsTestimony, app.AccountManager.JKOProfile.uid);
 
             Dto.OutMatchResultResponse = outMatchResult;
             Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;

@@ -68,17 +68,22 @@ namespace SOLVEDEX.Rpc.Match
                 CoinsChangeDelta = 7,
                 XpChangeDelta = 7
             });
-            // The others of the match get their testified stats (RankManager needs more than one result).
-            foreach (InPlayerMatchStats stats in Dto.InGameStatsTestimony.PlayerStats)
+            AddTestifiedOthers(result, Dto.InGameStatsTestimony, app.AccountManager.JKOProfile.uid);
+            Dto.OutMatchResultResponse = result;
+            Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
+        }
+
+        // The others of the match get their testified stats (RankManager needs more than one result).
+        internal static void AddTestifiedOthers(OutMatchResult result, InGameStatsTestimony testimony, string ownUid)
+        {
+            foreach (InPlayerMatchStats stats in testimony.PlayerStats)
             {
-                if (stats.Uid != app.AccountManager.JKOProfile.uid)
+                if (stats.Uid != ownUid)
                 {
                     result.PlayerResults.Add(new OutPlayerMatchResult { Uid = stats.Uid, CharacterUid = stats.CharacterUid,
                         VerifiedKills = stats.Kills, VerifiedScores = stats.Scores, VerifiedDeaths = stats.Deaths });
                 }
             }
-            Dto.OutMatchResultResponse = result;
-            Dto.ResponseStatus.Status = RPC.Command.ResultType.Success;
         }
     }
 }
