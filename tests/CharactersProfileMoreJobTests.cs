@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -157,11 +158,21 @@ public class CharactersProfileMoreJobTests
     {
         FromMainScreen(run =>
         {
-            string logged = string.Empty;
-            Application.LogCallback log = (message, trace, type) => logged += message + "\n";
+            string logged = string.Empty, failed = string.Empty;
+            Application.LogCallback log = (message, trace, type) =>
+            {
+                logged += message + "\n";
+                if (type == LogType.Exception || message.Contains("does not exist")) failed += message + "\n";
+            };
             Application.logMessageReceived += log;
             try
             {
+                // replayed as Onion, the tutorial's bot is "mrt"
+                OpenCharacters();
+                Click("onion", "Onion");
+                Click("GetButton", null);
+                Click("GetButton", null);
+                Click("BackButton", "MainScreen(Clone)");
                 Click("SettingsButton", "LikeUsButton");
                 Click("LikeUsButton", null);
                 Click("MoreButton", null);
@@ -173,6 +184,9 @@ public class CharactersProfileMoreJobTests
                 Click("Main/TutorialButton", "Play the tutorial again?");
                 Click("Button1", "TutorialStepNumberText \"Step 1/4\"");
                 Assert.DoesNotContain("SettingsPopupContent_P(Clone)", ScreenDump.Render());
+                RunUntil(() => false, 1);
+                Assert.Equal(2, Regex.Matches(ScreenDump.Render(), @"PlayerCharacter\(Clone\)").Count);
+                Assert.True(failed == string.Empty, failed);
             }
             finally
             {

@@ -113,6 +113,46 @@ public class MatchExtrasJobTests
         });
     }
 
+    // J4: the character's level-up at the end of a won match: its animation's clip events show the bar and the
+    // claim button; Claim gives the level's reward and takes the character and its bar back to the podium.
+    [Fact]
+    public void OfflineMatch_ACharactersLevelUpIsClaimedOnTheEndScreen()
+    {
+        FromMainScreen(run =>
+        {
+            IPlayerGame player = run.App.PlayerGameManager.GetPlayerGame();
+            Click("DebugButton", "DebugScreen(Clone)");
+            Click("ChampionsButton", "DebugCharacterCell(Clone)");
+            Assert.True(InputDevice.Set("DebugCharacterCell(Clone)[0]/inputExp", "49"));
+            Click("DebugCharacterCell(Clone)[0]/SendButton", null);
+            Click("BackButton", null);
+            Click("BackButton", "MainScreen(Clone)");
+            Click("MainScreen(Clone)/PlayButton", "ArenaSelectionScreen(Clone)");
+            Click("arena_1v1/Button", "ArenaRoomSelectionScreen(Clone)");
+            Click("room_1v1_dm/PlayButton", "OfflineGameScreen(Clone)", 60);
+            string thrown = null;
+            Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) thrown = text; };
+            Application.logMessageReceived += log;
+            foreach (var key in new[] { KeyCode.LeftShift, KeyCode.LeftControl, KeyCode.W }) InputDevice.Press(key);
+            RunUntil(() => false, 0.3);
+            foreach (var key in new[] { KeyCode.LeftShift, KeyCode.LeftControl, KeyCode.W }) InputDevice.Release(key);
+            Assert.True(RunUntil(() => ScreenDump.Render().Contains("ClaimButton [button]"), 30), ScreenDump.Render());
+            string end = ScreenDump.Render();
+            Assert.Contains("TopBarGreetingsText \"Level up!\"", end);
+            Assert.Contains("Amount \"+50\"", end);
+            long coins = Coins(player);
+            Click("ClaimButton", null);
+            Assert.Equal(coins + 50, Coins(player));
+            Assert.True(RunUntil(() => ScreenDump.Render().Contains("ProgressBarAnchorTop"), 10), ScreenDump.Render());
+            var jack = run.App.CharactersManager.GetCharacter("jack");
+            Assert.True(RunUntil(() => System.Math.Abs(UnityEngine.Object.FindObjectOfType<CharacterLevelProgressBar>().GetComponentInChildren<ProgressBar>().Percent - jack.CurrentLevelCxpProgress.CurrentLevelCxpProgressNorm) < 1e-3, 10));
+            Application.logMessageReceived -= log;
+            Assert.Null(thrown);
+            Click("PlayAgainButton", null);
+            Assert.True(RunUntil(() => { InputDevice.Click("RejectButton"); return ScreenDump.Render().Contains("ArenaRoomSelectionScreen(Clone)"); }, 20), ScreenDump.Render());
+        });
+    }
+
     private static long Coins(IPlayerGame player) { return player.Wallet.GetAmount(WalletManager.REGULAR_CURRENCY); }
 
     private static GameState MatchState()

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using SOLVEDEX;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -49,13 +50,18 @@ public class MatchJobTests
             Click("room_pvp_hp/PlayButton");
             // Nobody else comes to the room: bots join the lobby and the match is played offline.
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("OfflineGameScreen(Clone)"), 60), ScreenDump.Render());
+            var state = (GameState)typeof(OfflineGameScreenController).GetField("_gameState", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(UnityEngine.Object.FindObjectOfType<OfflineGameScreenController>());
             Assert.IsType<BasicTouchInputController>(UnityEngine.Object.FindObjectOfType<BaseTouchInput>());
             InputDevice.Press(KeyCode.RightArrow);
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("PvpEndGameScreen(Clone)"), 120), ScreenDump.Render());
             InputDevice.Release(KeyCode.RightArrow);
 
             string end = ScreenDump.Render();
-            Assert.Contains("Place \"1ST\"", end);
+            // the first place's podium holds the local player just when it won
+            string first = Section(end, "Podium0", "Podium1");
+            Assert.Contains("Place \"1ST\"", first);
+            Assert.Equal(state.IsWinner(state.GetLocalPlayer()), first.Contains("PlayerName \"" + state.GetLocalPlayer().Name + "\""));
             Assert.Contains("CoinsText \"+7\"", end);
             Assert.Equal(1007, Coins());
             Assert.Equal(7, run.App.PlayerGameManager.CurrentXP);

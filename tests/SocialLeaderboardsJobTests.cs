@@ -34,11 +34,18 @@ public class SocialLeaderboardsJobTests
             Assert.DoesNotContain("FriendsListPanel", ScreenDump.Render()); // the invite tab is the one open first
             Click("PlayWithFriendsTab", "FriendCell(Clone)");
             string screen = ScreenDump.Render();
-            Assert.Contains("FriendsListPanel", screen);
-            Assert.True(screen.Contains("FriendCell(Clone)"), screen);
-            Assert.Equal(1, run.App.SocialContactsManager.FriendsCount);
-        }, beforeBoot: OtherPlayer,
-            afterTutorial: run => Post(run.Server.Url, "social.addFriends", "{\"friend_ids\":[\"other-player\"]}", MultiDevice.GetUserId()));
+            Assert.Equal(2, Regex.Matches(screen, @"FriendCell\(Clone\)").Count);
+            Assert.Contains("Name \"Ann\"", screen);
+            Assert.Contains("Name \"Bob\"", screen);
+            Assert.Equal(2, run.App.SocialContactsManager.FriendsCount);
+        }, beforeBoot: run =>
+        {
+            foreach (var (uid, name) in new[] { ("other-player", "Ann"), ("third-player", "Bob") })
+            {
+                Post(run.Server.Url, "login", "{}", uid);
+                Post(run.Server.Url, "user.updateProfile", "{\"profile\":{\"fb_first_name\":\"" + name + "\"}}", uid);
+            }
+        }, afterTutorial: run => Post(run.Server.Url, "social.addFriends", "{\"friend_ids\":[\"other-player\",\"third-player\"]}", MultiDevice.GetUserId()));
     }
 
     [Fact]

@@ -23,6 +23,11 @@ namespace SOLVEDEX
             AppController.SocialContactsManager.OnFriendsLoadedEvent += RefreshFriendList;
         }
 
+        private void OnEnable()
+        {
+            if (AppController != null) RefreshFriendList();
+        }
+
         private void OnDestroy()
         {
             if (AppController != null)

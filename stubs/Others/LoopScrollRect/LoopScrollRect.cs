@@ -142,9 +142,11 @@ namespace UnityEngine.UI
             return item;
         }
 
-        // Unity's SendMessage: calls the named method, public or not, on each script of the object.
+        // Unity's SendMessage: calls the named method, public or not, on each script of the object; an inactive
+        // object hears nothing.
         internal static void Send(GameObject target, string method, object arg)
         {
+            if (!target.activeInHierarchy) return;
             foreach (var script in target.GetComponents<MonoBehaviour>())
             {
                 for (var type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)

@@ -4,7 +4,13 @@
 // from the next frame on, or after Update(dt) with dt > 0, the state counts as played (1).
 // Triggers stay set until ResetTrigger (there is no state machine to consume them). The screen dump
 // shows the current state's name.
+// Clip events: a view names them ("Animator.events": [{"parameter": "show", "value": true, "methods":
+// ["ShowButton"]}]); when a bool parameter changes to the value, or a trigger is set, or, for an entry
+// without a parameter, when the Animator is enabled (its default clip), the clip's events call the
+// methods, in their order, on the scripts of the Animator's object, as Unity does, on the next frame.
+using System;
 using System.Collections.Generic;
+using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
@@ -15,6 +21,16 @@ namespace UnityEngine
         private int _stateFrame = -1;
         private float _stateTime;
         private bool _stateDone;
+
+        [Serializable]
+        public class ClipEvents
+        {
+            public string parameter;
+            public bool value = true;
+            public string[] methods;
+        }
+
+        private ClipEvents[] events;
 
         private static readonly Dictionary<int, string> Names = new Dictionary<int, string>();
 
@@ -32,13 +48,22 @@ namespace UnityEngine
         /// <summary>The current state's name, for the screen dump (null before any Play).</summary>
         public string StateName { get { lock (Names) return Names.TryGetValue(_state, out var n) && _stateFrame >= 0 ? n : null; } }
 
-        public void SetBool(string name, bool value) { _params[StringToHash(name)] = value; }
-        public void SetBool(int id, bool value) { _params[id] = value; }
+        public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
+        public void SetBool(int id, bool value)
+        {
+            bool was = GetBool(id);
+            _params[id] = value;
+            if (was != value) PlayEvents(e => e.parameter != null && StringToHash(e.parameter) == id && e.value == value);
+        }
         public bool GetBool(string name) { return GetBool(StringToHash(name)); }
         public bool GetBool(int id) { return _params.TryGetValue(id, out var v) && v is bool b && b; }
 
-        public void SetTrigger(string name) { SetBool(name, true); }
-        public void SetTrigger(int id) { SetBool(id, true); }
+        public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
+        public void SetTrigger(int id)
+        {
+            _params[id] = true;
+            PlayEvents(e => e.parameter != null && StringToHash(e.parameter) == id);
+        }
         public void ResetTrigger(string name) { SetBool(name, false); }
         public void ResetTrigger(int id) { SetBool(id, false); }
 
@@ -63,6 +88,28 @@ namespace UnityEngine
             _stateFrame = Time.frameCount;
             _stateTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
             _stateDone = false;
+        }
+
+        // The default clip's events, when the Animator is enabled.
+        internal void OnEnabled() { PlayEvents(e => string.IsNullOrEmpty(e.parameter)); }
+
+        private void PlayEvents(Func<ClipEvents, bool> which)
+        {
+            foreach (var clip in events ?? new ClipEvents[0])
+            {
+                if (!which(clip)) continue;
+                int frame = Time.frameCount;
+                Action call = null;
+                call = () =>
+                {
+                    if (Time.frameCount == frame) return;
+                    Engine.Updated -= call;
+                    if (!isActiveAndEnabled || !Engine.IsLive(go)) return;
+                    foreach (var method in clip.methods ?? new string[0])
+                        foreach (var script in GetComponents<MonoBehaviour>()) Messages.Send(script, method);
+                };
+                Engine.Updated += call;
+            }
         }
 
         public void Update(float deltaTime) { if (deltaTime > 0f) _stateDone = true; }

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Behaviour (Unity engine, not available off-device): a component that can be
-// enabled or disabled; on a MonoBehaviour that is awake, switching it sends OnEnable/OnDisable.
+// enabled or disabled; on a MonoBehaviour that is awake, switching it sends OnEnable/OnDisable; an
+// Animator switched on plays its default clip's events.
 using UnityEngine.StandIn;
 
 namespace UnityEngine
@@ -17,6 +18,7 @@ namespace UnityEngine
                 enabledFlag = value;
                 if (this is MonoBehaviour mb && mb.awoken && Engine.IsLive(go))
                     Messages.Send(mb, value ? "OnEnable" : "OnDisable");
+                if (value && this is Animator animator) animator.OnEnabled();
             }
         }
 
