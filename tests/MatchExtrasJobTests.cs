@@ -29,11 +29,7 @@ public class MatchExtrasJobTests
             var lab = UnityEngine.Object.FindObjectOfType<AiLabGameScreenController>();
             var labState = (GameState)typeof(AiLabGameScreenController).GetField("_gameState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lab);
             double played = labState.MainStateTimer, botX = labState.players.Last().pos.x, botY = labState.players.Last().pos.y;
-            string thrown = null;
-            Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) thrown = text; };
-            Application.logMessageReceived += log;
-            RunUntil(() => false, 1);
-            Application.logMessageReceived -= log;
+            string thrown = ThrownWhile(() => RunUntil(() => false, 1));
             Assert.True(labState.MainStateTimer > played);
             Assert.True(labState.players.Last().pos.x != botX || labState.players.Last().pos.y != botY);
             Assert.Null(thrown);
@@ -73,9 +69,7 @@ public class MatchExtrasJobTests
 
             // The debug build's win (Shift+Ctrl+W): J1 trophies, J5 streak of 3 with its reward, J7 level 2.
             long coins = Coins(player);
-            foreach (var key in new[] { KeyCode.LeftShift, KeyCode.LeftControl, KeyCode.W }) InputDevice.Press(key);
-            RunUntil(() => false, 0.3);
-            foreach (var key in new[] { KeyCode.LeftShift, KeyCode.LeftControl, KeyCode.W }) InputDevice.Release(key);
+            WinAtOnce();
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("StreakBonusPopupContent_P(Clone)"), 30), ScreenDump.Render());
             string end = ScreenDump.Render();
             Assert.Contains("TrophiesText \"+7\"", end);
@@ -130,27 +124,43 @@ public class MatchExtrasJobTests
             Click("MainScreen(Clone)/PlayButton", "ArenaSelectionScreen(Clone)");
             Click("arena_1v1/Button", "ArenaRoomSelectionScreen(Clone)");
             Click("room_1v1_dm/PlayButton", "OfflineGameScreen(Clone)", 60);
-            string thrown = null;
-            Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) thrown = text; };
-            Application.logMessageReceived += log;
-            foreach (var key in new[] { KeyCode.LeftShift, KeyCode.LeftControl, KeyCode.W }) InputDevice.Press(key);
-            RunUntil(() => false, 0.3);
-            foreach (var key in new[] { KeyCode.LeftShift, KeyCode.LeftControl, KeyCode.W }) InputDevice.Release(key);
-            Assert.True(RunUntil(() => ScreenDump.Render().Contains("ClaimButton [button]"), 30), ScreenDump.Render());
-            string end = ScreenDump.Render();
-            Assert.Contains("TopBarGreetingsText \"Level up!\"", end);
-            Assert.Contains("Amount \"+50\"", end);
-            long coins = Coins(player);
-            Click("ClaimButton", null);
-            Assert.Equal(coins + 50, Coins(player));
-            Assert.True(RunUntil(() => ScreenDump.Render().Contains("ProgressBarAnchorTop"), 10), ScreenDump.Render());
-            var jack = run.App.CharactersManager.GetCharacter("jack");
-            Assert.True(RunUntil(() => System.Math.Abs(UnityEngine.Object.FindObjectOfType<CharacterLevelProgressBar>().GetComponentInChildren<ProgressBar>().Percent - jack.CurrentLevelCxpProgress.CurrentLevelCxpProgressNorm) < 1e-3, 10));
-            Application.logMessageReceived -= log;
+            string thrown = ThrownWhile(() =>
+            {
+                WinAtOnce();
+                Assert.True(RunUntil(() => ScreenDump.Render().Contains("ClaimButton [button]"), 30), ScreenDump.Render());
+                string end = ScreenDump.Render();
+                Assert.Contains("TopBarGreetingsText \"Level up!\"", end);
+                Assert.Contains("Amount \"+50\"", end);
+                long coins = Coins(player);
+                Click("ClaimButton", null);
+                Assert.Equal(coins + 50, Coins(player));
+                Assert.True(RunUntil(() => ScreenDump.Render().Contains("ProgressBarAnchorTop"), 10), ScreenDump.Render());
+                var jack = run.App.CharactersManager.GetCharacter("jack");
+                Assert.True(RunUntil(() => System.Math.Abs(UnityEngine.Object.FindObjectOfType<CharacterLevelProgressBar>().GetComponentInChildren<ProgressBar>().Percent - jack.CurrentLevelCxpProgress.CurrentLevelCxpProgressNorm) < 1e-3, 10));
+            });
             Assert.Null(thrown);
             Click("PlayAgainButton", null);
             Assert.True(RunUntil(() => { InputDevice.Click("RejectButton"); return ScreenDump.Render().Contains("ArenaRoomSelectionScreen(Clone)"); }, 20), ScreenDump.Render());
         });
+    }
+
+    // The debug build's win at once: Shift+Ctrl+W.
+    private static void WinAtOnce()
+    {
+        foreach (var key in new[] { KeyCode.LeftShift, KeyCode.LeftControl, KeyCode.W }) InputDevice.Press(key);
+        RunUntil(() => false, 0.3);
+        foreach (var key in new[] { KeyCode.LeftShift, KeyCode.LeftControl, KeyCode.W }) InputDevice.Release(key);
+    }
+
+    // Runs the steps; returns the last exception logged meanwhile (null: none).
+    private static string ThrownWhile(Action steps)
+    {
+        string thrown = null;
+        Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) thrown = text; };
+        Application.logMessageReceived += log;
+        try { steps(); }
+        finally { Application.logMessageReceived -= log; }
+        return thrown;
     }
 
     private static long Coins(IPlayerGame player) { return player.Wallet.GetAmount(WalletManager.REGULAR_CURRENCY); }
