@@ -42,7 +42,7 @@ namespace PBConfig
                 filesNeeded.AddRange(LoadingScreens);
             }
 
-            return LoadingScreens;
+            return filesNeeded;
         }
     }
 }
