@@ -40,7 +40,7 @@ namespace PBGame
 				return SpeedAttributeLevel + InvulnerabilityAttributeLevel
 					+ CooldownTimeAttributeLevel + LookTierAttributeLevel;
 			}
-			set { Sum = value; }
+			set { }
 		}
 	}
 
