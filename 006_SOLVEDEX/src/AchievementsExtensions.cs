@@ -63,7 +63,7 @@ public static class AchievementsExtensions {
 			break;
 		case 1:
 			col = row = -1;
-			int.TryParse(groupLocation[0], out order);
+			if (!int.TryParse(groupLocation[0], out order)) order = -1;
 			break;
 		case 2:
 			order = -1;
