@@ -118,7 +118,14 @@ public class AchievementsGroupIndividualController : ScrollController<Achievemen
         {
             row = _itemsCache.Pop() as AchievementsWidgetRowController;
 
-            row.GetComponent<LayoutElement>().preferredHeight = data.PreferedHight;
+            if(data.PreferedHight > 0)
+            {
+                row.GetComponent<LayoutElement>().preferredHeight = data.PreferedHight;
+            }
+            else
+            {
+                data.PreferedHight = row.GetComponent<LayoutElement>().preferredHeight;
+            }
         }
 
         row.RectTransform.gameObject.SetActive(true);
@@ -161,7 +168,7 @@ public class AchievementsGroupIndividualController : ScrollController<Achievemen
 
     public void ClearAssetCache()
     {
-        var monoBehaviours = (from item in _itemsCache select item as MonoBehaviour into behaviour where behaviour != null select behaviour).ToArray();
+        var monoBehaviours = (from item in _itemsCache select item as MonoBehaviour into behaviour where behaviour != null select behaviour.gameObject).ToArray();
 
         Array.ForEach(monoBehaviours, UnityEngine.Object.Destroy);
 
