@@ -169,7 +169,7 @@ public class AchievementsWidgetController : MonoBehaviour
                 _icon.Show();
                 image = config == null || string.IsNullOrEmpty(config.Image) ? "ach_icon_locked" : config.Image;
                 _icon.Load(image, true);
-                _animator.Play(performAnimation ? _hashToWaitingIdle : _hashToWaitingIdle, 0, 0f);
+                _animator.Play(performAnimation ? _hashToWaiting : _hashToWaitingIdle, 0, 0f);
                 break;
             case AchievementsManager.State.Unlocked:
                 image = config == null || string.IsNullOrEmpty(config.Image) ? "ach_icon_default" : config.Image;
