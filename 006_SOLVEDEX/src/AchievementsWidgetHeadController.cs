@@ -66,7 +66,7 @@ public class AchievementsWidgetHeadController : MonoBehaviour
         }
         else
         {
-            while (_target - _current < 0)
+            while (_target - _current != 0)
             {
                 _current += (_target - _current) * _appController.AppSettings.HeadProgressSpeed * Time.deltaTime;
                 _current = _target < _current ? _target : _current;
