@@ -103,7 +103,7 @@ public class AssetDownloadManager : MonoBehaviour
 
         void OnDownloadUrlComplete(string filename, string path)
         {
-            this.urlCallback (this.url, this.path);
+            this.urlCallback (this.url, path);
         }
     }
 
@@ -163,6 +163,7 @@ public class AssetDownloadManager : MonoBehaviour
     public void DownloadFile(string filename, string path, FileDownloadedComplete callback)
     {
         var fileInfo = new FileInfo(filename, path, callback);
+        this.currentDownloads++;
         StartCoroutine(DownloadAssetAsync(fileInfo));
     }
 
