@@ -83,6 +83,8 @@ public class BestRegionSelector : MonoBehaviour {
     public IEnumerator PingAvailableRegionsCoroutine()
     {
         connectedToNameServer = false;
+        AvailableRegions = null;
+        ReleaseClient();
 
         bool regionsRequested = false;
 
@@ -103,6 +105,7 @@ public class BestRegionSelector : MonoBehaviour {
             if (client.State != ClientState.ConnectingToNameServer && client.State != ClientState.ConnectedToNameServer)
             {
                 Debug.LogError("Call ConnectToNameServer to ping available regions.");
+                ReleaseClient();
                 yield break; // break if we don't connect to the name server at all
             }
 
@@ -123,8 +126,11 @@ public class BestRegionSelector : MonoBehaviour {
         if (client.AvailableRegions == null || client.AvailableRegions.Length == 0)
         {
             Debug.LogError("No regions available. Are you sure your appid is valid and setup?");
+            ReleaseClient();
             yield break; // break if we don't get regions at all
         }
+
+        ReleaseClient();
 
         PhotonPingManager pingManager = new PhotonPingManager();
         // All pings start at once as separate coroutines, and Done is polled every 0.1 s until
@@ -145,6 +151,15 @@ public class BestRegionSelector : MonoBehaviour {
         if (OnBestRegionSelected != null)
         {
             OnBestRegionSelected(best.Code);
+        }
+    }
+
+    private void ReleaseClient()
+    {
+        if (client != null)
+        {
+            client.OnStateChangeAction -= HandleConnectingStateChanged;
+            client.Disconnect();
         }
     }
 
