@@ -184,6 +184,13 @@ public class CameraController : MonoBehaviour
     private void ResetAdditionalZoom()
     {
         zoomIn = float.MinValue;
+        if (zoomConfig == null)
+        {
+            cameraSpringX = 0.02f;
+            cameraSpringY = 0.02f;
+            cameraSpringZ = 0.01f;
+            return;
+        }
         cameraSpringX = zoomConfig.CameraSpringX;
         cameraSpringY = zoomConfig.CameraSpringY;
         cameraSpringZ = zoomConfig.CameraSpringZ;
