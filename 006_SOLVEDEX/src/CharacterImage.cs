@@ -162,7 +162,7 @@ public class CharacterImage : MonoBehaviour
     {
         if (_uiCharacterSounds == null)
         {
-            Debug.LogError("Can not find ui character sounds component in " + _imageGo.name);
+            Debug.LogError("Can not find ui character sounds component in " + (_imageGo != null ? _imageGo.name : gameObject.name));
             return;
         }
 
@@ -180,7 +180,7 @@ public class CharacterImage : MonoBehaviour
 
         if (_skeletonGraphic == null)
         {
-            Debug.LogWarning("Can not find skeleton graphic in " + _imageGo.name);
+            Debug.LogWarning("Can not find skeleton graphic in " + (_imageGo != null ? _imageGo.name : gameObject.name));
             return;
         }
 
