@@ -67,7 +67,7 @@ public class CharacterProgressContentController : SOLVEDEX.GenericPopupContentCo
                 List<string> temp = dict.Keys.ToList<string>();
                 for (int i = 0, j = 0; i < temp.Count; i++) {
                     if (j < maxRewards) {
-                        string key = temp[currencyRewardType == Retired ? i : 1 - i];
+                        string key = temp[currencyRewardType == Retired ? i : Math.Min(temp.Count, maxRewards) - 1 - i];
                         cont._rewardsText[i].Text.text = dict[key].ToString();
                         cont._rewardsImage[i].sprite = WalletManager.LoadCurrencySprite(key);
                         j++;
