@@ -80,6 +80,7 @@ public class HUDDmPlayersInfoPanel : HUDBasePlayersInfoPanel
 		{
 			if (i < list.Count)
 			{
+				hudPlayerInfos[i].gameObject.SetActive(value: true);
 				hudPlayerInfos[i].Init(gameState, list[i], appController, cameraController, messageHelper);
 			}
 			else
