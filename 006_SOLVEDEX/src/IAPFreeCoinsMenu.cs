@@ -104,7 +104,7 @@ public class IAPFreeCoinsMenu : MonoBehaviour
         
         if (reward != null)
         {
-            _invited = GetPlayerGame().RewardsSet[reward.UID] || reward.RequiredFriends < GetPlayerGame().GetGangFriendsCount();
+            _invited = GetPlayerGame().RewardsSet[reward.UID] || reward.RequiredFriends <= GetPlayerGame().GetGangFriendsCount();
         }
         
         _loginCheckMark.gameObject.SetActive(_isLoginedToFacebook);
