@@ -32,6 +32,7 @@ public class JumpRecorder : MonoBehaviour
             currentDuration += Time.deltaTime;
             yield return null;
         }
+        jumpRecord.AddInput(currentInput, currentDuration);
         currentInput = 0;
         currentDuration = 0;
         IVec2 endTilePosition = (IVec2)player.pos;
