@@ -75,6 +75,7 @@ public class LeaderboardScreenController : ScreenControllerBase<LeaderboardScree
     private LocalUser _localUser;
     private readonly List<CategoryInfo> _categories = new List<CategoryInfo>();
     private int _currentCategoryIndex = 1;
+    private Coroutine _fillCoroutine;
 
     private bool _isLoginedToFacebook => _facebookManager.IsLoggedIn && _localUser.IsLinkedWith(AccountType.Facebook);
 
@@ -192,6 +193,12 @@ public class LeaderboardScreenController : ScreenControllerBase<LeaderboardScree
         var category = _categories[_currentCategoryIndex];
         var filteredScores = AppController.LeaderboardsManager.GetData(category.filter);
 
+        if (_fillCoroutine != null)
+        {
+            StopCoroutine(_fillCoroutine);
+            _fillCoroutine = null;
+        }
+
         worldTabBadge.gameObject.SetActive(false);
         countryTabBadge.gameObject.SetActive(false);
         friendsTabBadge.gameObject.SetActive(false);
@@ -228,7 +235,7 @@ public class LeaderboardScreenController : ScreenControllerBase<LeaderboardScree
             ActivateLoginPanel(false);
         }
 
-        StartCoroutine(FillRoutine(filteredScores));
+        _fillCoroutine = StartCoroutine(FillRoutine(filteredScores));
     }
 
     private void OnLinkSuccessHandler(AccountType accountType)
