@@ -26,7 +26,7 @@ public class LeaderboardSeveralItemsController : MonoBehaviour
         idx++;
         int maxIndexInScore = _screenController.ScoreInfos.Count / expandedItems.Length;
         // If we are there, we don't have anything to show for this sub wide cell
-        if (idx > maxIndexInScore)
+        if (idx > maxIndexInScore || (idx == maxIndexInScore && _screenController.ScoreInfos.Count % expandedItems.Length == 0))
         {
             return;
         }
