@@ -14,15 +14,17 @@ public static class ListExtensions
 		var n = list.Count;
 		while (n > 1)
 		{
-			var box = new byte[1];
-			do provider.GetBytes(box);
-			while (!(box[0] < n*(byte.MaxValue/n)));
-			var k = (box[0]%n);
+			var box = new byte[4];
+			uint r;
+			do { provider.GetBytes(box); r = System.BitConverter.ToUInt32(box, 0); }
+			while (!(r < (uint)n*(uint.MaxValue/(uint)n)));
+			var k = (int)(r%(uint)n);
 			n--;
 			var value = list[k];
 			list[k] = list[n];
 			list[n] = value;
 		}
+		provider.Dispose();
 	}
 
 
