@@ -65,7 +65,22 @@ public class LockManager : ILockManager
                 }
             }
         }
-        catch { }
+        catch
+        {
+            List<PBConfig.LockItemConfig> pending;
+            if (items.TryGetValue(GetKeyHash(Uid, targetType, Level), out pending))
+            {
+                foreach (PBConfig.LockItemConfig pendingItem in pending)
+                {
+                    bool b;
+                    unlockStatus.TryGetValue(pendingItem, out b);
+                    if (!b)
+                    {
+                        return pendingItem;
+                    }
+                }
+            }
+        }
         return null;
     }
     
