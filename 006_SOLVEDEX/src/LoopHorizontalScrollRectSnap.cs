@@ -52,7 +52,7 @@ public class LoopHorizontalScrollRectSnap : LoopHorizontalScrollRect, IPointerUp
                 var prevIndex = _selectedItemIndex;
                 _selectedItemIndex = value;
                 if (!_centerOnItem)
-                    horizontalNormalizedPosition = _targetHorizontalNormalizedPosition = (float)_selectedItemIndex / (Mathf.Abs(totalCount) - 1);
+                    horizontalNormalizedPosition = _targetHorizontalNormalizedPosition = (float)_selectedItemIndex / Mathf.Max(Mathf.Abs(totalCount) - 1, 1);
                 if (OnSelectionChanged != null) OnSelectionChanged(prevIndex, selectedItemIndex);
             }
         }
