@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 [RequireComponent(typeof(CanvasGroup))]
-public class LoopVerticalScrollRectSnap : LoopHorizontalScrollRect, IPointerUpHandler, IPointerDownHandler, IPointerClickHandler
+public class LoopVerticalScrollRectSnap : LoopVerticalScrollRect, IPointerUpHandler, IPointerDownHandler, IPointerClickHandler
 {
     public delegate void OnSelectionChangedDelegate(int prevIndex, int newIndex);
     public event OnSelectionChangedDelegate OnSelectionChanged;
@@ -37,7 +37,7 @@ public class LoopVerticalScrollRectSnap : LoopHorizontalScrollRect, IPointerUpHa
                 var prevIndex = _selectedItemIndex;
                 _selectedItemIndex = value;
                 if (!_centerOnItem)
-                    horizontalNormalizedPosition = _targetHorizontalNormalizedPosition = (float)_selectedItemIndex / (Mathf.Abs(totalCount) - 1);
+                    verticalNormalizedPosition = _targetHorizontalNormalizedPosition = Mathf.Abs(totalCount) > 1 ? (float)_selectedItemIndex / (Mathf.Abs(totalCount) - 1) : 0f;
                 if (OnSelectionChanged != null) OnSelectionChanged(prevIndex, selectedItemIndex);
             }
         }
@@ -55,7 +55,7 @@ public class LoopVerticalScrollRectSnap : LoopHorizontalScrollRect, IPointerUpHa
     {
         get
         {
-            return _selectedItem.gameObject;
+            return _selectedItem != null ? _selectedItem.gameObject : null;
         }
     }
     public void CenterOnItem(Transform item)
@@ -111,7 +111,7 @@ public class LoopVerticalScrollRectSnap : LoopHorizontalScrollRect, IPointerUpHa
     protected override void Awake()
     {
         base.Awake();
-        horizontalNormalizedPosition = _targetHorizontalNormalizedPosition;
+        verticalNormalizedPosition = _targetHorizontalNormalizedPosition;
         selectedItemIndex = 0;
 
         _canvasGroup = GetComponent<CanvasGroup>();

@@ -32,6 +32,7 @@ namespace UnityEngine.UI
         public RectTransform content { get { return m_Content; } set { m_Content = value; } }
         public Vector2 velocity { get; set; }
         public float horizontalNormalizedPosition { get; set; }
+        public float verticalNormalizedPosition { get; set; }
 
         // The spacing of content's layout group along the scroll axis.
         protected float contentSpacing
