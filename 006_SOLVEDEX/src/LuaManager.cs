@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -77,7 +78,7 @@ public class LuaManager
         _builder.Append("return (function ()");
         foreach (KeyValuePair<string, object> kv in variables ?? new Dictionary<string, object>(0))
         {
-            _builder.AppendFormat("local {0} = {1};", kv.Key, kv.Value is bool ? kv.Value.ToString().ToLower() : kv.Value);
+            _builder.AppendFormat(CultureInfo.InvariantCulture, "local {0} = {1};", kv.Key, kv.Value is bool ? kv.Value.ToString().ToLower() : kv.Value is string s ? "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r") + "\"" : kv.Value);
         }
         _builder.AppendFormat("return ({0}); end)()", expression);
         try
