@@ -229,6 +229,10 @@ namespace MinoVo.Ads
 
         public void OnShown(IAdsPlacement placement, IAdsRequestResult result)
         {
+            if (placement != this)
+            {
+                return;
+            }
             _adsManager.RemoveListener(this);
             if (_asyncInProgress == null)
             {
@@ -241,6 +245,10 @@ namespace MinoVo.Ads
 
         public void OnDismissed(IAdsPlacement placement)
         {
+            if (_asyncInProgress == null || placement != this)
+            {
+                return;
+            }
             var result = new BaseAdsRequest(false, "Dismissed");
             _asyncInProgress.Resolve(result);
             _asyncInProgress = null;
@@ -249,11 +257,12 @@ namespace MinoVo.Ads
 
         public void OnRewarded(IAdsPlacement placement, string currency, double amount)
         {
-            if (_asyncInProgress == null)
+            if (_asyncInProgress == null || placement != this)
             {
                 return;
             }
 
+            _asyncInProgress.Resolve(new BaseAdsRequest(true, "Rewarded"));
             _asyncInProgress = null;
         }
 

@@ -138,7 +138,7 @@ namespace SOLVEDEX.Ads
 
         public void OnShown(IAdsPlacement placement, IAdsRequestResult result)
         {
-            if (_asyncInProgress == null)
+            if (_asyncInProgress == null || placement != this)
             {
                 return;
             }
@@ -150,6 +150,10 @@ namespace SOLVEDEX.Ads
 
         public void OnDismissed(IAdsPlacement placement)
         {
+            if (_asyncInProgress == null || placement != this)
+            {
+                return;
+            }
             var result = new BaseAdsRequest(false, "Dismissed");
             _adsManager.RemoveListener(this);
             _asyncInProgress.Resolve(result);
