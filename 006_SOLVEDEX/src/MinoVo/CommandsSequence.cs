@@ -11,6 +11,11 @@ namespace MinoVo
 
         public override void Execute(IAppController appController)
         {
+            if (_compositeCommands.Count == 0)
+            {
+                CurrentStatus = CommandStatus.Success;
+                return;
+            }
             var cmd = _compositeCommands[_currentCommandIndex];
             var status = cmd.CurrentStatus;
             if (status == CommandStatus.Running || status == CommandStatus.NotStarted)
