@@ -98,18 +98,20 @@ namespace MinoVo.Core.Ads
 
         public void OnLoaded(IAdsPlacement placement, IAdsRequestResult result)
         {
+            var wasLocked = _lockList;
             _lockList = true;
             _listeners.Map(a => a.OnLoaded(placement, result));
-            _lockList = false;
+            _lockList = wasLocked;
 
             ProcessPendings();
         }
 
         public void OnStarted(IAdsPlacement placement)
         {
+            var wasLocked = _lockList;
             _lockList = true;
             _listeners.Map(a => a.OnStarted(placement));
-            _lockList = false;
+            _lockList = wasLocked;
 
             ProcessPendings();
 
@@ -138,50 +140,56 @@ namespace MinoVo.Core.Ads
             analyticsParams["video_step"] = "show";
             Analytics.LogEvent("video_ads", analyticsParams);
 
+            var wasLocked = _lockList;
             _lockList = true;
             _listeners.Map(a => a.OnShown(placement, result));
-            _lockList = false;
+            _lockList = wasLocked;
 
             ProcessPendings();
         }
 
         public void OnDismissed(IAdsPlacement placement)
         {
+            var wasLocked = _lockList;
             _lockList = true;
             _listeners.Map(a => a.OnDismissed(placement));
-            _lockList = false;
+            _lockList = wasLocked;
 
             ProcessPendings();
         }
 
         public void OnRewarded(IAdsPlacement placement, string currency, double amount)
         {
+            var wasLocked = _lockList;
             _lockList = true;
             _listeners.Map(a => a.OnRewarded(placement, currency, amount));
-            _lockList = false;
+            _lockList = wasLocked;
 
             ProcessPendings();
         }
 
         public void OnPreLoading(IAdsPlacement placement)
         {
+            var wasLocked = _lockList;
             _lockList = true;
             _listeners.Map(a => a.OnPreLoading(placement));
-            _lockList = false;
+            _lockList = wasLocked;
 
             ProcessPendings();
         }
         public void OnPreLoadingFinished(IAdsPlacement placement)
         {
+            var wasLocked = _lockList;
             _lockList = true;
             _listeners.Map(a => a.OnPreLoadingFinished(placement));
-            _lockList = false;
+            _lockList = wasLocked;
 
             ProcessPendings();
         }
 
         private void ProcessPendings()
         {
+            if (_lockList) return;
             foreach (var listener in _pendingToAdd)
             {
                 _listeners.Add(listener);
