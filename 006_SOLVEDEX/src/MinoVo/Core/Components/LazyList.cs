@@ -63,7 +63,10 @@ namespace Minovo.Core.Components
         public List<T> Get()
         {
             Clean(_removeValuesAll);
-            Clean(_removeValues);
+            while (_removeValues.Count > 0)
+            {
+                _data.Remove(_removeValues.Dequeue());
+            }
             return _data;
         }
 
