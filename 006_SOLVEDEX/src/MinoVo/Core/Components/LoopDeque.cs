@@ -66,21 +66,27 @@ namespace Minovo.Core.Components
         /// <param name="element">Element.</param>
         public bool RollUntil(T element)
         {
-            // The starting front value marks a full turn: the search gives up when that value
-            // comes back to the front.
+            // One roll per element marks a full turn: the search gives up once every element
+            // has been at the front.
             T first = Peek();
             T current = Peek();
+            int size = 0;
+            foreach (T item in _deque)
+            {
+                size++;
+            }
+            int rolls = 0;
 
             // Ring A, B, C with RollUntil(C) turns to B, C, A and then C, A, B, and returns true.
-            // For a missing D it turns back to A, B, C and returns false. If the front value
-            // occurs twice, the search can stop at the second copy and return false with the ring
-            // partly turned.
+            // For a missing D it turns back to A, B, C and returns false. A front value that
+            // occurs twice does not end the search early.
             while (!current.Equals(element))
             {
                 RollClockwise();
+                rolls++;
 
                 current = Peek();
-                if (current.Equals(first))
+                if (rolls >= size)
                 {
                     return false;
                 }
