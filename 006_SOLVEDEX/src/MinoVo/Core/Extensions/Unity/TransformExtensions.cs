@@ -10,7 +10,7 @@ namespace Minovo.Core.Extensions.Unity
         {
             var ancestor = transform.parent;
 
-            while (ancestor.name != name)
+            while (ancestor != null && ancestor.name != name)
             {
                 ancestor = ancestor.parent;
                 if (ancestor == null)
