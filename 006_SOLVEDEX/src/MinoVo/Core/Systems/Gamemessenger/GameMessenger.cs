@@ -79,7 +79,16 @@ namespace Minovo.Core.Systems.Gamemessenger
 				{
 					var weakReference = weakReferences[i];
 					if ( weakReference.IsAlive )
-						( (IGameMessageListener) weakReference.Target ).OnMessage( message );
+					{
+						try
+						{
+							( (IGameMessageListener) weakReference.Target ).OnMessage( message );
+						}
+						catch ( Exception exception )
+						{
+							UnityEngine.Debug.LogException( exception );
+						}
+					}
 					else
 						_listeners[messageType].Remove( weakReference );
 				}
