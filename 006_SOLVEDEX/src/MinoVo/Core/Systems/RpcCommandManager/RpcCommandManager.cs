@@ -137,9 +137,9 @@ namespace Minovo.Core.Systems.RpcCommandManager
 			if ( _manager != null )
 			{
 				var command = _manager.CreateCommand<T>( args );
+				BeforeCommandSent.Invoke( command );
 				var send = _manager.Send( command );
 
-				BeforeCommandSent.Invoke( command );
 				return send.Then( received =>
 				{
 					AfterCommandReceived.Invoke( received );
