@@ -15,7 +15,13 @@ namespace Minovo.Core.Systems.Ticksystem
 		public UpdateTickSystem()
 		{
 			_tickables	= new LazyList<ITickable>();
-			_disposable	= Observable.EveryUpdate().Subscribe( _ => Tick() );
+			WeakReference<UpdateTickSystem> self = new WeakReference<UpdateTickSystem>( this );
+			_disposable	= Observable.EveryUpdate().Subscribe( _ =>
+			{
+				UpdateTickSystem target;
+				if ( self.TryGetTarget( out target ) )
+					target.Tick();
+			} );
 		}
 
 		~UpdateTickSystem()
@@ -28,15 +34,17 @@ namespace Minovo.Core.Systems.Ticksystem
 			if ( _paused )
 				return;
 
-			try
+			List<ITickable> tickAbles = _tickables.Get();
+			for ( int i = 0; i < tickAbles.Count; i++ )
 			{
-				List<ITickable> tickAbles = _tickables.Get();
-				for ( int i = 0; i < tickAbles.Count; i++ )
+				try
+				{
 					tickAbles[i].Tick();
-			}
-			catch ( Exception error )
-			{
-				UnityEngine.Debug.LogError( error );
+				}
+				catch ( Exception error )
+				{
+					UnityEngine.Debug.LogError( error );
+				}
 			}
 		}
 
