@@ -26,7 +26,7 @@ namespace MinoVo
         public void StopLog(string log)
         {
             _stopWatch.Stop();
-            Debug.LogFormat("<color=" + _color + ">" + log + " in {0}</color>", _stopWatch.ElapsedMilliseconds);
+            Debug.LogFormat("<color={0}>{1} in {2}</color>", _color, log, _stopWatch.ElapsedMilliseconds);
             _stopWatch.Reset();
         }
 
