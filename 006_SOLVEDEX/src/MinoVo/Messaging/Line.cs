@@ -49,7 +49,7 @@ namespace MinoVo.Messaging
                 (_instance as LineAndroid).Initialize(lineEventHandler);
             #endif
 
-            _initialized = _instance != null;
+            _initialized = true;
         }
 
         public static ILine instance
