@@ -52,6 +52,11 @@ namespace MinoVo.Social {
 		public void SaveFriends (List<string> friends, Action<bool> onFriendsSavedAndTheirDataLoaded) {
 	        UnityEngine.Debug.Log(friends.ToText("SaveFriends()"));
 	        var request = RPCFactory.AddFriends (friends, callback => {
+				if (!callback.Success) {
+					Debug.LogError("Error saving friends");
+					onFriendsSavedAndTheirDataLoaded.SafeInvoke(false);
+					return;
+				}
 				GetFriends (onFriendsSavedAndTheirDataLoaded);
 			});
 			_rpcService.AddRequest (request);
