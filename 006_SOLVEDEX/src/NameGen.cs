@@ -24,7 +24,7 @@ public class NameGen
             _names.AddRange(namesToUse);
         }
 
-        if (_names.Count > 1)
+        if (_names.Count > 0)
         {
             int rand = _randomGen.Next(0, _names.Count);
 		    var name = _names[rand];
