@@ -203,7 +203,7 @@ public class OptimizedTilemapRenderer
         var finalMesh = blockMeshComponents.BlockMeshFilter.mesh;
         finalMesh.Clear();
         finalMesh.CombineMeshes(combineInstancesOfDifferentMat.ToArray(), false);
-        blockMeshComponents.BlockMeshRenderer.materials = combineInstances.Where(kvp => kvp.Value.Count > 0).Select(kvp => kvp.Key).ToArray();
+        blockMeshComponents.BlockMeshRenderer.materials = combineInstances.Select(kvp => kvp.Key).ToArray();
 
         foreach (var combineMesh in tempCombineMeshes)
         {
@@ -231,6 +231,10 @@ public class OptimizedTilemapRenderer
 
     private void ClearMap()
     {
+        foreach (var blockMeshComponents in blocksMeshComponentsList)
+        {
+            GameObject.Destroy(blockMeshComponents.BlockMeshFilter.mesh);
+        }
         blocksMeshComponentsList.Clear();
         var blocksContainerTransform = blocksContainer.transform;
         for (var i = blocksContainerTransform.childCount - 1; i >= 0; i--)
