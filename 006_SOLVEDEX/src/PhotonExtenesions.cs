@@ -57,7 +57,7 @@ public static class PhotonExtenesions
         string eventText = "EventData.Code : " + eventData.Code + "\n";
         foreach (byte paramKey in eventData.Parameters.Keys)
         {
-            eventText += "ParamKey : [" + paramKey + "], ParamValue : [" + eventData.Parameters[paramKey].ToString() + "]\n";
+            eventText += "ParamKey : [" + paramKey + "], ParamValue : [" + eventData.Parameters[paramKey] + "]\n";
         }
 
         return "PHOTON EVENT DATA: " + eventText;
