@@ -35,6 +35,7 @@ public class PlayerCharacterAnimation : MonoBehaviour
         public PlayerAnimationState(Skeleton skeleton) : base(skeleton)
         {
             _attachmentController = new CharacterSkeletonAttachmentController(skeleton);
+            FindBones();
         }
 
         private void FindBones()
