@@ -437,7 +437,7 @@ public class PlayerGameImpl : IPlayerGame, IGameMessageListener
     public bool EquipItem(string uid)
     {
         EquipmentItemConfig itemConfig = GetConfigById(uid);
-        if (itemConfig != null && _securePlayer.ItemInventory[uid] > 0)
+        if (itemConfig != null && InventoryItemCount(uid) > 0)
         {
             AddItemToSlot(uid, itemConfig);
             return true;
@@ -456,6 +456,7 @@ public class PlayerGameImpl : IPlayerGame, IGameMessageListener
 
     private void AddItemToSlot(string uid, EquipmentItemConfig itemConfig)
     {
+        RemoveItemFromSlot(itemConfig.EquipmentType);
         _securePlayer.EquippableItems[itemConfig.EquipmentType] = new PBEquipmentItem() { Uid = uid };
         RemoveItemFromInventory(uid);
     }
@@ -572,7 +573,7 @@ public class PlayerGameImpl : IPlayerGame, IGameMessageListener
     {
         get
         {
-            return TryIncreaseDaySessionNumber(1);
+            return TryIncreaseDaySessionNumber(0);
         }
     }
 
