@@ -219,6 +219,10 @@ public class PlayerRenderer : MonoBehaviour
             {
                 nameText.color = Color.black;
             }
+            else
+            {
+                SetNameColor(player, gameState.gameMode.GetGameMode());
+            }
         }
 
         nameText.gameObject.SetActive(!player.IsDead() && !player.IsInvisible());
@@ -236,6 +240,7 @@ public class PlayerRenderer : MonoBehaviour
             {
                 case Player.JumpPowerUp.Parachute:
                     parachute.SetActive(true);
+                    frogBoneFollower.gameObject.SetActive(false);
 
                     bool isParachuteOpen = player.IsParachuteOpen();
 
@@ -246,6 +251,7 @@ public class PlayerRenderer : MonoBehaviour
                     }
                     break;
                 case Player.JumpPowerUp.WallJump:
+                    parachute.SetActive(false);
                     frogBoneFollower.gameObject.SetActive(true);
 
                     break;
@@ -378,9 +384,9 @@ public class PlayerRenderer : MonoBehaviour
                     audioSource.clip = powerupSound;
                     break;
                 case SoundType.None:
-                    break;
+                    return;
                 default:
-                    break;
+                    return;
             }
 
             audioSource.Play();
