@@ -134,7 +134,16 @@ public class PopcornManager : IGameMessageListener
                 _startEventPromise.Resolve(cmd.IsSuccess());
 
                 _waitingStartEvent = false;
+            }, ex =>
+            {
+                _waitingStartEvent = false;
+                _startEventPromise.Resolve(false);
             });
+        }
+        else
+        {
+            _waitingStartEvent = false;
+            _startEventPromise.Resolve(false);
         }
         return _startEventPromise;
     }
@@ -188,7 +197,7 @@ public class PopcornManager : IGameMessageListener
 
     public PBGame.PBPopcornPrize GetNextReward()
     {
-        return _popcorn.StepsReward[numStepsCompleted+1];
+        return _popcorn.StepsReward[numStepsCompleted];
     }
 
     public void CollectPrize()
@@ -248,7 +257,7 @@ public class PopcornManager : IGameMessageListener
 
     public void SetProtobuf(PBGame.PBPopcorn popcorn)
     {
-        _popcorn = _player.Popcorn;
+        _popcorn = popcorn;
     }
 
     public void StartEvent(List<PBGame.PBPopcornPrize> stepPrizes, double endtime)
