@@ -409,8 +409,8 @@ public class RemoteAssetLoader : MonoBehaviour
 
 		try {
 			PBConfig.BundleIndexConfig bundle = GetBundlenameForAsset(filenameWithoutExtension);
-			if(bundle != null) {
-				bundleCallbacks.Remove(bundle.bundlename);
+			if(bundle != null && bundleCallbacks.ContainsKey(bundle.bundlename)) {
+				bundleCallbacks[bundle.bundlename].RemoveAll(data => data.filename == filenameWithoutExtension);
 			}
 
 		} catch(Exception e) {
@@ -468,6 +468,8 @@ public class RemoteAssetLoader : MonoBehaviour
 
 		if(bundle == null) {
 			StartAssetsDownload(bundlename, version, null, null, callback, AssetDownloadManager.Priority.NORMAL, progressCallback);
+		} else if(callback != null) {
+			callback(bundle);
 		}
 	}
 
@@ -839,6 +841,8 @@ public class RemoteAssetLoader : MonoBehaviour
 						data.callback(asset);
 					} else if(data.bundleCallback != null) {
 						data.bundleCallback(bundlename, version, bundle);
+					} else if(data.callback != null) {
+						data.callback(bundle);
 					}
 					
 				} catch(Exception e) {
