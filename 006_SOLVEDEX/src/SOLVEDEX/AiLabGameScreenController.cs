@@ -114,6 +114,10 @@ namespace SOLVEDEX
 
 		public void ClickSwitchJumpDatabase()
 		{
+			if (lastRecords.Count > 0)
+				jumpDatabase.SaveAll();
+			lastRcps.Clear();
+			lastRecords.Clear();
 			if (bombJumpDataBaseLoaded)
 			{
 				jumpDatabase = new JumpDatabase("jumpDataBase.jdb");
