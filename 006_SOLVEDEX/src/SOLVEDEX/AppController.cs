@@ -527,7 +527,7 @@ namespace SOLVEDEX
 
             DateTime now = new DateTime(date.Year, date.Month, date.Day, 10, 00, 00);
             DateTime future = now.AddDays(countDown);
-            TimeSpan diff = future - now;
+            TimeSpan diff = future - date;
 
             string t = LocalizationManager.getLocalizedText("NOTIFICATION_WEEKLY_TITLE");
             string m = LocalizationManager.getLocalizedText("NOTIFICATION_WEEKLY_MESSAGE");
