@@ -92,8 +92,12 @@ public class SocialAccountJobTests
             Quit();
             System.Threading.Thread.Sleep(1100); // the friend installs after the invite was sent: recruited
 
+            // queued commands wait while a game screen (the tutorial too) is up: the friend opens the link past it
+            string friendData = OnDevice(NewDevice());
+            PlayFrom(SourceRoot(), friendData, url, "TutorialGameScreen(Clone)");
+            Quit();
             Branch.OpenedLink = link;
-            PlayFrom(SourceRoot(), OnDevice(NewDevice()), url, "TutorialGameScreen(Clone)");
+            PlayFrom(SourceRoot(), friendData, url, "MainScreen(Clone)");
             string friend = MultiDevice.GetUserId();
             Assert.True(RunUntil(() => users()[inviter].Inbox.Count == 1, 10));
             Assert.Equal("INBOX.FriendshipAccepted", users()[inviter].Inbox[0]["event"]);

@@ -48,6 +48,7 @@ namespace SOLVEDEX
                 if (_appController.ScreensManager.GetCurrentScreenType().IsGameplayScreen())
                 {
                     yield return null;
+                    continue;
                 }
 
                 if (_pendingCommands.Count > 0)
