@@ -310,7 +310,7 @@ namespace SOLVEDEX
                 if (Input.GetKey(KeyCode.LeftShift) &&
                     (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.LeftCommand)))
                 {
-                    if (Input.GetKey(KeyCode.T))
+                    if (Input.GetKeyDown(KeyCode.T))
                     {
                         //Complete the match immediately
                         _gameState.EndGame(-1, 1f);
@@ -320,7 +320,7 @@ namespace SOLVEDEX
                 if (Input.GetKey(KeyCode.LeftShift) &&
                     (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.LeftCommand)))
                 {
-                    if (Input.GetKey(KeyCode.W))
+                    if (Input.GetKeyDown(KeyCode.W))
                     {
                         //Win the match immediately
                         var player = _gameState.GetLocalPlayer();
