@@ -149,6 +149,7 @@ namespace SOLVEDEX
 			LobbyContext.SendPlayMessage(LobbyContext.SoundType.PlayerLeave);
 
 			UpdatePlayerList();
+			UpdateStartButton();
 			BotsButtonRefresh();
 		}
 
