@@ -43,6 +43,8 @@ namespace SOLVEDEX
             }
 
             //create award queues and players spawn coroutines
+            StopAllCoroutines();
+            _battleAwardsQueues.Clear();
             foreach (var player in gameState.players)
             {
                 _battleAwardsQueues.Add(player.OwnerId, new Queue<string>());
@@ -83,9 +85,12 @@ namespace SOLVEDEX
         {
             if (_cachedGameState != null)
             {
-                foreach (var battleAwardsTracker in _cachedGameState.BattleAwardsTracker)
+                if (_cachedGameState.BattleAwardsTracker != null)
                 {
-                    battleAwardsTracker.OnBattleAwardTriggeredEvent -= OnAwardTriggered;
+                    foreach (var battleAwardsTracker in _cachedGameState.BattleAwardsTracker)
+                    {
+                        battleAwardsTracker.OnBattleAwardTriggeredEvent -= OnAwardTriggered;
+                    }
                 }
                 _cachedGameState = null;
             }
