@@ -10,7 +10,8 @@ namespace SOLVEDEX
         public static BotsPopupContentController Create()
         {
             var instantiatedPopupView = GameObject.Instantiate(Resources.Load<GameObject>("BotsPopupContent_P"));
-            return instantiatedPopupView.GetComponent<BotsPopupContentController>() ?? instantiatedPopupView.gameObject.AddComponent<BotsPopupContentController>();
+            var controller = instantiatedPopupView.GetComponent<BotsPopupContentController>();
+            return controller != null ? controller : instantiatedPopupView.gameObject.AddComponent<BotsPopupContentController>();
         }
     }
 }

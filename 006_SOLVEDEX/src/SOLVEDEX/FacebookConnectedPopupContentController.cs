@@ -7,7 +7,8 @@ namespace SOLVEDEX
         public static FacebookConnectedPopupContentController Create()
         {
             var instantiatedPopupView = GameObject.Instantiate(Resources.Load<GameObject>("FacebookConnectedPopupContent_P"));
-            return instantiatedPopupView.GetComponent<FacebookConnectedPopupContentController>() ?? instantiatedPopupView.gameObject.AddComponent<FacebookConnectedPopupContentController>();
+            var controller = instantiatedPopupView.GetComponent<FacebookConnectedPopupContentController>();
+            return controller != null ? controller : instantiatedPopupView.gameObject.AddComponent<FacebookConnectedPopupContentController>();
         }
     }
 }

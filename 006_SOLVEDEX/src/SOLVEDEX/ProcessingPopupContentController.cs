@@ -10,8 +10,9 @@ namespace SOLVEDEX
         {
             GameObject contentGO = GameObject.Instantiate(Resources.Load<GameObject>("ProcessingContent_P"));
 
-            var content = contentGO.GetComponent<ProcessingPopupContentController>() ??
-                      contentGO.gameObject.AddComponent<ProcessingPopupContentController>();
+            var content = contentGO.GetComponent<ProcessingPopupContentController>();
+            if (content == null)
+                content = contentGO.gameObject.AddComponent<ProcessingPopupContentController>();
 
             return content;
         }
