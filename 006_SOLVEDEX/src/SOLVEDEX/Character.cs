@@ -92,7 +92,7 @@ namespace SOLVEDEX
 					yield return new SpecialAbilityInfo()
 					{
 						AbilityItemConfg = _config.GetFromDictionary<EquipmentItemConfig>(_charConfig.LockedAbility),
-						IsLocked = _charGradeConfig.LevelToUnlockAbility >= Level,
+						IsLocked = _charGradeConfig.LevelToUnlockAbility > Level,
 						LevelToUnlock = _charGradeConfig.LevelToUnlockAbility
 					};
 				}
@@ -355,7 +355,7 @@ namespace SOLVEDEX
 
 			var currentMaxCxp = MaxCxp;
 
-			LastCxpGained = charCxp - cxpToAdd >= currentMaxCxp ? 0 : cxpToAdd;
+			LastCxpGained = System.Math.Min(cxpToAdd, System.Math.Max(0, currentMaxCxp - charCxp));
 
 			charCxp += cxpToAdd;
 
