@@ -104,6 +104,16 @@ namespace SOLVEDEX
         {
             _upgradeButton.ReplaceOnClick(OnUpgradeButtonPressed);
 
+            if (_processUid != null)
+            {
+                TimelineProcess oldProcess = _timelineProcessManager.GetProcess(_processUid);
+
+                if (oldProcess != null)
+                {
+                    oldProcess.OnProcessEndedEvent -= OnProcessEndedHandler;
+                }
+            }
+
             _attributeType = attributeType;
             _cachedCharacter = character;
             _processUid = attributeType.GetProcessType() + " " + _cachedCharacter.Uid;
