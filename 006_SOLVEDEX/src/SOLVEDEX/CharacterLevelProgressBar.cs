@@ -56,7 +56,7 @@ namespace SOLVEDEX
 
         private void OnDisable()
         {
-            _animated = true;
+            _animated &= _character != null;
         }
 
         private void InstantateLevelImages()
@@ -179,6 +179,11 @@ namespace SOLVEDEX
             float time = 0.0f;
             int level = _character.Level;
             int nextLevel = level + 1;
+
+            if (nextLevel > _character.MaxLevel)
+            {
+                nextLevel = _character.MaxLevel;
+            }
 
             GenericProgressBarContext.SendPlayMessage(GenericProgressBarContext.SoundType.Increase);
 
