@@ -65,7 +65,7 @@ namespace SOLVEDEX
 			}
 			else
 			{
-				Debug.LogWarningFormat("Link failed, account is not linked to", platform);
+				Debug.LogWarningFormat("Link failed, account is not linked to {0}", platform);
 			}
 		}
 
