@@ -71,7 +71,7 @@ namespace SOLVEDEX {
         private void ExpEdited(string cxp) {
             if (Int32.TryParse(cxp, out int amount)) {
                 exp.text = Math.Clamp(amount, 0, 500).ToString();
-                _characterState.Cxp = amount;
+                _characterState.Cxp = Math.Clamp(amount, 0, 500);
                 level.text = _hero.Level.ToString();
             }
         }
