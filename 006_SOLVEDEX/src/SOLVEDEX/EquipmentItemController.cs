@@ -223,6 +223,7 @@ namespace SOLVEDEX
                                     AppController.TriggerMessage(new PlayerGameMessage(new EquipItem(_itemID)));
                                 AppController.QueueMessage(new PopupMessage(new FloatingText("Failed to equip item")));
                             }
+                            _btnBuy.interactable = true;
                         })
                         .Done();
                         _onEquipmentChangedCallback?.Invoke(IsItemEquipped() ? _itemConfig : null);
@@ -232,8 +233,8 @@ namespace SOLVEDEX
                         if (_itemID != null)
                             AppController.TriggerMessage(new PlayerGameMessage(new EquipItem(_itemID)));
                         AppController.TriggerMessage(new PopupMessage(new ShowNotEnoughMoney(_itemConfig.Price)));
+                        _btnBuy.interactable = true;
                     }
-                    _btnBuy.interactable = true;
 
                 })
                 .Done();
