@@ -86,7 +86,7 @@ namespace SOLVEDEX
 			_botSpawnTimes = new List<float>();
 			for (int i = 0; i < ScreenParams.BotPlayers.Count; i++)
 			{
-				_botSpawnTimes.Add(Random.Range(2f, 4f) + _botSpawnTimes.Sum());
+				_botSpawnTimes.Add(Random.Range(2f, 4f) + _botSpawnTimes.LastOrDefault());
 			}
 
 			JoinPlayer(ScreenParams.LocalPlayer);
