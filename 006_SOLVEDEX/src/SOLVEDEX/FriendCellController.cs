@@ -71,6 +71,7 @@ namespace SOLVEDEX
 
 		private void Init(UserPublicProfile profile)
 		{
+			_userPublicProfile = profile;
 			_name.text = profile.Name;
 
 			_fbButton.gameObject.SetActive(profile.IsLinkedWith(AccountType.Facebook));
