@@ -41,7 +41,7 @@ namespace SOLVEDEX
                 _onReject = onReject;
                 LocalizedTextPro acceptText = _acceptButton.GetComponentInChildren<LocalizedTextPro>();
                 LocalizedTextPro cancelText = _rejectButton.GetComponentInChildren<LocalizedTextPro>();
-                switch (_buttonType)
+                switch (type)
                 {
                     case ButtonType.One:
                     case ButtonType.YesNo:
