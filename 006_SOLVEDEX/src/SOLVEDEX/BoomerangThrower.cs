@@ -26,6 +26,10 @@ namespace SOLVEDEX {
     }
     protected override void AttackFinish(GameState gameState) {
       attackState = false;
+      if (carrier == null) {
+        base.AttackFinish(gameState);
+        return;
+      }
       int dir = carrier.direction;
       var offset = new Vec2(startOffsetX * dir, 0);
       var bpos = pos + offset;

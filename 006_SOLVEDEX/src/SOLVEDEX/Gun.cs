@@ -22,6 +22,12 @@ namespace SOLVEDEX
         {
             attackState = false;
 
+            if (carrier == null)
+            {
+                base.AttackFinish(gameState);
+                return;
+            }
+
             int dir = carrier.direction;
 
             Bullet bullet = new Bullet()

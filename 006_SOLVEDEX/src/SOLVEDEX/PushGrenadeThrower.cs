@@ -28,6 +28,12 @@ namespace SOLVEDEX
         {
             attackState = false;
 
+            if (carrier == null)
+            {
+                base.AttackFinish(gameState);
+                return;
+            }
+
             int dir = carrier.direction;
 
             PushGrenade grenade = new PushGrenade(
