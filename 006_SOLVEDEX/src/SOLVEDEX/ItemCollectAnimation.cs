@@ -172,7 +172,7 @@ namespace SOLVEDEX
                         if (stepsDone == steps)
                         {
                             //end tween of target resources counter
-                            DOTween.Complete(counterTweenId);
+                            ((Tween)counterTweenId).Complete();
 
                             if (onComplete != null)
                                 onComplete.Invoke();

@@ -1,6 +1,6 @@
 // Stand-in for DOTween's DG.Tweening.TweenExtensions (not on NuGet): control of a running tween.
 // WaitForCompletion runs a coroutine on a hidden "[DOTween]" object that ends when the tween
-// completes or is killed. As in DOTween, Kill, Pause and Play on a null (already dropped) tween do nothing.
+// completes or is killed. As in DOTween, Kill, Complete, Pause and Play on a null (already dropped) tween do nothing.
 using System.Collections;
 using UnityEngine;
 
@@ -15,6 +15,11 @@ namespace DG.Tweening
             if (t == null) return;
             if (complete) t.Complete();
             t.Kill();
+        }
+
+        public static void Complete(this Tween t)
+        {
+            if (t != null) t.Complete();
         }
 
         public static T Pause<T>(this T t) where T : Tween
