@@ -97,6 +97,10 @@ namespace SOLVEDEX
             // check: if you are the only one left, you are the winner.
             if (numberOfPlayersNotDisconnected <= 1)
             {
+                if (lastPlayerStanding == null)
+                {
+                    lastPlayerStanding = state.GetBestPlayerOfTheMatch();
+                }
                 state.EndGame(lastPlayerStanding.OwnerId, 3);
                 return;
             }

@@ -72,7 +72,11 @@ namespace SOLVEDEX
 
             if (aliveplayercount < 2)
             {
-                for (int i = lastplayer.PlayerStats.score; i < 3; i++)
+                if (lastplayer == null)
+                {
+                    return;
+                }
+                for (int i = lastplayer.PlayerStats.score; i < scoreToWin; i++)
                 {
                     lastplayer.IncrementScore();
                 }
