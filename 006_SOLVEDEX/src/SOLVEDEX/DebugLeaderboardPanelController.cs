@@ -26,6 +26,7 @@ namespace SOLVEDEX {
           Destroy(child.gameObject);
       }
 
+      if (scores == null) return;
       foreach (var score in scores) {
         var leaderboardCell = Instantiate(leaderboardScoreCellPrefab);
         var leaderboardController = leaderboardCell.GetComponentInChildren<DebugLeaderboardPanelRankScoreController>();

@@ -88,9 +88,13 @@ namespace SOLVEDEX
 		private void ScoresLoadedForCategory( Filter filter, List<Score> scores, Dictionary<string, int> userPosition)
 		{
 			FilteredScoresData data = _filteredScoresData[ filter ];
-			data.scores.Clear();
-			data.scores.AddRange( scores );
+			if ( scores != null )
+			{
+				data.scores.Clear();
+				data.scores.AddRange( scores );
+			}
 			
+			if ( userPosition != null )
 			switch (filter)
 			{		
 				case Filter.General:
