@@ -302,6 +302,11 @@ namespace SOLVEDEX
             {
                 ifLessThanOne = false;
             }
+            if (sqNum > int.MaxValue)
+            {
+                tempD = Sqrt(sqNum);
+                return ifLessThanOne ? 1 / tempD : tempD;
+            }
             temp = (int)sqNum;
             if (temp > 7)
             {
