@@ -170,8 +170,8 @@ namespace SOLVEDEX
             var currPos = Math.Max(0, currentTrophies - cur);
             var diffPos = Math.Max(0, max - cur);
 
-            rankBar.Percent = Mathf.Clamp01(1f * currPos / diffPos);
-            current_reuqiredTrophies.text = currPos.ToString() + " / " + diffPos.ToString();
+            rankBar.Percent = diffPos > 0 ? Mathf.Clamp01(1f * currPos / diffPos) : 1f;
+            current_reuqiredTrophies.text = diffPos > 0 ? currPos.ToString() + " / " + diffPos.ToString() : currPos.ToString();
 
             this.currentRank.text = AppController.RankManager.GetLocalizedRankText(currentRank);
 
