@@ -97,6 +97,10 @@ namespace SOLVEDEX.Permissions
                     sendRequest();
                 }
             }
+            else if (onPermissionRequestResponse != null)
+            {
+                onPermissionRequestResponse(PermissionStatus.Granted);
+            }
         }
 
         public bool HasPermission(string permission)
