@@ -25,6 +25,7 @@ namespace SOLVEDEX.PhotonExtensions
             if (couldConnect)
             {
                 DefaultClientType = ClientType.Common;
+                client.Disconnect();
                 Debug.Log("Photon client type is set to Common");
             }
             else
@@ -34,6 +35,7 @@ namespace SOLVEDEX.PhotonExtensions
                 if (couldConnectChina)
                 {
                     DefaultClientType = ClientType.China;
+                    clientChina.Disconnect();
                     Debug.Log("Photon client type is set to China");
                 }
                 else
