@@ -279,16 +279,15 @@ namespace SOLVEDEX
 
         protected override void OnBackButton()
         {
-            _appController.AdsManager.RemoveListener(this);
-
             if (popcornManager.isEventComplete)
             {
                 popcornManager.CollectPrize();
+                _appController.AdsManager.RemoveListener(this);
                 base.OnBackButton();
             }
             else
             {
-                popupManager.ShowPopcornExitPopup(() => { base.OnBackButton(); });
+                popupManager.ShowPopcornExitPopup(() => { _appController.AdsManager.RemoveListener(this); base.OnBackButton(); });
             }
         }
 
