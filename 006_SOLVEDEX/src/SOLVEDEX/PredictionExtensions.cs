@@ -39,6 +39,7 @@ namespace SOLVEDEX
 
         public static void CopyReferencesForPrediction<T>(this Stack<T> stack, Stack<T> srcStack)
         {
+            stack.Clear();
             foreach (var obj in srcStack.Reverse())
             {
                 stack.Push(obj);
