@@ -60,6 +60,9 @@ namespace SOLVEDEX
             string[] profanityStrings = profanityProvider.GetDeprecated();
 #pragma warning restore 0618
             JKOProfile.quoteId = quoteInputField.text.Cut(QUOTE_MAX_LENGTH_I).Censor(profanityStrings);
+            var nickname = nicknameInputField.text.Cut(PLAYER_NAME_MAX_LENGTH_I).Censor(profanityStrings);
+            if (nickname != accountManager.LocalUser.FirstName)
+                JKOProfile.fbFirstName = nickname;
 
             if (!JKOProfile.isProfileSetup)
             {
