@@ -54,7 +54,7 @@ namespace SOLVEDEX
             PromotionPopupController content = Instantiate(Resources.Load<GameObject>("PromotionPopupContent_P")).GetComponent<PromotionPopupController>();
 
             content._timerButton.onClick.RemoveAllListeners();
-            content._timerButton.onClick.AddListener(content.OnAccept);
+            content._timerButton.onClick.AddListener(content.OnClose);
             content._noTimerButton.onClick.RemoveAllListeners();
             content._noTimerButton.onClick.AddListener(content.OnAccept);
             content.Init(controller, config, finalization);
@@ -82,7 +82,7 @@ namespace SOLVEDEX
             SetWithTimer();
             while (from > 0)
             {
-                var secs = from;
+                var secs = System.Math.Ceiling(from);
                 var hours = System.Math.Floor(secs / 3600);
                 secs -= hours * 3600;
                 var mins = System.Math.Floor(secs / 60);
