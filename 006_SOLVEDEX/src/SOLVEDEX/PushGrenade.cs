@@ -76,7 +76,6 @@ namespace SOLVEDEX
                 {
                     player.StunFor((int)(stunTime * Constants.Fps.FramesPerSecond));
                     player.spd += dist.Normalized() * power;
-                    break;
                 }
             }
         }
