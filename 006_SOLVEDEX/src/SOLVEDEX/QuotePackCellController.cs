@@ -51,6 +51,8 @@ namespace SOLVEDEX
 
             lockGo.SetActive(false);
 
+            buyNameText.gameObject.SetActive(notAForSale || owned);
+
 
             if (notAForSale)
             {
