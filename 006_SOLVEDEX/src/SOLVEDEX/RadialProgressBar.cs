@@ -9,6 +9,7 @@ namespace SOLVEDEX
     public class RadialProgressBar : MonoBehaviour
     {
         private Image _filledImage;
+        private Coroutine _fillCoroutine;
         [Range(0, 1)]
         [SerializeField]
         private float _value = 0f;
@@ -39,6 +40,8 @@ namespace SOLVEDEX
 
         public void Fill(float time)
         {
+            StopFillCoroutine();
+
             if (time == 0f)
             {
                 _value = 1f;
@@ -53,11 +56,13 @@ namespace SOLVEDEX
                 return;
             }
 
-            StartCoroutine(FillCoroutine(speed));
+            _fillCoroutine = StartCoroutine(FillCoroutine(speed));
         }
 
         public void Unfill(float time)
         {
+            StopFillCoroutine();
+
             if (time == 0f)
             {
                 _value = 0f;
@@ -72,7 +77,7 @@ namespace SOLVEDEX
                 return;
             }
 
-            StartCoroutine(FillCoroutine(speed));
+            _fillCoroutine = StartCoroutine(FillCoroutine(speed));
         }
 
         private IEnumerator FillCoroutine(float speed)
@@ -93,6 +98,16 @@ namespace SOLVEDEX
             _value = Mathf.Clamp01(_value);
 
             IsFilling = false;
+        }
+
+        private void StopFillCoroutine()
+        {
+            if (_fillCoroutine != null)
+            {
+                StopCoroutine(_fillCoroutine);
+                _fillCoroutine = null;
+                IsFilling = false;
+            }
         }
 
         private void OnValidate()
