@@ -175,7 +175,7 @@ namespace SOLVEDEX.Rpc.CharacterAttributes
             else
             {
                 Dto.Error = InstantFinishCharacterAttributeError.InstantFinishAttrNotEnoughMoney;
-                Dto.Price = characterAttributeProgressInfo.UpgradePrice;
+                Dto.Price = interpolatedPrice;
                 Dto.ResponseStatus.Status = RPC.Command.ResultType.Failure;
             }
         }
