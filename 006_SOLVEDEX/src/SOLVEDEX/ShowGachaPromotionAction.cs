@@ -25,8 +25,8 @@ namespace SOLVEDEX
 			if(value is string){
 				_type = (GachaType) Enum.Parse(typeof(GachaType), value as string, true);
 			}
-			if(value is int){
-				_type = (GachaType) value;
+			if(value is int || value is long){
+				_type = (GachaType) Convert.ToInt32(value);
 			}
 		}
 
