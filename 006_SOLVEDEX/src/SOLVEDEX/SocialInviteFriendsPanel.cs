@@ -205,8 +205,8 @@ namespace SOLVEDEX
             }
             else
             {
-                RefreshFBButton();
                 _loginInviteButtonImage.sprite = _blueButtonSprite;
+                RefreshFBButton();
             }
         }
 
@@ -229,7 +229,11 @@ namespace SOLVEDEX
                     _rewardPanel.ShowReward(GetNextRewardIndex());
                     _appController.LeaderboardsManager.ForceUpdate();
                 }
-            }).AsPromise();
+                else
+                {
+                    _canCollect = true;
+                }
+            }, ex => _canCollect = true).AsPromise();
         }
 
         private SocialReward GetCurrentReward()
