@@ -1,3 +1,4 @@
+using System.Globalization;
 using PBConfig;
 
 namespace SOLVEDEX
@@ -16,7 +17,7 @@ namespace SOLVEDEX
             string percentString;
             if(config.Reward.TryGetValue("value", out percentString))
             {
-                Percent = float.Parse(percentString);
+                Percent = float.Parse(percentString, CultureInfo.InvariantCulture);
             }
             else
             {
