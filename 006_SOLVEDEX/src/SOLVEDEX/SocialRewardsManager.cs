@@ -24,7 +24,11 @@ namespace SOLVEDEX
             {
                 foreach (SocialRewardConfig rewardConfig in rewardsIDictionary.Values)
                 {
-                    Rewards.Add(SocialReward.ConstructReward(rewardConfig));
+                    SocialReward reward = SocialReward.ConstructReward(rewardConfig);
+                    if (reward != null)
+                    {
+                        Rewards.Add(reward);
+                    }
                 }
             }
 
