@@ -59,7 +59,7 @@ namespace SOLVEDEX
         private void SwitchToPanel(TogglePanel panel)
         {
             foreach (var toggledPanel in _togglePanels)
-                if (toggledPanel.Panel.IsShown && toggledPanel.Panel != panel.Panel)
+                if (toggledPanel.Panel != null && toggledPanel.Panel.IsShown && toggledPanel.Panel != panel.Panel)
                     ShowHidePanel(toggledPanel, false);
 
             if (!panel.Panel.IsShown)
