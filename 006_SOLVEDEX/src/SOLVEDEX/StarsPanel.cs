@@ -31,6 +31,8 @@ namespace SOLVEDEX
                 return;
             }
 
+            gameObject.SetActive(true);
+
             string prefabName;
             if (GradeToPrefabMap.TryGetValue(character.Grade, out prefabName))
             {
