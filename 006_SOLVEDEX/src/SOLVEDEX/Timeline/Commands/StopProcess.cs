@@ -12,7 +12,7 @@ namespace SOLVEDEX.Timeline.Commands
         public override void Execute(TimelineProcessManager instance)
         {
             var process = instance.GetProcess(_procesUid);
-            process.EndProcess();
+            process?.EndProcess();
         }
     }
 }
