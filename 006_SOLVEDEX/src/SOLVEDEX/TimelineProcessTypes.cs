@@ -18,8 +18,8 @@ namespace SOLVEDEX
                 return;
             }
 
-            CallRpcCommand();
             _waitingForServerResponse = true;
+            CallRpcCommand().Catch(ex => _waitingForServerResponse = false);
         }
     }
 

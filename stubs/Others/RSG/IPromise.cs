@@ -18,6 +18,7 @@ namespace RSG
     {
         void Done();
         void Done(Action onResolved);
+        IPromise Catch(Action<Exception> onRejected);
     }
 
     public interface IPromise<PromisedT>

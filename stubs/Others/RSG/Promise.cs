@@ -50,6 +50,19 @@ namespace RSG
             OnSettled(() => onResolved?.Invoke(), Propagate);
         }
 
+        // A handled rejection resolves the promise returned (RSG's rule).
+        public IPromise Catch(Action<Exception> onRejected)
+        {
+            var result = new Promise();
+            OnSettled(result.Resolve, ex =>
+            {
+                try { onRejected?.Invoke(ex); }
+                catch (Exception thrown) { result.Reject(thrown); return; }
+                result.Resolve();
+            });
+            return result;
+        }
+
         internal static void Propagate(Exception ex)
         {
             UnhandledException?.Invoke(null, new ExceptionEventArgs(ex));
