@@ -12,7 +12,7 @@ namespace SOLVEDEX
 
         public static IEnumerable<Vec2> GetNormalizedVecsInAnglularRegion( double regionStartRad, double regionEndRad, int count )
         {
-            var step = (regionEndRad - regionStartRad) / (count - 1);
+            var step = count > 1 ? (regionEndRad - regionStartRad) / (count - 1) : 0.0;
             for( int i = 0; i < count; ++i )
             {
                 var angle = regionStartRad + i * step;
