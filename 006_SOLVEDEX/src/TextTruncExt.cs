@@ -16,7 +16,8 @@ public class TextTruncExt : Text
         if (textToProcess.Length > charCountToLeave)
         {
             string newTextValue = textToProcess.Substring(0, charCountToLeave).TrimEnd(' ');
-            newTextValue = TryRemoveBrokedWord(newTextValue);
+            if (textToProcess[charCountToLeave] != ' ' && newTextValue.Length == charCountToLeave)
+                newTextValue = TryRemoveBrokedWord(newTextValue);
             newTextValue += "...";
             return newTextValue;
         }
