@@ -249,14 +249,16 @@ public class TickerController : MonoBehaviour {
         }
 
         public override void Fade(Action onFinish) {
+            _tweener.Kill();
             _tweener = null;
             Controller.ReleaseComponent(_component);
             base.Fade(onFinish);
         }
 
         float _delayed;
+        bool _consumed;
         public override void Scroll(TickerMessageProvider provider) {
-            if (_isFading || _isRising)
+            if (_isFading || _isRising || _consumed)
                 return;
 
             _delayed -= Time.deltaTime;
@@ -264,6 +266,7 @@ public class TickerController : MonoBehaviour {
                 return;
 
             if (_component.rectTransform.anchoredPosition.x + _component.rectTransform.rect.width < 0) {
+                _consumed = true;
                 Controller.SetText(provider.Consume());
                 return;
             }
