@@ -49,7 +49,7 @@ public class TilemapRenderer {
       byte newType = tilemap.GetTile(i);
       byte oldType = renderedVisualTypes[i];
       if (newType != oldType) {
-        if (newType == 0) {
+        if (tileImages[i] != null) {
           GameObject.Destroy(tileImages[i]);
         }
         tileImages[i] = CreateTile(tilemap, newType, i % tilemap.width, i / tilemap.width);
@@ -75,7 +75,8 @@ public class TilemapRenderer {
 
   private GameObject CreateTile(SOLVEDEX.TileMap tileMap, byte tileType, int x, int y) {
 
-    GameObject prefab = tilePrefabs[tileType];
+    GameObject prefab = null;
+    tilePrefabs.TryGetValue(tileType, out prefab);
 
     if (prefab != null) {
       GameObject clone = GameObject.Instantiate(prefab);
