@@ -21,7 +21,7 @@ public class UVHorizontalHarmonicScroller : MonoBehaviour
 
 	private void Update()
 	{
-		var uStep = horizontalAmplitude * Mathf.Sin (horizontalFrequency * Time.time + horizontalStartOffset);
+		var uStep = horizontalAmplitude * Mathf.Sin (horizontalFrequency * Time.time + angularHorStartOffset);
         Vector2 uvOffset = meshRenderer.material.mainTextureOffset;
         uvOffset.x = uStep;
 
