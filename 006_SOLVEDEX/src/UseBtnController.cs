@@ -59,7 +59,7 @@ public class UseBtnController : MonoBehaviour {
         SOLVEDEX.Player.WeaponType currentWeaponType = weapon.WeaponType;
 
         _cooldownProgressBar.Value = progress;
-        _simpleTouchButton.Interactable = _prevReady;
+        _simpleTouchButton.Interactable = ready;
 
         if (currentWeaponType != _prevWeaponType) {
             _imageBlinker.StartBlinking();
