@@ -27,6 +27,11 @@ public class AchievementsPromotionsJobTests
             Assert.Equal(coins + 200, Player().Wallet.GetAmount("regular"));
             Assert.Equal((int)AchievementsManager.State.Rewarded,
                 Player().Achievements.Single(a => a.AchievementUid == "ach_welcome_back").StateCode);
+            // Another tab reuses the list's rows: each keeps its height.
+            Click("SocialTab", "TitleText \"Company\"");
+            var rows = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.LayoutElement>().Where(e => e.gameObject.activeInHierarchy && e.transform.parent == GameObject.Find("SpecialList/List").transform).ToList();
+            Assert.NotEmpty(rows);
+            Assert.All(rows, r => Assert.True(r.preferredHeight > 0));
             Click("AchievementsScreen(Clone)/BackButton", "MainScreen(Clone)");
         });
     }

@@ -38,6 +38,11 @@ public class AdsNotificationsJobTests
             Click("WatchAnAdButton", "PopcornScreen(Clone)");
             Click("PopcornScreen(Clone)/PlayButton", null);
             Assert.True(RunUntil(() => Player().Popcorn.NumStepsCompleted == 2, 5));
+            // Back, then "No": the screen stays, and its next video still counts.
+            Click("PopcornScreen(Clone)/BackButton", "Button2");
+            Click("Button2", "PopcornScreen(Clone)");
+            Click("PopcornScreen(Clone)/PlayButton", null);
+            Assert.True(RunUntil(() => Player().Popcorn.NumStepsCompleted == 3, 5));
         });
     }
 
@@ -85,7 +90,9 @@ public class AdsNotificationsJobTests
             var pending = DeviceNotifications.Pending;
             Assert.Equal("Your first day!", pending["DAILY_D1"].Title);
             Assert.Equal(10, pending.Keys.Count(k => k.StartsWith("DAILY_D")));
-            Assert.True(pending.ContainsKey("WEEKLY_SATURDAY"));
+            var weekly = DateTime.Now.AddSeconds(pending["WEEKLY_SATURDAY"].Seconds);
+            Assert.Equal(DayOfWeek.Saturday, weekly.DayOfWeek);
+            Assert.InRange((weekly - weekly.Date.AddHours(10)).TotalMinutes, -2, 2);
             Assert.Equal("Your free locker roll is ready.", pending["GACHA_FREE_ROLL"].Message);
             Assert.Equal(popcornEndsLaterThanSixHours, pending.ContainsKey("POPCORN_REMAINDER"));
             if (popcornEndsLaterThanSixHours) Assert.Equal("Break time!", pending["POPCORN_REMAINDER"].Title);

@@ -119,7 +119,7 @@ public class CharactersProfileMoreJobTests
     }
 
     [Fact]
-    public void TheProfilePopupSavesACutAndCensoredQuoteToTheServer()
+    public void TheProfilePopupSavesTheNicknameAndACutAndCensoredQuoteToTheServer()
     {
         FromMainScreen(run =>
         {
@@ -127,8 +127,10 @@ public class CharactersProfileMoreJobTests
             Click("EditNameButton", "NicknameInput [input \"Guest");
             Assert.Contains("QuoteInput [input \"Let's go!\"]", ScreenDump.Render());
             Assert.True(InputDevice.Set("QuoteInput", "what a badword here, and then some more"));
+            Assert.True(InputDevice.Set("NicknameInput", "Ann"));
             Click("ProfilePopupContent_P(Clone)/SaveButton", null);
             Assert.True(RunUntil(() => File.ReadAllText(Path.Combine(run.State, "users.json")).Contains("\"quote\": \"what a ******* here, and then \""), 10));
+            Assert.Contains("\"fb_first_name\": \"Ann\"", File.ReadAllText(Path.Combine(run.State, "users.json")));
             Click("Window/Exit", null);
             Click("BackButton", "PlayerQuote \"what a ******* here, and then \"");
         });

@@ -206,6 +206,12 @@ public class SimulationTests
         var outPlayer = Assert.Single(state.players, p => p.IsDisconnected());
         Assert.Equal(state.gameMode.StartHealth, outPlayer.PlayerStats.deaths);
         Assert.All(state.players.Where(p => p != outPlayer), p => Assert.Equal(1, p.PlayerStats.score));
+
+        // The last two out in the same frame: the match still ends.
+        var bothOut = Idle(GameMode.HotPotato, "hp_arena", 2);
+        foreach (var p in bothOut.players) p.flags.disconnected = true;
+        Advance(bothOut, 1);
+        Assert.True(bothOut.GameEnded);
     }
 
     [Fact]
