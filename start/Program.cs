@@ -32,7 +32,7 @@ public static class Start
         if (url == null)
         {
             var handle = (ServerHandle)ServerProgram.Start(int.Parse(Arg(args, "--port", "0")),
-                int.Parse(Arg(args, "--relay-port", "0")), Path.Combine(root, "006_SOLVEDEX", "Data"), state);
+                int.Parse(Arg(args, "--relay-port", "0")), Path.Combine(root, "SOLVEDEX", "Data"), state);
             server = handle;
             url = handle.Url;
         }
@@ -67,7 +67,7 @@ public static class Start
     // Boots the engine stand-in on the game's resources, points the settings at this machine and lays out the scene.
     public static GameObject Boot(string root, string dataFolder, string serverUrl)
     {
-        Engine.Boot(Path.Combine(root, "006_SOLVEDEX", "Resources"), dataFolder);
+        Engine.Boot(Path.Combine(root, "SOLVEDEX", "Resources"), dataFolder);
         GameSettings.ServerSettings.RPCUrl.Value = serverUrl; // the game reads the setting once per process
         AppDefinesConverter.RpcCommandFakeServer = true;
         return Engine.LoadScene(LayOutScene);
@@ -118,8 +118,8 @@ public static class Start
     {
         foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
             for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
-                if (Directory.Exists(Path.Combine(dir.FullName, "006_SOLVEDEX"))) return dir.FullName;
-        throw new DirectoryNotFoundException("006_SOLVEDEX not found above " + AppContext.BaseDirectory);
+                if (Directory.Exists(Path.Combine(dir.FullName, "SOLVEDEX"))) return dir.FullName;
+        throw new DirectoryNotFoundException("SOLVEDEX not found above " + AppContext.BaseDirectory);
     }
 }
 

@@ -23,7 +23,7 @@ public class BootTests
         Engine.ConsoleLog = false;
         try
         {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "SOLVEDEX", "Data"), state))
             {
                 PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
                 Assert.Contains("TutorialGameScreen(Clone)", ScreenDump.Render());

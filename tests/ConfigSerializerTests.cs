@@ -5,7 +5,7 @@ using PBConfig;
 using ProtoBuf.Meta;
 using Xunit;
 
-// ConfigSerializer (001/002): config tables written as Config.cs reads them back, the PBConfig base
+// ConfigSerializer: config tables written as Config.cs reads them back, the PBConfig base
 // dispatch, and byte equality with protobuf-net's attribute model.
 public class ConfigSerializerTests
 {

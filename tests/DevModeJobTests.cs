@@ -25,7 +25,7 @@ public class DevModeJobTests
         Engine.ConsoleLog = false;
         try
         {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "SOLVEDEX", "Data"), state))
             {
                 // Both players' first sessions play the tutorial.
                 using (var b = new SecondPlayer(root, server, Path.Combine(temp, "b")))
@@ -70,7 +70,7 @@ public class DevModeJobTests
                     Assert.Contains("GameModeNameText \"Hot Potato\"", ScreenDump.Render());
                     Assert.Contains("GameModeNameText \"Hot Potato\"", b.Until("screen", "NetGameScreen(Clone)", 30));
                     GameState match = UnityEngine.Object.FindObjectOfType<NetLogic>().GetBaseState();
-                    TileMap chosen = TileMap.Parse(File.ReadAllText(Path.Combine(root, "006_SOLVEDEX", "Data", "levels", "hp_arena.lvl")), GameMode.HotPotato);
+                    TileMap chosen = TileMap.Parse(File.ReadAllText(Path.Combine(root, "SOLVEDEX", "Data", "levels", "hp_arena.lvl")), GameMode.HotPotato);
                     Assert.Equal(GameMode.HotPotato, match.gameMode.GetGameMode());
                     Assert.Equal(chosen.width * chosen.height, match.tilemap.width * match.tilemap.height);
                     for (int i = 0; i < chosen.width * chosen.height; i++) Assert.Equal(chosen.GetTile(i), match.tilemap.GetTile(i));

@@ -106,7 +106,7 @@ internal static class GameSession
     public static void FromMainScreen(Action<Run> job, bool keepWelcome = false, Action<Run> beforeBoot = null,
         Action<Run> afterTutorial = null, Action afterQuit = null, Action afterRestart = null)
     {
-        string root = SourceRoot(), gameData = Path.Combine(root, "006_SOLVEDEX", "Data");
+        string root = SourceRoot(), gameData = Path.Combine(root, "SOLVEDEX", "Data");
         string temp = Path.Combine(Path.GetTempPath(), "job-test-" + Guid.NewGuid().ToString("N"));
         var run = new Run { Root = root, Data = Path.Combine(temp, "data"), State = Path.Combine(temp, "state"), ServerData = Path.Combine(temp, "serverdata") };
         foreach (string file in Directory.GetFiles(gameData, "*", SearchOption.AllDirectories))

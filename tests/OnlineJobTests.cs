@@ -26,7 +26,7 @@ public class OnlineJobTests
         Engine.ConsoleLog = false;
         try
         {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "SOLVEDEX", "Data"), state))
             {
                 // Both players' first sessions play the tutorial.
                 using (var b = new SecondPlayer(root, server, Path.Combine(temp, "b")))

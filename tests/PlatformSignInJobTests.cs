@@ -29,7 +29,7 @@ public class PlatformSignInJobTests
         Engine.ConsoleLog = false;
         try
         {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "SOLVEDEX", "Data"), state))
             {
                 PlayFrom(root, Path.Combine(temp, "data"), server.Url, "TutorialGameScreen(Clone)");
                 string uid = MultiDevice.GetUserId();

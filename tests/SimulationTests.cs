@@ -9,7 +9,7 @@ using SOLVEDEX;
 using SOLVEDEX.AI;
 using Xunit;
 
-// The simulation as OfflineGameScreenController sets it up: config tables from 006_SOLVEDEX/Data/config in the
+// The simulation as OfflineGameScreenController sets it up: config tables from SOLVEDEX/Data/config in the
 // game's Config, the level text stored compressed and inflated as LevelManager does, the local player from a
 // NetPlayer, bots from AiManager, then OfflineAdvanceTime frame by frame. Shares the engine stand-in's statics
 // (resources folder, UnityEngine.Random) with other tests of that collection, so they do not run in parallel.
@@ -29,10 +29,10 @@ public class SimulationTests
         foreach (var start in new[] { AppContext.BaseDirectory, Path.GetDirectoryName(source) })
             for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
             {
-                var data = Path.Combine(dir.FullName, "006_SOLVEDEX", "Data");
+                var data = Path.Combine(dir.FullName, "SOLVEDEX", "Data");
                 if (Directory.Exists(data)) return data;
             }
-        throw new DirectoryNotFoundException("006_SOLVEDEX/Data above " + AppContext.BaseDirectory);
+        throw new DirectoryNotFoundException("SOLVEDEX/Data above " + AppContext.BaseDirectory);
     }
 
     static Config LoadConfig()

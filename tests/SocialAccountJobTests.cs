@@ -226,7 +226,7 @@ public class SocialAccountJobTests
         Engine.ConsoleLog = false;
         try
         {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "SOLVEDEX", "Data"), state))
                 job(server.Url, () => ServerState.Load(Path.Combine(state, "users.json")).Users);
         }
         finally

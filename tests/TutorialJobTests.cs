@@ -26,7 +26,7 @@ public class TutorialJobTests
         Engine.ConsoleLog = false;
         try
         {
-            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "006_SOLVEDEX", "Data"), state))
+            using (var server = (ServerHandle)ServerProgram.Start(0, 0, Path.Combine(root, "SOLVEDEX", "Data"), state))
             {
                 PlayFrom(root, data, server.Url, "TutorialGameScreen(Clone)");
                 var game = (GameState)typeof(TutorialGameScreenController).GetField("_gameState", BindingFlags.NonPublic | BindingFlags.Instance)

@@ -1,6 +1,6 @@
 // Stand-in for the maker's game server (JSON-RPC over HTTP), not available here: its config tables.
 // Each config is a plain JSON file DATA/config/<Name>.json mapping uid -> the model's fields (names as in
-// 001_PBConfig), read into Dictionary<string, PBConfig.<Name>> and written with the project's ConfigSerializer
+// PBConfig), read into Dictionary<string, PBConfig.<Name>> and written with the project's ConfigSerializer
 // as the client's Config.cs reads it back (base64 of protobuf IDictionary<string, X>). TextConfig<ISO>.json
 // holds TextConfig rows, RequiredFilesConfig.json a JSON array of file names. With no LevelConfig.json the
 // level table is built from DATA/levels/*.lvl: uid = file name without extension, online and offline data =

@@ -1,7 +1,7 @@
 // Stand-in for the maker's game server (JSON-RPC over HTTP), not available here: the program's start.
 // It answers JSON-RPC 2.0 batches on http://127.0.0.1:PORT/ (see GameServer) and hosts the Photon relay.
 // Settings: --port N (else GAME_SERVER_PORT, else 8780), --relay-port N (else PHOTON_RELAY_PORT, else 5056),
-// --data DIR (else 006_SOLVEDEX/Data found by walking up from the executable or the working folder),
+// --data DIR (else SOLVEDEX/Data found by walking up from the executable or the working folder),
 // --state DIR (else <temp>/game-server-state). Port 0 takes a free port.
 using System;
 using System.IO;
@@ -28,7 +28,7 @@ namespace GameServerStandIn
             string dataDir = Arg("--data") ?? FindDataDir();
             if (dataDir == null)
             {
-                Console.Error.WriteLine("no data folder: pass --data DIR (006_SOLVEDEX/Data)");
+                Console.Error.WriteLine("no data folder: pass --data DIR (SOLVEDEX/Data)");
                 return 2;
             }
 
@@ -47,16 +47,16 @@ namespace GameServerStandIn
             return new ServerHandle(port, relayPort, dataDir, stateDir);
         }
 
-        /// <summary>006_SOLVEDEX/Data of the repo above the executable or the working folder, or null.</summary>
+        /// <summary>SOLVEDEX/Data of the repo above the executable or the working folder, or null.</summary>
         public static string FindDataDir()
         {
             foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
             {
                 for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
                 {
-                    if (Directory.Exists(Path.Combine(dir.FullName, "006_SOLVEDEX")))
+                    if (Directory.Exists(Path.Combine(dir.FullName, "SOLVEDEX")))
                     {
-                        return Path.Combine(dir.FullName, "006_SOLVEDEX", "Data");
+                        return Path.Combine(dir.FullName, "SOLVEDEX", "Data");
                     }
                 }
             }
