@@ -102,7 +102,7 @@ namespace SOLVEDEX
             float flightHorizontalOffset = resourceFlightDuration;
             float coefficientForHorOffset = 1;
             int stepsDone = 0;
-            object counterTweenId = null;
+            Tween counterTween = null;
 
             for (int i = 1; i <= steps; i++)
             {
@@ -153,7 +153,7 @@ namespace SOLVEDEX
                         if (stepsDone == 1)
                         {
                             //start tween that updates amount of the resources on target
-                            counterTweenId = DOTween.To(() => (float)this.amount, x =>
+                            counterTween = DOTween.To(() => (float)this.amount, x =>
                                 {
                                     // Rounding away from zero keeps the remaining amount from
                                     // reaching zero early, so the reported collected value hits
@@ -172,7 +172,7 @@ namespace SOLVEDEX
                         if (stepsDone == steps)
                         {
                             //end tween of target resources counter
-                            ((Tween)counterTweenId).Complete();
+                            counterTween.Complete();
 
                             if (onComplete != null)
                                 onComplete.Invoke();

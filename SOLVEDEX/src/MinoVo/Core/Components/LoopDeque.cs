@@ -68,13 +68,8 @@ namespace Minovo.Core.Components
         {
             // One roll per element marks a full turn: the search gives up once every element
             // has been at the front.
-            T first = Peek();
             T current = Peek();
-            int size = 0;
-            foreach (T item in _deque)
-            {
-                size++;
-            }
+            int size = _deque.Count;
             int rolls = 0;
 
             // Ring A, B, C with RollUntil(C) turns to B, C, A and then C, A, B, and returns true.
