@@ -6,8 +6,8 @@ using UnityEngine.StandIn;
 using Xunit;
 using static GameSession;
 
-// Jobs M1 (achievements), Q1-Q3 and R1 (promotions gated by Lua conditions), B1, L2 and T4 (the main
-// screen's rank bar, leaderboard refresh and ticker), driven by typed input from a returning player's main
+// Achievements, promotions gated by Lua conditions, and the main screen's rank bar, leaderboard refresh and
+// ticker, driven by typed input from a returning player's main
 // screen, booted as the start does; checked on the screen and in the player's state.
 [Collection("UnityEngine stand-in")]
 public class AchievementsPromotionsJobTests

@@ -7,8 +7,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using static GameSession;
 
-// Jobs C5, C6, C14-C16 (characters), E2 (specials for real money), N4 (profile popup), O4, O7, O8 (settings),
-// each driven by typed input from the main screen of a returning player, booted as the start does; the result
+// Characters, specials for real money, the profile popup and settings, each driven by typed input from the main screen of a returning player, booted as the start does; the result
 // is checked on the screen, in the player's state and at the server stand-in.
 [Collection("UnityEngine stand-in")]
 public class CharactersProfileMoreJobTests

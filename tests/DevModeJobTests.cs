@@ -10,7 +10,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using static GameSession;
 
-// Dev mode (I8): two players meet in a custom room by its name through the Photon relay; the first one picks the
+// Dev mode: two players meet in a custom room by its name through the Photon relay; the first one picks the
 // physics, a level and a game mode, starts, and both play that match to its end. Player A is booted in the test
 // process as the start does, with the server stand-in and its relay; player B is a second start process.
 [Collection("UnityEngine stand-in")]

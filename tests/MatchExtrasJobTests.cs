@@ -7,9 +7,9 @@ using UnityEngine.StandIn;
 using Xunit;
 using static GameSession;
 
-// The offline match's side jobs, driven from the main screen against the server stand-in: the AI lab (I7) from the
-// debug screen; power-ups carried into the match (D3), quick chat (I9), bots that act (I10), the result's trophies (J1),
-// the win-streak reward (J5), the level-up popup (J7) and leaving a match in the middle (J3).
+// The offline match's side jobs, driven from the main screen against the server stand-in: the AI lab from the
+// debug screen; power-ups carried into the match, quick chat, bots that act, the result's trophies, the win-streak
+// reward, the level-up popup and leaving a match in the middle.
 [Collection("UnityEngine stand-in")]
 public class MatchExtrasJobTests
 {
@@ -48,7 +48,7 @@ public class MatchExtrasJobTests
             ((PlayerGameImpl)player).ExtraXP = 95;
             run.App.UserSettings.ControlType = TouchControlsController.ControlType.DynamicRight;
 
-            // D3: the loadout's jetpack goes into the match and leaves the loadout.
+            // The loadout's jetpack goes into the match and leaves the loadout.
             Click("MainScreen(Clone)/PlayButton", "ArenaSelectionScreen(Clone)");
             Click("PowerupsSidebar(Clone)", "<jetpack>");
             Click("jetpack(Clone)", "EquippedMarkGo");
@@ -60,14 +60,14 @@ public class MatchExtrasJobTests
             Assert.Equal(SOLVEDEX.Player.JumpPowerUp.Jetpack, state.GetLocalPlayer().PlayerJumpPowerUp);
             Assert.Null(player.GetEquipped(0));
 
-            // I9: a quick message shows over the player; I10: the bots move on their own.
+            // A quick message shows over the player; the bots move on their own.
             var botsAt = state.players.Skip(1).Select(p => p.pos.x).ToArray();
             Click("OpenMessagesButton", "Message1");
             Click("Message1", "messageText \"Watch out!\"");
             Assert.Equal(3, state.smartBots.Count);
             Assert.True(RunUntil(() => !state.players.Skip(1).Select(p => p.pos.x).SequenceEqual(botsAt), 5));
 
-            // The debug build's win (Shift+Ctrl+W): J1 trophies, J5 streak of 3 with its reward, J7 level 2.
+            // The debug build's win (Shift+Ctrl+W): trophies, a streak of 3 with its reward, level 2.
             long coins = Coins(player);
             WinAtOnce();
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("StreakBonusPopupContent_P(Clone)"), 30), ScreenDump.Render());
@@ -88,7 +88,7 @@ public class MatchExtrasJobTests
             Assert.Equal(gems + 2, player.Wallet.GetAmount("premium"));
             Assert.DoesNotContain("GenericPopup_P(Clone)", ScreenDump.Render());
 
-            // J3: back to a match, then leave it from the exit button's popup: back on the main screen, no match counted.
+            // Back to a match, then leave it from the exit button's popup: back on the main screen, no match counted.
             Assert.True(RunUntil(() => InputDevice.Click("MainButton"), 10), ScreenDump.Render());
             Assert.True(RunUntil(() => { InputDevice.Click("RejectButton"); return ScreenDump.Render().Contains("MainScreen(Clone)"); }, 20), ScreenDump.Render());
             long matches = ((PlayerGameImpl)player).PlayerMatches;
@@ -100,14 +100,14 @@ public class MatchExtrasJobTests
             Assert.Equal(matches, ((PlayerGameImpl)player).PlayerMatches);
             Assert.False(run.App.PlayerGameManager.DisableSaving);
 
-            // J5: a lost streak's popup says so.
+            // A lost streak's popup says so.
             var streak = (PBConfig.StreakRewardConfig)run.App.Config.Get<PBConfig.StreakRewardConfig>()["playervsplayer_hotpotato"];
             run.App.PopupManager.ShowStreakPopup(new StreakChangeInfoOnLose(null, 3, streak), null);
             Assert.True(RunUntil(() => ScreenDump.Render().Contains("ContentText \"Your win streak is lost.\""), 5), ScreenDump.Render());
         });
     }
 
-    // J4: the character's level-up at the end of a won match: its animation's clip events show the bar and the
+    // The character's level-up at the end of a won match: its animation's clip events show the bar and the
     // claim button; Claim gives the level's reward and takes the character and its bar back to the podium.
     [Fact]
     public void OfflineMatch_ACharactersLevelUpIsClaimedOnTheEndScreen()

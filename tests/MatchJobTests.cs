@@ -6,7 +6,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using static GameSession;
 
-// Arena and room selection (H), an offline match against bots (I1) and its end (J1, J4, J6), driven as a
+// Arena and room selection, an offline match against bots and its end, driven as a
 // returning player would from the main screen, against the server stand-in and its Photon relay.
 [Collection("UnityEngine stand-in")]
 public class MatchJobTests

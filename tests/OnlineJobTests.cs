@@ -11,7 +11,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using static GameSession;
 
-// Online play (I2, I3, J2, J4): two players on this machine meet in a room through the Photon relay and play
+// Online play: two players on this machine meet in a room through the Photon relay and play
 // one match to its end. Player A is booted in the test process as the start does, with the server stand-in
 // and its relay; player B is a second start process against A's server, fed typed commands on its stdin.
 [Collection("UnityEngine stand-in")]

@@ -10,7 +10,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using static GameSession;
 
-// The device's own sign-in (A1/A2, P1, P4): on this Android build, Google Play Games, whose plain stand-in
+// The device's own sign-in: on this Android build, Google Play Games, whose plain stand-in
 // answers with the Google account of the device (one per data folder).
 [Collection("UnityEngine stand-in")]
 public class PlatformSignInJobTests

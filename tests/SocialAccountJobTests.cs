@@ -10,12 +10,12 @@ using UnityEngine.StandIn;
 using Xunit;
 using static GameSession;
 
-// Social and account jobs (K2-K8, P1-P4, A4, O6): Facebook sign-in (the plain stand-in's local test identity),
+// Social and account jobs: Facebook sign-in (the plain stand-in's local test identity),
 // invites by message with deep links, links that open the app (the start's --link), player-to-player events.
 [Collection("UnityEngine stand-in")]
 public class SocialAccountJobTests
 {
-    // A4, P1, O6: the loading screen's Facebook button links the account and plays; the next start plays by
+    // The loading screen's Facebook button links the account and plays; the next start plays by
     // itself; settings log out and restart to the loading screen.
     [Fact]
     public void FacebookLoginFromTheLoadingScreenAndLogoutFromSettings()
@@ -42,7 +42,7 @@ public class SocialAccountJobTests
         });
     }
 
-    // K2, K3, P3: invites go out by SMS, WhatsApp and the share sheet with the invite link; logging in from the social
+    // Invites go out by SMS, WhatsApp and the share sheet with the invite link; logging in from the social
     // screen makes the connect reward collectable: 20 gems and a reward popup on the main screen.
     [Fact]
     public void InvitesCarryTheLinkAndTheConnectRewardIsCollected()
@@ -60,14 +60,14 @@ public class SocialAccountJobTests
 
             long gems = app.PlayerGameManager.GetPlayerGame().Wallet.GetAmount("premium");
             Click("InviteFriendsPanel/MainButton", "Label \"Collect\"");
-            Assert.DoesNotContain("friendCellPrefab", ScreenDump.Render()); // K2: no invitable friends, no cells
+            Assert.DoesNotContain("friendCellPrefab", ScreenDump.Render()); // no invitable friends, no cells
             Click("InviteFriendsPanel/MainButton", null);
             Assert.True(RunUntil(() => app.PlayerGameManager.GetPlayerGame().RewardsSet["social_facebook"], 10));
             Assert.Equal(gems + 20, app.PlayerGameManager.GetPlayerGame().Wallet.GetAmount("premium"));
             Click("BackButton", "MainScreen(Clone)");
             SeePopup("Currency received!");
 
-            // P3: the debug screen unlinks Facebook: the server forgets the account, the app logs out and restarts
+            // The debug screen unlinks Facebook: the server forgets the account, the app logs out and restarts
             Click("GenericPopup_SingleButton_P(Clone)", null);
             Click("DebugButton", "AccountButton");
             Click("AccountButton", "UnlinkFacebookButton");
@@ -77,7 +77,7 @@ public class SocialAccountJobTests
         });
     }
 
-    // K5, K6, K4: a second player opens the invite link: both become friends and the inviter, at its next start,
+    // A second player opens the invite link: both become friends and the inviter, at its next start,
     // gets the "friendship accepted" event: one more gang friend, a popup, and the new friend in its list.
     [Fact]
     public void AnOpenedInviteLinkMakesFriendsAndTellsTheInviter()
@@ -117,7 +117,7 @@ public class SocialAccountJobTests
         });
     }
 
-    // K8: every 30 s outside a match the client pulls its inbox: an event another player sent meanwhile shows.
+    // Every 30 s outside a match the client pulls its inbox: an event another player sent meanwhile shows.
     [Fact]
     public void ThePeriodicSyncPullsEventsSentMeanwhile()
     {
@@ -131,7 +131,7 @@ public class SocialAccountJobTests
         });
     }
 
-    // K7: a match-invite link opens the app on the main screen with the invite to the friend's room; OK joins that room.
+    // A match-invite link opens the app on the main screen with the invite to the friend's room; OK joins that room.
     [Fact]
     public void AMatchInviteLinkShowsTheRoomInvite()
     {
@@ -148,7 +148,7 @@ public class SocialAccountJobTests
         });
     }
 
-    // P2: a second device logs in with the same Facebook account: the server names the account's player, the
+    // A second device logs in with the same Facebook account: the server names the account's player, the
     // "account in use" popup offers to switch, and yes makes this device that player.
     [Fact]
     public void LinkingAnAccountOfAnotherPlayerSwitchesToIt()

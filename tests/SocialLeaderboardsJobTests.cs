@@ -7,7 +7,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using static GameSession;
 
-// Social, leaderboards and rankings (jobs K1, L1, L3), driven from the main screen of a returning player.
+// Social, leaderboards and rankings, driven from the main screen of a returning player.
 [Collection("UnityEngine stand-in")]
 public class SocialLeaderboardsJobTests
 {
@@ -59,7 +59,7 @@ public class SocialLeaderboardsJobTests
             Assert.Contains("Trophies \"500\"", screen);
             Assert.Contains("PlayerRankName \"Unranked\"", screen);
             Assert.Equal(0, run.App.AccountManager.JKOProfile.rank);
-            // B1: trophies won are sent with the profile, which the next start loads from the server.
+            // Trophies won are sent with the profile, which the next start loads from the server.
             run.App.RankManager.UpdatePlayerTrophies(14);
             Assert.True(RunUntil(() => Convert.ToInt64(GameServerStandIn.ServerState.Load(System.IO.Path.Combine(run.State, "users.json"))
                 .Users[MultiDevice.GetUserId()].Profile.GetValueOrDefault("trophies")) == 14, 5));

@@ -8,7 +8,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using static GameSession;
 
-// Jobs I6 (the tutorial) and I5 (the fake lobby it opens): a new player's first run plays the tutorial with the
+// The tutorial and the fake lobby it opens: a new player's first run plays the tutorial with the
 // arrow keys to its end screen and on to the main screen, booted as the start does.
 [Collection("UnityEngine stand-in")]
 public class TutorialJobTests
@@ -59,7 +59,7 @@ public class TutorialJobTests
                 Assert.True(RunUntil(() => ScreenDump.Render().Contains("You finished the tutorial."), 5), ScreenDump.Render());
                 Release();
 
-                // the second level opens behind the fake lobby (I5): the bot joins, the countdown runs, the game goes on
+                // the second level opens behind the fake lobby: the bot joins, the countdown runs, the game goes on
                 Assert.True(InputDevice.Click("GenericPopup_SingleButton_P(Clone)"));
                 Assert.True(RunUntil(() => ScreenDump.Render().Contains("OneVsOneFakeLobbyScreen(Clone)"), 2), ScreenDump.Render());
                 Assert.True(RunUntil(() => ScreenDump.Render().Contains("PlayerName \"Bot\"") && ScreenDump.Render().Contains("StartGameTimerText"), 10), ScreenDump.Render());

@@ -1,5 +1,5 @@
 // Stand-in for the maker's game server (JSON-RPC over HTTP), not available here: the methods the client
-// calls (gaps/app.md section 2). Request body: a JSON-RPC 2.0 batch
+// calls. Request body: a JSON-RPC 2.0 batch
 //   [{"jsonrpc":"2.0","id":N,"method":"name","params":{...},"uid":"<user id>","session_id":"<sid or ''>"}, ...]
 // answered in order by [{"jsonrpc":"2.0","id":N,"result":...} | {"jsonrpc":"2.0","id":N,"error":{"code":C,"message":"..."}}].
 // A request whose session was ended (by logout, or by a later login of the same user) gets the error
