@@ -37,10 +37,7 @@ namespace SOLVEDEX
                 owner    = carrier,
                 id       = gameState.idCounter++
             };
-            if (carrier != null)
-            {
-                carrier.spd = carrier.spd + new Vec2(-0.1 * dir, 0.05);
-            }
+            carrier.spd = carrier.spd + new Vec2(-0.1 * dir, 0.05);
 
             gameState.objects.Add(bullet);
             base.AttackFinish(gameState);
