@@ -7,8 +7,8 @@ using Xunit;
 using static GameSession;
 
 // Achievements, promotions gated by Lua conditions, and the main screen's rank bar, leaderboard refresh and
-// ticker, driven by typed input from a returning player's main
-// screen, booted as the start does; checked on the screen and in the player's state.
+// ticker, driven by typed input from a returning player's main screen, booted as the start does; checked on the
+// screen and in the player's state.
 [Collection("UnityEngine stand-in")]
 public class AchievementsPromotionsJobTests
 {
@@ -29,7 +29,8 @@ public class AchievementsPromotionsJobTests
                 Player().Achievements.Single(a => a.AchievementUid == "ach_welcome_back").StateCode);
             // Another tab reuses the list's rows: each keeps its height.
             Click("SocialTab", "TitleText \"Company\"");
-            var rows = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.LayoutElement>().Where(e => e.gameObject.activeInHierarchy && e.transform.parent == GameObject.Find("SpecialList/List").transform).ToList();
+            var list = GameObject.Find("SpecialList/List").transform;
+            var rows = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.LayoutElement>().Where(e => e.gameObject.activeInHierarchy && e.transform.parent == list).ToList();
             Assert.NotEmpty(rows);
             Assert.All(rows, r => Assert.True(r.preferredHeight > 0));
             Click("AchievementsScreen(Clone)/BackButton", "MainScreen(Clone)");

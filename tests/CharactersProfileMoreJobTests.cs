@@ -7,8 +7,9 @@ using UnityEngine.StandIn;
 using Xunit;
 using static GameSession;
 
-// Characters, specials for real money, the profile popup and settings, each driven by typed input from the main screen of a returning player, booted as the start does; the result
-// is checked on the screen, in the player's state and at the server stand-in.
+// Characters, specials for real money, the profile popup and settings, each driven by typed input from the main
+// screen of a returning player, booted as the start does; the result is checked on the screen, in the player's
+// state and at the server stand-in.
 [Collection("UnityEngine stand-in")]
 public class CharactersProfileMoreJobTests
 {
