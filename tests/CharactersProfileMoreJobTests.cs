@@ -131,6 +131,8 @@ public class CharactersProfileMoreJobTests
             Click("ProfilePopupContent_P(Clone)/SaveButton", null);
             Assert.True(RunUntil(() => File.ReadAllText(Path.Combine(run.State, "users.json")).Contains("\"quote\": \"what a ******* here, and then \""), 10));
             Assert.Contains("\"fb_first_name\": \"Ann\"", File.ReadAllText(Path.Combine(run.State, "users.json")));
+            // Once saved, the profile is not sent again until it changes.
+            Assert.True(RunUntil(() => !App().AccountManager.JKOProfile.isDirty(), 10));
             Click("Window/Exit", null);
             Click("BackButton", "PlayerQuote \"what a ******* here, and then \"");
         });

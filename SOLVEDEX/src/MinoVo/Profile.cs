@@ -92,6 +92,11 @@ namespace MinoVo
             _dirty = true;
         }
 
+        public void clearDirty()
+        {
+            _dirty = false;
+        }
+
         /// <returns> The serialized version of this network profile without the _dirty flag</returns>
         public virtual Dictionary<string, object> Serialize()
         {

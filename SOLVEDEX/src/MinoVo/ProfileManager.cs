@@ -28,6 +28,7 @@ namespace MinoVo
                 {
                     if (response.Success)
                     {
+                        profile.clearDirty();
                         Debug.Log("<color=blue>-= Profile updated successfully =-</color>");
                     }
                     else
