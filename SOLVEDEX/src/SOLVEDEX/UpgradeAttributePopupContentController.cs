@@ -169,7 +169,7 @@ namespace SOLVEDEX
                 return;
             }
             
-            if (IsEnoughMoney(_attrInfo.StartInstantFinishPrce))
+            if (IsEnoughMoney(_attrInfo.GetInterporatedInstantFinishPrice(_proc.GetProgressValue(_app.TimeManager.CurrentTimeStamp()))))
             {
                 _popup.GetWindowButtonCallback().SafeInvoke(2);
             }

@@ -174,7 +174,7 @@ namespace SOLVEDEX
             }
             CharacterContext.SendPlayMessage(CharacterContext.SoundType.Upgrade);
 
-            if (IsEnoughMoney(_attrInfo.StartInstantFinishPrce))
+            if (IsEnoughMoney(_attrInfo.GetInterporatedInstantFinishPrice(_proc.GetProgressValue(_app.TimeManager.CurrentTimeStamp()))))
                 _popup.GetWindowButtonCallback().SafeInvoke(2);
         }
 
