@@ -93,7 +93,7 @@ public class TilemapRenderer {
 
   private void ClearTiles() {
     Transform containerTransform = tilesContainer.transform;
-    for (int i = containerTransform.childCount - 1; i > 0; i--) { // Don't remove first index, visual management should be handled elsewhere
+    for (int i = containerTransform.childCount - 1; i >= 0; i--) {
 
       GameObject.Destroy(containerTransform.GetChild(i).gameObject);
     }
