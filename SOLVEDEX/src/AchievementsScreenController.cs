@@ -431,13 +431,14 @@ public partial class AchievementsScreenController : ScreenControllerBase<ScreenP
         public IEnumerable<PBConfig.AchievementsConfig> GetLastAchieved(int count)
         {
             var source = GetAll();
-            var iterator = source.Select(a => _appController.AchievementsManager.GetState(a)).Where(a => a != null && a.AccomplishedTimeStamp < MinoVo.Util.UnixDateTimeToTimeStamp(DateTime.MaxValue)).OrderByDescending(a => a.AccomplishedTimeStamp).GetEnumerator();
+            var maxStamp = MinoVo.Util.UnixDateTimeToTimeStamp(DateTime.MaxValue);
+            var iterator = source.Select(a => _appController.AchievementsManager.GetState(a)).Where(a => a != null && a.AccomplishedTimeStamp < maxStamp).OrderByDescending(a => a.AccomplishedTimeStamp).GetEnumerator();
             var idx = 0;
             var handlers = new PBConfig.AchievementsConfig[count];
             while (idx < count && source != null)
             {
                 handlers[idx++] = iterator.MoveNext() && iterator.Current != null &&
-                                  iterator.Current.AccomplishedTimeStamp < MinoVo.Util.UnixDateTimeToTimeStamp(DateTime.MaxValue) ? source.FirstOrDefault(a => a.Uid == iterator.Current.AchievementUid) : AchievementsManager.DefaultConfig;
+                                  iterator.Current.AccomplishedTimeStamp < maxStamp ? source.FirstOrDefault(a => a.Uid == iterator.Current.AchievementUid) : AchievementsManager.DefaultConfig;
             }
             return handlers;
         }
